@@ -100,7 +100,7 @@ public class GI_MenuEndGame : MonoBehaviour, IMenu
                     Debug.Log("2020---GI_MenuEndGame--OnMonsterDeath----------4");
                     AdsButtons[(int)eAdsButton.SaveDNA].ShowButton(GameConstants.TimeToHideEndRoundAdsButton);
                 }
-                else if (GameMode.Link.GetGameMode() == GameMode.eGameMode.Arcade)
+                else if (GameMode.Link.GetGameMode() == GameMode.eGameMode.Classic)
                 {
                     Debug.Log("2020---GI_MenuEndGame--OnMonsterDeath----------5");
                     AdsButtons[(int)eAdsButton.DoubleDNA].ShowButton(GameConstants.TimeToHideEndRoundAdsButton);

@@ -125,7 +125,7 @@ public class GI_UIElements : MonoBehaviour
         }
         // Arcade shows the stored total, Survive shows the round count, and Scavenger shows the
         // round count over its target. Other modes leave the text unchanged.
-        if (GameMode.Link.GetGameMode() == GameMode.eGameMode.Arcade)
+        if (GameMode.Link.GetGameMode() == GameMode.eGameMode.Classic)
         {
             DNACount.text = string.Empty + _player.PlayerData.GetPlayerDNA();
         }

@@ -273,17 +273,17 @@ public class MI_MenuOpenLootbox : MonoBehaviour, IMenu
         {
             // Выбираем нужная часть скина
             ActiveMonsterSkinElement element = LootboxManager.Link.GetActualPrizeSkinElement();
-            MonsterSkin.ActiveMonsterSkin.BodyPart sElement = LootboxManager.Link.GetActualSkinPart();
+            MonsterSkin.eSkinElement sElement = LootboxManager.Link.GetActualSkinPart();
             Sprite temp;
             switch (sElement)
             {
-                case MonsterSkin.ActiveMonsterSkin.BodyPart.Body:
+                case MonsterSkin.eSkinElement.Body:
                     temp = PrefabsMonsterSkin.Link.Skin[(int)element.SkinCategory].TypeElement[(int)element.SkinType].Body[element.SkinIndex].Icon;
                     break;
-                case MonsterSkin.ActiveMonsterSkin.BodyPart.ForeLimbs:
+                case MonsterSkin.eSkinElement.ForeLimbs:
                     temp = PrefabsMonsterSkin.Link.Skin[(int)element.SkinCategory].TypeElement[(int)element.SkinType].ForeLimbs[element.SkinIndex].Icon;
                     break;
-                case MonsterSkin.ActiveMonsterSkin.BodyPart.HindLimbs:
+                case MonsterSkin.eSkinElement.HindLimbs:
                     temp = PrefabsMonsterSkin.Link.Skin[(int)element.SkinCategory].TypeElement[(int)element.SkinType].HindLimbs[element.SkinIndex].Icon;
                     break;
                 default:

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Helper;
+using static Helper;
 
 /// <summary>
 /// Buy screen for item sets and starter packs; Link points to the instance whose Awake ran last.
@@ -60,12 +60,9 @@ public class MI_SubMenuInAppPurchase : MonoBehaviour
     public void Show(int tabID)
     {
         Debug.Log("2020---MI_SubMenuInAppPurchase---Show");
-        // The object is activated and then at once deactivated, so after Show it is always
-        // inactive; only the tab state set by ClickOnTab remains.
         ClickOnTab(tabID);
         gameObject.SetActive(true);
 
-        gameObject.SetActive(false);
         if (MI_Menu.Link.Store.gameObject.activeSelf)
         {
             MI_Menu.Link.Store.HideAllSubMenu();

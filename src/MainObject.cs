@@ -17,9 +17,9 @@ public class MainObject : MonoBehaviour
 
     }
 
-    public void setPosX(float posX, int coordSystem = (int)CoordSystem.world)
+    public void setPosX(float posX, int coordSystem = WorldCoordinate.World)
     {
-        if (coordSystem == (int)CoordSystem.world)
+        if (coordSystem == WorldCoordinate.World)
         {
             transform.position = new Vector3(posX, transform.position.y, transform.position.z);
         }
@@ -29,9 +29,9 @@ public class MainObject : MonoBehaviour
         }
     }
 
-    public void setPosY(float posY, int coordSystem = (int)CoordSystem.world)
+    public void setPosY(float posY, int coordSystem = WorldCoordinate.World)
     {
-        if (coordSystem == (int)CoordSystem.world)
+        if (coordSystem == WorldCoordinate.World)
         {
             transform.position = new Vector3(transform.position.x, posY, transform.position.z);
         }
@@ -41,9 +41,9 @@ public class MainObject : MonoBehaviour
         }
     }
 
-    public void setPosZ(float posZ, int coordSystem = (int)CoordSystem.world)
+    public void setPosZ(float posZ, int coordSystem = WorldCoordinate.World)
     {
-        if (coordSystem == (int)CoordSystem.world)
+        if (coordSystem == WorldCoordinate.World)
         {
             transform.position = new Vector3(transform.position.x, transform.position.y, posZ);
         }
@@ -53,9 +53,9 @@ public class MainObject : MonoBehaviour
         }
     }
 
-    public float getPosX(int coordSystem = (int)CoordSystem.world)
+    public float getPosX(int coordSystem = WorldCoordinate.World)
     {
-        if (coordSystem == (int)CoordSystem.world)
+        if (coordSystem == WorldCoordinate.World)
         {
             return transform.position.x;
         }
@@ -65,9 +65,9 @@ public class MainObject : MonoBehaviour
         }
     }
 
-    public float getPosY(int coordSystem = (int)CoordSystem.world)
+    public float getPosY(int coordSystem = WorldCoordinate.World)
     {
-        if (coordSystem == (int)CoordSystem.world)
+        if (coordSystem == WorldCoordinate.World)
         {
             return transform.position.y;
         }
@@ -77,9 +77,9 @@ public class MainObject : MonoBehaviour
         }
     }
 
-    public float getPosZ(int coordSystem = (int)CoordSystem.world)
+    public float getPosZ(int coordSystem = WorldCoordinate.World)
     {
-        if (coordSystem == (int)CoordSystem.world)
+        if (coordSystem == WorldCoordinate.World)
         {
             return transform.position.z;
         }
@@ -89,9 +89,9 @@ public class MainObject : MonoBehaviour
         }
     }
 
-    public void SetRotY(float rotY, int coordSystem = (int)CoordSystem.world)
+    public void SetRotY(float rotY, int coordSystem = WorldCoordinate.World)
     {
-        if (coordSystem == (int)CoordSystem.world)
+        if (coordSystem == WorldCoordinate.World)
         {
             transform.eulerAngles = new Vector3(transform.eulerAngles.x, rotY, transform.eulerAngles.z);
         }

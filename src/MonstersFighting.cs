@@ -23,11 +23,11 @@ public class MonstersFighting : MonoBehaviour
         //If player position and the enemy is not too different (different angles')
         if (Mathf.Abs(diffangles - 180) <= 70)
         {
-            //if Player key press mode - then enemy take monster damage\
-            if (BitesManager.Link.GameMode == BitesManager.eGameMode.PlayerKeyPress)
+            //if SimpleFight mode - then enemy take monster damage
+            if (BitesManager.Link.GameMode == BitesManager.gameMode.SimpleFight)
             {
-                // The player deals damage only in PlayerKeyPress mode; in other modes bites here
-                // go only one way.
+                // The player deals damage here only in SimpleFight mode; in AddBites the player bites
+                // with the key (BitesManager.BiteEnemy), so bites here go only one way.
                 enemy.TakeDamage(player.GetDamageFromImprove(), player);
             }
 
@@ -50,7 +50,7 @@ public class MonstersFighting : MonoBehaviour
         }
         //Если PlayerKey (кто жмёт по монстру) и никто по игроку не попал - то игрок наносит урон
         else
-            if (BitesManager.Link.GameMode == BitesManager.eGameMode.PlayerKeyPress)
+            if (BitesManager.Link.GameMode == BitesManager.gameMode.SimpleFight)
             {
                 enemy.TakeDamage(player.GetDamageFromImprove(), player);
             }

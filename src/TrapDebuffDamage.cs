@@ -66,7 +66,7 @@ public class TrapDebuffDamage : WorldObjectSpawner, ITrap
                 Monster m = MonstersInZone[i];
                 // A monster whose buff was turned off elsewhere is dropped from the list without
                 // damage.
-                if (!m.Buffs.IsBuffActive(Buffs.BuffsTypes.TakeDamage))
+                if (!m.Buffs.IsBuffActive(Buffs.BuffsType.TakeDamage))
                 {
                     MonstersInZone.Remove(m);
                     continue;
@@ -122,7 +122,7 @@ public class TrapDebuffDamage : WorldObjectSpawner, ITrap
             }
 
             // Very long duration acts as "until exit"; OnTriggerExit removes it.
-            monster.Buffs.ActivateBuff(Buffs.BuffsTypes.TakeDamage, 99999f);
+            monster.Buffs.ActivateBuff(Buffs.BuffsType.TakeDamage, 99999f);
         }        
     }
 
@@ -133,7 +133,7 @@ public class TrapDebuffDamage : WorldObjectSpawner, ITrap
             Monster monster = other.GetComponent<Monster>();
 
             MonstersInZone.Remove(monster);
-            monster.Buffs.DeActivateBuff(Buffs.BuffsTypes.TakeDamage);
+            monster.Buffs.DeActivateBuff(Buffs.BuffsType.TakeDamage);
         }
     }
 

@@ -37,7 +37,7 @@ public class TrapDeceleration : WorldObjectSpawner, ITrap
             monster.StatusBar.RotateIcon(PivotType.Left, 60, -1 ,-1 ,0.5f);
 
             // Very long duration stands for "while inside"; exit deactivates it.
-            monster.Buffs.ActivateBuff(Buffs.BuffsTypes.Deceleration, 99999f);
+            monster.Buffs.ActivateBuff(Buffs.BuffsType.Deceleration, 99999f);
         }
     }
 
@@ -51,7 +51,7 @@ public class TrapDeceleration : WorldObjectSpawner, ITrap
             {
                 return;
             }
-            monster.Buffs.DeActivateBuff(Buffs.BuffsTypes.Deceleration);
+            monster.Buffs.DeActivateBuff(Buffs.BuffsType.Deceleration);
             // Hide and stop rotation must both run, matching ShowIcon and RotateIcon on entry.
             monster.StatusBar.HideIcon();
             monster.StatusBar.StopRotateIcon();

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text;
 using System.Timers;
 using SporeAI;
-using SporeAI.ControlSystem;
+using static SporeAI.ControlSystem;
 using UnityEngine;
 namespace WalkingFood
 {

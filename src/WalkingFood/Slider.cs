@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using SporeAI;
-using SporeAI.ControlSystem;
+using static SporeAI.ControlSystem;
 using UnityEngine;
 namespace WalkingFood
 {

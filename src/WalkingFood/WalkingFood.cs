@@ -136,7 +136,7 @@ namespace WalkingFood
                     // Multiplier: 1 by default, 2 with either the buff or the ability, and 4 with
                     // both (2 + 2). For example, RewardDNA 10 with both active gives 40.
                     int multAble = 1;
-                    if (player.Buffs.IsBuffActive(BuffManager.eType.Double_dna)) {
+                    if (player.Buffs.IsBuffActive(Buffs.BuffsType.Double_dna)) {
                         multAble = 2;
                     }
                     if (player.Abilities.IsNowUsedAbility(Abilities.eType.Double_DNA)) {
@@ -149,7 +149,7 @@ namespace WalkingFood
                         }
 
                     }
-                    if (GameMode.Link.GetGameMode() == GameMode.eGameMode.Standart)
+                    if (GameMode.Link.GetGameMode() == GameMode.eGameMode.Classic)
                     {
                         // In Standart mode DNA is also added to the player's saved total. Other
                         // modes only add to the per-round and per-level counters.

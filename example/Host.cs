@@ -1,0 +1,155 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+// Does the Unity player's part: registers the scene builders, loads "Menu", runs frames and passes
+// on typed input (tap, type, key, stick, frames, screen). Tests drive the game through it too.
+public static class Host
+{
+    public static TextWriter Out = System.Console.Out;
+    public static string DataDir = Path.Combine(System.AppContext.BaseDirectory, "Data");
+
+    // What an InputField's On End Edit calls, as the scene wires it.
+    public static Dictionary<InputField, System.Action> EndEdit = new Dictionary<InputField, System.Action>();
+
+    public static void Start(string prefsFile = null, int seed = -1)
+    {
+        Engine.Reset();
+        EndEdit.Clear();
+        Engine.Log = Out;
+        if (prefsFile != null) PlayerPrefs.FilePath = prefsFile;
+        if (seed >= 0) Random.InitState(seed);
+        RemoteSettings.Load(Path.Combine(DataDir, "RemoteSettings.txt"));
+        Engine.RegisterScene("Menu", MenuScene.Build);
+        Engine.RegisterScene("Game", GameScene.Build);
+        SceneManager.LoadScene("Menu");
+    }
+
+    public static void Run(string line)
+    {
+        line = line.Trim();
+        if (line.Length == 0 || line.StartsWith("#")) return;
+        string[] w = line.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
+        switch (w[0])
+        {
+            case "tap":
+                Tap(w[1], w[2], w.Length > 3 ? string.Join(" ", w, 3, w.Length - 3) : null);
+                Engine.Step();
+                break;
+            case "type":
+                TypeText(w[1], w.Length > 2 ? line.Substring(line.IndexOf(w[1]) + w[1].Length + 1) : "");
+                Engine.Step();
+                break;
+            case "key":
+                Engine.PressKey((KeyCode)System.Enum.Parse(typeof(KeyCode), w[1]));
+                Engine.Step();
+                break;
+            case "stick":
+                foreach (var go in Engine.AllObjects)
+                {
+                    var stick = go.GetComponent<CnControls.SimpleJoystick>();
+                    if (stick != null) stick.Direction = new Vector2(Num(w[1]), Num(w[2]));
+                }
+                break;
+            case "frames":
+                Engine.Frames(int.Parse(w[1]));
+                break;
+            case "screen":
+                Screen();
+                break;
+            default:
+                Out.WriteLine("? " + line);
+                break;
+        }
+    }
+
+    static float Num(string s)
+    {
+        return float.Parse(s, CultureInfo.InvariantCulture);
+    }
+
+    // An active object of that name first, else an inactive one.
+    public static GameObject Find(string name)
+    {
+        GameObject found = null;
+        foreach (var go in Engine.AllObjects)
+        {
+            if (go.name != name) continue;
+            if (go.activeInHierarchy) return go;
+            if (found == null) found = go;
+        }
+        return found;
+    }
+
+    // A button's OnClick: a public method with none or one int/float/bool/string argument.
+    static void Tap(string objName, string target, string arg)
+    {
+        GameObject go = Find(objName);
+        if (go == null) { Out.WriteLine("no object " + objName); return; }
+        int dot = target.LastIndexOf('.');
+        string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
+        foreach (Component c in go.GetComponents<Component>())
+        {
+            if (c.GetType().Name != typeName && c.GetType().FullName != typeName) continue;
+            foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
+            {
+                ParameterInfo[] ps = m.GetParameters();
+                if (m.Name != methodName || ps.Length != (arg == null ? 0 : 1)) continue;
+                object[] args = arg == null ? new object[0] : new object[] { Arg(arg, ps[0].ParameterType) };
+                try { m.Invoke(c, args); }
+                catch (TargetInvocationException e) { Debug.LogError(e.InnerException.ToString()); }
+                return;
+            }
+            Out.WriteLine("no method " + target);
+            return;
+        }
+        Out.WriteLine("no component " + typeName + " on " + objName);
+    }
+
+    static object Arg(string s, System.Type t)
+    {
+        if (t == typeof(int)) return int.Parse(s);
+        if (t == typeof(float)) return Num(s);
+        if (t == typeof(bool)) return bool.Parse(s);
+        return s;
+    }
+
+    static void TypeText(string objName, string text)
+    {
+        GameObject go = Find(objName);
+        InputField field = go == null ? null : go.GetComponent<InputField>();
+        if (field == null) { Out.WriteLine("no input field " + objName); return; }
+        field.text = text;
+        System.Action onEndEdit;
+        if (EndEdit.TryGetValue(field, out onEndEdit)) onEndEdit();
+    }
+
+    // What the screen shows: active texts and images, and where monsters, prey and traps stand.
+    public static void Screen()
+    {
+        Out.WriteLine("--- screen");
+        foreach (var go in Engine.AllObjects)
+        {
+            if (!go.activeInHierarchy) continue;
+            var txt = go.GetComponent<Text>();
+            if (txt != null) Out.WriteLine("text " + go.name + ": " + txt.text);
+            var tmp = go.GetComponent<TMPro.TMP_Text>();
+            if (tmp != null) Out.WriteLine("text " + go.name + ": " + tmp.text);
+            var img = go.GetComponent<Image>();
+            if (img != null) Out.WriteLine("image " + go.name + ": " + (img.sprite == null ? "-" : img.sprite.name));
+            string kind = go.GetComponent<Monster>() != null ? "monster" : go.GetComponent<WalkingFood.WalkingFood>() != null ? "prey"
+                : go.GetComponent<ITrap>() != null || go.GetComponent<TrapWater>() != null ? "trap" : null;
+            if (kind != null)
+            {
+                Vector3 p = go.transform.position;
+                Out.WriteLine(kind + " " + go.name + " at " + p.x.ToString("0.0", CultureInfo.InvariantCulture) + " "
+                    + p.z.ToString("0.0", CultureInfo.InvariantCulture));
+            }
+        }
+        Out.WriteLine("---");
+    }
+}

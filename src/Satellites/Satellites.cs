@@ -1,0 +1,13 @@
+namespace Satellites
+{
+    public class Satellites
+    {
+        // Same order as PrefabsSatellites.PoolSatellitesData.
+        public enum eType
+        {
+            Type1,
+            Type2,
+            Type3
+        }
+    }
+}

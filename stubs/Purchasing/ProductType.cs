@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.Purchasing.ProductType.
+namespace UnityEngine.Purchasing
+{
+    public enum ProductType
+    {
+        Consumable,
+        NonConsumable
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for TMPro.TMP_Text (TextMesh Pro): a text with size and alignment.
+using UnityEngine.UI;
+
+namespace TMPro
+{
+    public class TMP_Text : Graphic
+    {
+        string _text = "";
+        public float fontSize = 36f;
+        public TextAlignmentOptions alignment;
+
+        public virtual string text
+        {
+            get { return _text; }
+            set { _text = value; }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for TMPro.TextAlignmentOptions (TextMesh Pro).
+namespace TMPro
+{
+    public enum TextAlignmentOptions
+    {
+        Bottom,
+        Midline
+    }
+}

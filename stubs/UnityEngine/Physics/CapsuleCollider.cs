@@ -1,0 +1,24 @@
+// Stand-in for UnityEngine.CapsuleCollider; treated as a sphere of radius x scale around its centre.
+namespace UnityEngine
+{
+    public class CapsuleCollider : Collider
+    {
+        public float radius = 0.5f;
+        public float height = 2f;
+        public Vector3 center;
+
+        internal Vector3 WorldCenter
+        {
+            get { return transform.TransformPoint(center); }
+        }
+
+        internal float WorldRadius
+        {
+            get
+            {
+                Vector3 s = transform.lossyScale;
+                return radius * System.Math.Max(System.Math.Abs(s.x), System.Math.Max(System.Math.Abs(s.y), System.Math.Abs(s.z)));
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Renderer: what an object is drawn with.
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        public Material material;
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.SkinnedMeshRenderer: the animated body mesh of a model.
+namespace UnityEngine
+{
+    public class SkinnedMeshRenderer : Renderer
+    {
+        public Mesh sharedMesh;
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for cakeslice.Outline (an outline effect asset); only the type is needed.
+namespace cakeslice
+{
+    public class Outline : UnityEngine.MonoBehaviour
+    {
+    }
+}
