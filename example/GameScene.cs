@@ -8,11 +8,24 @@ public static class GameScene
 {
     public static void Build()
     {
-        Transform managers = Obj("GameManagers").transform;
-        Shared.Managers(managers);
+        Transform m = Shared.Managers("GameManagers");
+        Add<MarkController>("RateGamePopup");
         Player player = Shared.Player("Player");
-        var bites = Add<BitesManager>("BitesManager", managers);
+        for (int i = 0; i < 3; i++) Shared.Enemy("Bot" + i, new Vector3(-10 + 10 * i, 0, 12), i);
+        Add<GameManager>("GameManager", m);
+        Add<GameModeManager>("GameModeManager", m);
+        Add<MapManager>("MapManager", m);
+        Add<PlayerQuest>("PlayerQuest", m);
+        var bites = Add<BitesManager>("BitesManager", m);
         bites.player = player;
+        var effects = Add<EffectsManager>("EffectsManager", m);
+        effects.Effects = new[] { Effect("GrenadeExplosion"), Effect("Death"), Effect("MonsterDamage") };
+        var food = Add<FoodManager>("FoodManager", m);
+        food.FoodPrefab = Prefab(Obj("Food", null, "Food"));
+        var fc = food.FoodPrefab.AddComponent<CapsuleCollider>();
+        fc.radius = 0.5f;
+        fc.isTrigger = true;
+        food.FoodPrefab.AddComponent<Food>();
 
         // HUD
         var hud = Add<GI_UIElements>("HUD");
@@ -24,7 +37,9 @@ public static class GameScene
         hud.sprAbilitySprites = new Sprite[System.Enum.GetValues(typeof(Abilities.eType)).Length];
         for (int i = 0; i < hud.sprAbilitySprites.Length; i++) hud.sprAbilitySprites[i] = Spr("Ability_" + (Abilities.eType)i);
         hud.Joystick = Add<CnControls.SimpleJoystick>("Joystick", h);
-        hud.RecomFacebook = Off(Text("RecomFacebook", h, "Like us on Facebook").gameObject).AddComponent<MI_RecomendationFacebook>();
+        var facebook = Off(Obj("RecomFacebook", h));
+        Text("RecomFacebookText", facebook.transform, "Like us on Facebook");
+        hud.RecomFacebook = facebook.AddComponent<MI_RecomendationFacebook>();
         hud.UIBuffs = Add<UIBuffs>("Buffs", h);
         hud.UIBuffs.BuffPanel = hud.UIBuffs.gameObject.AddComponent<RectTransform>();
         hud.UIBuffs.Element = new GameObject[Buffs.MAX_COUNT_BUFFS];
@@ -35,81 +50,104 @@ public static class GameScene
             hud.UIBuffs.Element[i] = Image(name, hud.UIBuffs.transform, name).gameObject;
             hud.UIBuffs.ElementFill[i] = Image(name + "Fill", hud.UIBuffs.Element[i].transform);
         }
-        var bite = Text("ButBite", h, "BITE").gameObject;
         bites.simpleGameMode = new[] { Obj("SimpleFightHint", h) };
-        bites.biteGameMode = new[] { bite };
+        bites.biteGameMode = new[] { Shared.Button("ButBite", h, "BITE") };
 
         // End of the round: the panel, its three ad offers (Recover, DoubleDNA, SaveDNA), Scavenger's recovery.
         var end = Add<GI_MenuEndGame>("EndGame");
         Transform e = end.transform;
-        hud.EndGamePanel = new UIEndGamePanel
-        {
-            objGotDNACount = Obj("GotDNA", e),
-            txtDeathText = Text("DeathText", e),
-        };
+        hud.EndGamePanel = new UIEndGamePanel { objGotDNACount = Obj("GotDNA", e), txtDeathText = Text("DeathText", e) };
         hud.EndGamePanel.txtGotDNACount = Text("GotDNACount", hud.EndGamePanel.objGotDNACount.transform);
-        Text("ButNewGame", e, "NEW GAME");
-        Text("ButBackToMenu", e, "MENU");
-        end.AdsButtons = new[] { Shared.AdsButton("Recover", e), Shared.AdsButton("DoubleDNA", e), Shared.AdsButton("SaveDNA", e) };
+        Shared.Button("ButNewGame", e, "NEW GAME");
+        Shared.Button("ButBackToMenu", e, "MENU");
+        end.AdsButtons = new[] { AdsButton("Recover", e), AdsButton("DoubleDNA", e), AdsButton("SaveDNA", e) };
         hud.EndGamePanel.objRecoverButton = end.AdsButtons[0].gameObject;
         hud.EndGamePanel.objDoubleDNAButton = end.AdsButtons[1].gameObject;
         hud.EndGamePanel.objSaveDNAButton = end.AdsButtons[2].gameObject;
-        var recover = Add<GI_MenuRecoverScavenger>("RecoverScavenger");
+        var recover = Off(Obj("RecoverScavenger")).AddComponent<GI_MenuRecoverScavenger>();
         recover.txtBodyText = Text("RecoverText", recover.transform);
-        Off(recover.gameObject);
-        Shared.GameMenu(hud, end, recover);
+        var menu = Add<GI_Menu>("GameMenu");
+        menu.UI = hud;
+        menu.ScavengerRecoverMenu = recover;
+        menu.EndGameMenu = end;
 
-        // Bots
-        for (int i = 0; i < 3; i++) Shared.Enemy("Bot" + i, new Vector3(-10 + 10 * i, 0, 12));
-
-        // Prey: a beetle group following its leader, a runner, a slider.
+        // The field: prey (parents at the origin), traps, water and the borders.
+        var prey = Obj("Prey").transform;
         Beetle leader = null;
         for (int i = 0; i < 3; i++)
         {
-            var b = Prey<Beetle>("Beetle" + i, "Food", new Vector3(8 + i, 0, -8));
+            var b = Prey<Beetle>("Beetle" + i, prey, new Vector3(8 + 2 * i, 0, -8));
             b.GroupID = 1;
             b.FollowedBy = leader;
             leader = b;
         }
-        Prey<Runner>("Runner", "Food", new Vector3(-8, 0, -8));
-        Prey<WalkingFood.Slider>("Slider", "Slider", new Vector3(0, 0, -14));
+        Prey<Runner>("Runner", prey, new Vector3(-8, 0, -8));
+        Prey<WalkingFood.Slider>("Slider", prey, new Vector3(0, 0, -14));
 
-        // Traps
-        var traps = Shared.TrapsManager(managers);
+        Transform traps = Add<TrapsManager>("TrapsManager").transform;
         Trap<TrapDebuffDamage>("Cemetery", "Trap_DebuffDamage", 4f, traps);
         Trap<TrapDeceleration>("SlowingZone", "Trap_Deceleration", 4f, traps).DecelerationIcon = Spr("DecelerationIcon");
-        var firework = Trap<TrapFirework>("Firework", "Trap_Worm", 1f, traps);
-        firework.Sound = firework.gameObject.AddComponent<AudioSource>();
+        for (int i = 0; i < 3; i++)
+        {
+            var firework = Trap<TrapFirework>("Firework" + i, "Trap_Worm", 1f, traps);
+            firework.Id = i;
+            firework.Sound = firework.gameObject.AddComponent<AudioSource>();
+        }
         Trap<TrapMonsterHeal>("HealingSpot", "Trap_MonsterHeal", 3f, traps).GetComponent<CapsuleCollider>().isTrigger = false;
-        Trap<TrapGigantCrab>("GiantCrab", "Trap_GigantCrab", 2f, traps);
-        var water = Add<TrapWater>("Water", null, "Water");
-        water.transform.position = new Vector3(0, 0, 40);
-        var wc = water.gameObject.AddComponent<BoxCollider>();
-        wc.size = new Vector3(80, 2, 4);
-        wc.isTrigger = true;
+        Trap<TrapGigantCrab>("GiantCrab", "Trap_GigantCrab", 2f, traps).GetComponent<CapsuleCollider>().isTrigger = false;
+        Box(Add<TrapWater>("Water", null, "Water").gameObject, new Vector3(0, 0, 36), new Vector3(80, 2, 4), true);
+        for (int i = 0; i < 4; i++)
+        {
+            bool x = i < 2;
+            float side = i % 2 == 0 ? -41 : 41;
+            Box(Obj("LevelBorder" + i, null, "LevelBorder"), x ? new Vector3(side, 0, 0) : new Vector3(0, 0, side),
+                x ? new Vector3(2, 4, 84) : new Vector3(84, 4, 2), false);
+        }
     }
 
-    static T Prey<T>(string name, string tag, Vector3 at) where T : WalkingFood.WalkingFood
+    static GameObject Effect(string name)
     {
-        var go = Obj(name, null, tag);
+        var go = Obj("Effect" + name);
+        go.AddComponent<ParticleSystem>();
+        return Prefab(go);
+    }
+
+    static AdsButton AdsButton(string name, Transform parent)
+    {
+        var b = Off(Shared.Button("Ads" + name, parent, "")).AddComponent<AdsButton>();
+        b.text = b.transform.GetChild(0).GetComponent<Text>();
+        return b;
+    }
+
+    static void Box(GameObject go, Vector3 at, Vector3 size, bool trigger)
+    {
+        go.transform.position = at;
+        var c = go.AddComponent<BoxCollider>();
+        c.size = size;
+        c.isTrigger = trigger;
+    }
+
+    static T Prey<T>(string name, Transform parent, Vector3 at) where T : WalkingFood.WalkingFood
+    {
+        var go = Obj(name, parent);
         go.transform.position = at;
         go.AddComponent<Rigidbody>();
         go.AddComponent<CapsuleCollider>().radius = 0.5f;
-        go.AddComponent<Animator>();
-        go.AddComponent<SporeAI.Handler>();
+        go.AddComponent<Animator>().AddState("Idle", 0f, null);
+        var h = go.AddComponent<SporeAI.Handler>();
+        h.DetectionRadius = 6;
+        h.GoalReachedDistance = 1;
         var p = go.AddComponent<T>();
         p.PrefabObject = Obj(name + "Model", go.transform);
         return p;
     }
 
-    static T Trap<T>(string name, string tag, float radius, object traps) where T : Component
+    static T Trap<T>(string name, string tag, float radius, Transform traps) where T : Component
     {
-        var go = Obj(name, null, tag);
+        var go = Obj(name, traps, tag);
         var c = go.AddComponent<CapsuleCollider>();
         c.radius = radius;
         c.isTrigger = true;
-        var t = go.AddComponent<T>();
-        Shared.AddTrap(traps, t);
-        return t;
+        return go.AddComponent<T>();
     }
 }

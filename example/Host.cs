@@ -16,9 +16,21 @@ public static class Host
     // What an InputField's On End Edit calls, as the scene wires it.
     public static Dictionary<InputField, System.Action> EndEdit = new Dictionary<InputField, System.Action>();
 
+    // The game's static events as they start (empty), put back at each Start so that a second start
+    // in one process (tests) sees no subscriber left from the first.
+    static readonly Dictionary<FieldInfo, object> events = new Dictionary<FieldInfo, object>();
+
+    static Host()
+    {
+        foreach (System.Type t in new[] { typeof(GameInterfaceDelegates), typeof(DelegatesManager), typeof(SporeAI.Delegates), typeof(RemoteSettings) })
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (typeof(System.Delegate).IsAssignableFrom(f.FieldType)) events[f] = f.GetValue(null);
+    }
+
     public static void Start(string prefsFile = null, int seed = -1)
     {
         Engine.Reset();
+        foreach (var e in events) e.Key.SetValue(null, e.Value);
         EndEdit.Clear();
         Engine.Log = Out;
         if (prefsFile != null) PlayerPrefs.FilePath = prefsFile;
@@ -72,20 +84,24 @@ public static class Host
         return float.Parse(s, CultureInfo.InvariantCulture);
     }
 
-    // An active object of that name first, else an inactive one.
+    // "Name": an active object of that name first, else an inactive one;
+    // "Name#i": the i-th (from 0) live object of that name in creation order (e.g. rows cloned from one prefab).
     public static GameObject Find(string name)
     {
+        int hash = name.LastIndexOf('#'), index = -1;
+        if (hash > 0 && int.TryParse(name.Substring(hash + 1), out index)) name = name.Substring(0, hash);
         GameObject found = null;
         foreach (var go in Engine.AllObjects)
         {
             if (go.name != name) continue;
-            if (go.activeInHierarchy) return go;
-            if (found == null) found = go;
+            if (index == 0 || index < 0 && go.activeInHierarchy) return go;
+            if (index < 0 && found == null) found = go;
+            index--;
         }
         return found;
     }
 
-    // A button's OnClick: a public method with none or one int/float/bool/string argument.
+    // A button's OnClick: a public method with none or one int/float/bool/string/enum argument.
     static void Tap(string objName, string target, string arg)
     {
         GameObject go = Find(objName);
@@ -99,6 +115,7 @@ public static class Host
             {
                 ParameterInfo[] ps = m.GetParameters();
                 if (m.Name != methodName || ps.Length != (arg == null ? 0 : 1)) continue;
+                if (arg != null && !(ps[0].ParameterType.IsPrimitive || ps[0].ParameterType.IsEnum || ps[0].ParameterType == typeof(string))) continue;
                 object[] args = arg == null ? new object[0] : new object[] { Arg(arg, ps[0].ParameterType) };
                 try { m.Invoke(c, args); }
                 catch (TargetInvocationException e) { Debug.LogError(e.InnerException.ToString()); }
@@ -115,6 +132,7 @@ public static class Host
         if (t == typeof(int)) return int.Parse(s);
         if (t == typeof(float)) return Num(s);
         if (t == typeof(bool)) return bool.Parse(s);
+        if (t.IsEnum) return System.Enum.Parse(t, s);
         return s;
     }
 
@@ -139,6 +157,8 @@ public static class Host
             if (txt != null) Out.WriteLine("text " + go.name + ": " + txt.text);
             var tmp = go.GetComponent<TMPro.TMP_Text>();
             if (tmp != null) Out.WriteLine("text " + go.name + ": " + tmp.text);
+            var input = go.GetComponent<InputField>();
+            if (input != null) Out.WriteLine("input " + go.name + ": " + input.text);
             var img = go.GetComponent<Image>();
             if (img != null) Out.WriteLine("image " + go.name + ": " + (img.sprite == null ? "-" : img.sprite.name));
             string kind = go.GetComponent<Monster>() != null ? "monster" : go.GetComponent<WalkingFood.WalkingFood>() != null ? "prey"

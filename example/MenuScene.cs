@@ -9,24 +9,18 @@ public static class MenuScene
 {
     public static void Build()
     {
-        if (!PrefabsManager.Link) Persistent();
-
-        Transform managers = Obj("MenuManagers").transform;
-        Add<RemoteSettingHelper>("RemoteSettingHelper", managers);
+        Transform managers = Shared.Managers("MenuManagers");
         var lootboxes = Add<LootboxManager>("LootboxManager", managers);
         lootboxes.sprEmpty = Spr("LootboxEmpty");
         lootboxes.sprLootbox = Sprs("Lootbox", 3);
         lootboxes.meshLootbox = new[] { Art<Mesh>("Lootbox0"), Art<Mesh>("Lootbox1"), Art<Mesh>("Lootbox2") };
         lootboxes.sprPrizeIcon = Sprs("PrizeIcon", 4);
         lootboxes.sprPrizeBackground = Sprs("PrizeBack", 4);
-        Add<AdsManager>("AdsManager", managers);
         Add<DailyRewardController>("DailyRewardController", managers);
         var iap = Add<IAP.InAppManager>("InAppManager", managers);
-        Add<Analytics>("Analytics", managers);
-        Add<MarkController>("MarkController", managers);
-        Shared.Managers(managers);
+        Add<MarkController>("RateGamePopup");
 
-        Player player = Shared.Player("Player");
+        Shared.Player("Player");
         var menu = Add<MI_Menu>("Menu");
         Transform ui = menu.transform;
         menu.UI = Add<MI_UIElements>("MenuUI", ui);
@@ -86,24 +80,9 @@ public static class MenuScene
         menu.Store = StoreScreen.Build(ui, iap);
         menu.StoreExchangeCurrency = menu.Store.SubMenu[2].GetComponent<MI_StoreCurrencyExchange>();
         menu.Achievements = Achievements(ui);
-        menu.OpenLootbox = OpenLootbox(Add<MI_MenuOpenLootbox>("OpenLootbox", ui), "Lootbox");
+        menu.OpenLootbox = OpenLootbox(ui);
         menu.OpenChest = OpenChest(ui);
         menu.OfferWall = StoreScreen.OfferWall(ui);
-    }
-
-    // Kept by DontDestroyOnLoad: built with the first Menu scene only.
-    static void Persistent()
-    {
-        var prefabs = Add<PrefabsManager>("PrefabsManager");
-        prefabs.StatusBar = Prefab(Shared.StatusBar());
-        var skins = Add<PrefabsMonsterSkin>("PrefabsMonsterSkin");
-        skins.Skin = Catalog.Skins();
-        skins.AlphaAndMisc = new[] { Art<Material>("Alpha"), Art<Material>("Misc") };
-        Add<PrefabsAbilities>("PrefabsAbilities").PoolAbilitiesData = Catalog.Abilities();
-        var satellites = Add<PrefabsSatellites>("PrefabsSatellites");
-        satellites.PoolSatellitesData = Catalog.Satellites();
-        satellites.prefabSatellite = Prefab(Shared.Satellite());
-        Shared.Persistent();
     }
 
     static MI_MenuAchievements Achievements(Transform ui)
@@ -111,8 +90,12 @@ public static class MenuScene
         var a = Add<MI_MenuAchievements>("Achievements", ui);
         Transform t = a.transform;
         a.LootboxCamera = Cam("AchievementsLootboxCamera");
-        a.InfoDialog = Shared.AchievementsInfoDialog(t);
-        a.PrefabAchievementItem = Prefab(Shared.AchievementItem());
+        var info = Off(Obj("AchievementsInfoDialog", t));
+        a.InfoDialog = info.AddComponent<MI_AchievementsInfoDialog>();
+        a.InfoDialog.txtInfo = Text("AchievementsInfoText", info.transform);
+        a.InfoDialog.objButtonOK = Shared.Button("AchievementsInfoOK", info.transform, "OK");
+        a.InfoDialog.objButtonCancel = Shared.Button("AchievementsInfoCancel", info.transform, "Cancel");
+        a.PrefabAchievementItem = Prefab(AchievementItem());
         a.trsAchievementsListContent = Obj("AchievementsList", t).transform;
         a.sprProgressBar = new[] { Spr("ProgressEmpty"), Spr("ProgressFull") };
         a.sprBackAchievementNormal = Spr("AchievementBack");
@@ -120,6 +103,22 @@ public static class MenuScene
         a.sprIconBack = Sprs("AchievementIconBack", 5);
         a.txtLootboxCount = new[] { Text("LootboxCount0", t), Text("LootboxCount1", t), Text("LootboxCount2", t) };
         return a;
+    }
+
+    // A row of the achievements list (clones share the name: tap AchievementItem#<n>).
+    static GameObject AchievementItem()
+    {
+        var item = Add<UIAchievementsItem>("AchievementItem");
+        Transform t = item.transform;
+        item.imgBackAchiev = item.gameObject.AddComponent<Image>();
+        item.txtName = Text("AchievName", t);
+        item.txtDescription = Text("AchievDescription", t);
+        item.txtPickUp = Text("AchievPickUp", t, "PICK UP");
+        item.imgIcon = Image("AchievIcon", t);
+        item.imgBackIcon = Image("AchievIconBack", t);
+        item.imgAward = Image("AchievAward", t);
+        for (int i = 0; i < 5; i++) item.imgProgressItems.Add(Image("AchievProgress" + i, t));
+        return item.gameObject;
     }
 
     static T OpenLootbox<T>(T o, string name) where T : MI_MenuOpenLootbox
@@ -133,7 +132,9 @@ public static class MenuScene
             Icon = Add<SpriteRenderer>(name + "CardIcon", card),
             Text = Add<TextMeshPro>(name + "CardText", card),
         };
-        o.InfoDialog = Shared.LootboxInfoDialog(t);
+        var info = Off(Obj(name + "InfoDialog", t));
+        o.InfoDialog = info.AddComponent<MI_LooboxInfoDialog>();
+        Text(name + "InfoText", info.transform, "Open all loot boxes?");
         o.objActionObject = Obj(name + "Object");
         o.meshActionObject = o.objActionObject.AddComponent<SkinnedMeshRenderer>();
         o.txtInformationText = Text(name + "Information", t, "Tap to open");
@@ -142,17 +143,41 @@ public static class MenuScene
         o.imgButtonOpenLBOrNextCard = Image(name + "OpenButton", t);
         o.sprButtonOpenLootbox = Spr("ButtonOpenLootbox");
         o.sprButtonNextCardInLootbox = Spr("ButtonNextCard");
-        Shared.Animate(o.objActionObject, o is MI_MenuOpenChest);
+        return o;
+    }
+
+    // The loot box model's clips: state, length, next state, events at its end.
+    static MI_MenuOpenLootbox OpenLootbox(Transform ui)
+    {
+        var o = OpenLootbox(Add<MI_MenuOpenLootbox>("OpenLootbox", ui), "Lootbox");
+        var a = o.objActionObject.AddComponent<Animator>();
+        a.AddState("Idle", 0.1f, null, "OnLootboxtStartIdleAnimation", "OnStartMainIdleAnimation");
+        a.AddState("Move", 1f, "Opened", "OnLootboxStopMoving");
+        a.AddState("Opened", 0f, null);
+        a.AddState("ShowCard", 1f, "CardShowed", "OnPrizeCardShowed");
+        a.AddState("CardShowed", 0f, null);
+        a.AddState("HideCard", 0.5f, "Opened", "OnPrizeCardHided");
+        a.AddState("Hide", 1f, "Idle");
+        foreach (string s in new[] { "Move", "ShowCard", "Hide" }) a.AddTransition(s, s);
+        foreach (string s in new[] { "DNA", "LVLPoints", "SkinElement", "Weapon" }) a.AddTransition("HideCard" + s, "HideCard");
+        o.objActionObject.AddComponent<AnimOpenLootbox>();
         return o;
     }
 
     static MI_MenuOpenChest OpenChest(Transform ui)
     {
         var c = OpenLootbox(Add<MI_MenuOpenChest>("OpenChest", ui), "Chest");
+        var a = c.objActionObject.AddComponent<Animator>();
+        a.AddState("Idle", 0f, null);
+        a.AddState("Open", 2f, "Opened", "OnPrizeCardShowed");
+        a.AddState("Opened", 0f, null);
+        a.AddTransition("Move", "Open");
+        a.AddTransition("Reset", "Idle");
+        c.objActionObject.AddComponent<AnimOpenChest>();
         c.objChest = c.objActionObject;
-        c.SceneCamera = c.LootboxCamera;
-        c.objAdsButton = Text("ChestAdsButton", c.transform, "One more chest for a video").gameObject;
-        c.objStoreButton = Text("ChestStoreButton", c.transform, "Store").gameObject;
+        c.SceneCamera = Cam("ChestSceneCamera");
+        c.objAdsButton = Shared.Button("ChestAdsButton", c.transform, "One more chest for a video");
+        c.objStoreButton = Shared.Button("ChestStoreButton", c.transform, "Store");
         return c;
     }
 }

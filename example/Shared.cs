@@ -2,37 +2,76 @@ using UnityEngine;
 using UnityEngine.UI;
 using static Build;
 
-// Scene pieces built from the types the helpers are writing now (monsters, round, store, achievements).
-// Each method is the part of a scene file that holds one of those objects; fields follow the types' files.
+// Scene pieces both scenes hold: the kept catalogues, the per-scene managers, monsters, prefabs.
 public static class Shared
 {
-    // DontDestroyOnLoad managers written by the other parts (built with the first Menu scene only).
+    // Kept by DontDestroyOnLoad: built with the first Menu scene only, before any monster.
     public static void Persistent()
     {
+        var prefabs = Add<PrefabsManager>("PrefabsManager");
+        prefabs.StatusBar = Prefab(StatusBar());
+        var skins = Add<PrefabsMonsterSkin>("PrefabsMonsterSkin");
+        skins.Skin = Catalog.Skins();
+        skins.AlphaAndMisc = new[] { Art<Material>("Alpha"), Art<Material>("Misc") };
+        Add<PrefabsAbilities>("PrefabsAbilities").PoolAbilitiesData = Catalog.Abilities();
+        var satellites = Add<PrefabsSatellites>("PrefabsSatellites");
+        satellites.PoolSatellitesData = Catalog.Satellites();
+        satellites.prefabSatellite = Prefab(Satellite());
+        Catalog.Weapons(Add<Weapons.WeaponsManager>("WeaponsManager"));
+        Add<RemoteSettingsMonster>("RemoteSettingsMonster");
         Add<GameMode>("GameMode");
-        var weapons = Add<Weapons.WeaponsManager>("WeaponsManager");
-        Catalog.Weapons(weapons);
     }
 
-    // Managers each scene holds.
-    public static void Managers(Transform parent)
+    // Managers each scene holds (RemoteSettingHelper first: the catalogues read it in their Start).
+    public static Transform Managers(string name)
     {
-        Add<AudioManager>("AudioManager", parent);
+        Transform m = Obj(name).transform;
+        Add<RemoteSettingHelper>("RemoteSettingHelper", m);
+        if (!PrefabsManager.Link) Persistent();
+        var audio = Add<AudioManager>("AudioManager", m);
+        audio.sourceMusic = Audio("Music", m);
+        audio.sourceSound = Audio("Sound", m);
+        audio.sourceButtonClick = Audio("ButtonClick", m);
+        audio.sourceShopBuy = Audio("ShopBuy", m);
+        Add<AdsManager>("AdsManager", m);
+        Add<Analytics>("Analytics", m);
+        Achievements(Add<AchievementsManager>("AchievementsManager", m));
+        return m;
+    }
+
+    static AudioSource Audio(string name, Transform parent)
+    {
+        var s = Add<AudioSource>(name, parent);
+        s.clip = new AudioClip { name = name };
+        return s;
+    }
+
+    // Data/Achievements.json: entry i is Achievement.eType i.
+    static void Achievements(AchievementsManager manager)
+    {
+        string text = System.IO.File.ReadAllText(System.IO.Path.Combine(Host.DataDir, "Achievements.json"));
+        var options = new System.Text.Json.JsonSerializerOptions { IncludeFields = true };
+        options.Converters.Add(new System.Text.Json.Serialization.JsonStringEnumConverter());
+        manager.Achievements = System.Text.Json.JsonSerializer.Deserialize<System.Collections.Generic.List<Achievement>>(text, options);
+        foreach (Achievement a in manager.Achievements) a.Icon = Spr("Achievement_" + a.Name);
     }
 
     // The player's monster: tagged "Player", with the weapon child and the body the code looks for.
     public static Player Player(string name)
     {
-        GameObject go = Monster(name, "Player");
-        return go.AddComponent<Player>();
+        return Monster(name, "Player").AddComponent<Player>();
     }
 
-    public static Enemy Enemy(string name, Vector3 at)
+    public static Enemy Enemy(string name, Vector3 at, int level)
     {
         GameObject go = Monster(name, "Enemy");
         go.transform.position = at;
-        go.AddComponent<SporeAI.Handler>();
-        return go.AddComponent<Enemy>();
+        var h = go.AddComponent<SporeAI.Handler>();
+        h.DetectionRadius = 6;
+        h.GoalReachedDistance = 1;
+        var e = go.AddComponent<Enemy>();
+        e.BotLevel = level;
+        return e;
     }
 
     static GameObject Monster(string name, string tag)
@@ -40,33 +79,31 @@ public static class Shared
         var go = Obj(name, null, tag);
         go.AddComponent<Rigidbody>();
         go.AddComponent<CapsuleCollider>().radius = 1f;
-        var body = Obj(name + "Body", go.transform);
-        body.AddComponent<Animator>();
-        foreach (string part in new[] { "Body", "ForeLimbs", "HindLimbs", "Misc" })
-            Obj(name + part, body.transform).AddComponent<MeshFilter>();
+        var model = Obj(name + "Model", go.transform);
+        model.AddComponent<Animator>().AddState("Idle", 0f, null);
+        foreach (string part in new[] { "Body", "ForeLimbs", "HindLimbs" })
+            Add<SkinnedMeshRenderer>(part, model.transform);
         var weapon = Obj(name + "Weapon", go.transform);
         weapon.AddComponent<MeshFilter>();
         Obj(name + "GloveLeft", weapon.transform, "GlovesLeft").AddComponent<MeshFilter>();
         Obj(name + "GloveRight", weapon.transform, "GlovesRight").AddComponent<MeshFilter>();
         weapon.AddComponent<Weapons.Weapon>().SrcAudio = weapon.AddComponent<AudioSource>();
-        var heal = Obj(name + "HealEffect", body.transform, "HealEffect");
-        heal.AddComponent<ParticleSystem>();
         return go;
     }
 
-    // The status bar prefab each monster gets under it.
-    public static GameObject StatusBar()
+    // The status bar prefab each monster gets under it: the health fill and the "Icon".
+    static GameObject StatusBar()
     {
         var go = Obj("StatusBar");
-        var fill = Obj("HealthFill", go.transform);
-        fill.AddComponent<SpriteRenderer>();
-        fill.AddComponent<FillSpriteRenderer>();
-        Obj("TrapIcon", go.transform).AddComponent<SpriteRenderer>();
         go.AddComponent<MonsterStatusBar>();
+        var fill = Obj("HealthFill", go.transform);
+        fill.AddComponent<SpriteRenderer>().size = new Vector2(1, 0.1f);
+        fill.AddComponent<FillSpriteRenderer>();
+        Add<SpriteRenderer>("Icon", go.transform);
         return go;
     }
 
-    public static GameObject Satellite()
+    static GameObject Satellite()
     {
         var go = Obj("Satellite");
         go.AddComponent<MeshFilter>();
@@ -74,51 +111,11 @@ public static class Shared
         return go;
     }
 
-    public static GameObject AchievementItem()
+    // A menu button: an image with its caption.
+    public static GameObject Button(string name, Transform parent, string caption)
     {
-        var go = Obj("AchievementItem");
-        go.AddComponent<UIAchievementsItem>();
-        return go;
-    }
-
-    public static MI_AchievementsInfoDialog AchievementsInfoDialog(Transform parent)
-    {
-        return Off(Obj("AchievementsInfoDialog", parent)).AddComponent<MI_AchievementsInfoDialog>();
-    }
-
-    public static MI_LooboxInfoDialog LootboxInfoDialog(Transform parent)
-    {
-        return Off(Obj(parent.name + "InfoDialog", parent)).AddComponent<MI_LooboxInfoDialog>();
-    }
-
-    // Loot box / chest model with its clips (state, length, next state, events at its end).
-    public static void Animate(GameObject go, bool chest)
-    {
-        go.AddComponent<Animator>();
-        if (chest) go.AddComponent<AnimOpenChest>();
-        else go.AddComponent<AnimOpenLootbox>();
-    }
-
-    public static AdsButton AdsButton(string name, Transform parent)
-    {
-        var b = Add<AdsButton>("Ads" + name, parent);
-        b.text = Text("Ads" + name + "Text", b.transform);
-        return b;
-    }
-
-    public static void GameMenu(GI_UIElements hud, GI_MenuEndGame end, GI_MenuRecoverScavenger recover)
-    {
-        var menu = Add<GI_Menu>("GameMenu");
-        menu.UI = hud;
-        menu.ScavengerRecoverMenu = recover;
-    }
-
-    public static object TrapsManager(Transform parent)
-    {
-        return Add<TrapsManager>("TrapsManager", parent);
-    }
-
-    public static void AddTrap(object traps, Component trap)
-    {
+        var b = Image(name, parent, name);
+        Text(name + "Text", b.transform, caption);
+        return b.gameObject;
     }
 }

@@ -13,19 +13,29 @@ public static class StoreScreen
         Transform s = store.transform;
         store.PlayerStoreCamera = new[] { Obj("StorePlayerCamera") };
         store.parentForPlayer = Obj("StorePlayerPlace").transform;
-        store.UI = Add<MI_StoreUI>("StoreUI", s);
-        store.Dialog = Off(Obj("StoreDialog", s)).AddComponent<MI_StoreInfoDialog>();
+        store.UI = StoreUI(s);
+        var dialog = Off(Obj("StoreDialog", s));
+        store.Dialog = dialog.AddComponent<MI_StoreInfoDialog>();
+        store.Dialog.txtMessage = Add<TextMeshProUGUI>("StoreDialogText", dialog.transform);
+        store.Dialog.butOK = Shared.Button("StoreDialogOK", dialog.transform, "OK");
+        store.Dialog.butCancel = Shared.Button("StoreDialogCancel", dialog.transform, "Cancel");
         store.StoreAds = Add<MI_StoreAds>("StoreAds", s);
 
         // Sub-menus in eSubMenu order: NoEnoughMoney, InAppPurchase, CurrencyExchange.
         var noMoney = Off(Obj("NoEnoughMoney", s));
-        noMoney.AddComponent<MI_StoreSub_NoEnoughMoney>();
+        var sub = noMoney.AddComponent<MI_StoreSub_NoEnoughMoney>();
         Add<TextMeshProUGUI>("NoEnoughMoneyCost", noMoney.transform, "TextCost");
+        sub.txtWatchVideo = Add<TextMeshProUGUI>("NoEnoughMoneyVideo", Shared.Button("ButWatchVideo", noMoney.transform, "").transform);
+        sub.txtPurchase = Add<TextMeshProUGUI>("NoEnoughMoneyPurchase", Shared.Button("ButPurchase", noMoney.transform, "").transform);
         var purchases = Off(Obj("InAppPurchase", s)).AddComponent<MI_SubMenuInAppPurchase>();
         store.subPurchaseMenu = purchases;
         store.subInAppPurchases = purchases;
         purchases.IAPManager = iap;
-        purchases.Dialog = Off(Obj("IAPDialog", purchases.transform)).AddComponent<MI_IAPDialog>();
+        var iapDialog = Off(Obj("IAPDialog", purchases.transform));
+        purchases.Dialog = iapDialog.AddComponent<MI_IAPDialog>();
+        purchases.Dialog.txtMessage = Add<TextMeshProUGUI>("IAPDialogText", iapDialog.transform);
+        purchases.Dialog.butOK = Shared.Button("IAPDialogOK", iapDialog.transform, "OK");
+        purchases.Dialog.butCancel = Shared.Button("IAPDialogCancel", iapDialog.transform, "Cancel");
         purchases.objTabs = new[] { Obj("IAPTabLootboxes", purchases.transform), Obj("IAPTabCurrency", purchases.transform),
             Obj("IAPTabSkinSets", purchases.transform), Obj("IAPTabStarterPack", purchases.transform) };
         purchases.IAPSetsSettings = new MI_SubMenuInAppPurchase.IAPSets[3];
@@ -49,22 +59,80 @@ public static class StoreScreen
         store.SubMenu.Add(purchases.gameObject);
         store.SubMenu.Add(exchange);
 
-        // The skin tab's pages (fore limbs, body, hind limbs) with their dots and arrows.
-        var pages = Obj("AllSkinPages", store.UI.transform);
-        var snap = pages.AddComponent<HorizontalScrollSnap>();
-        foreach (string p in new[] { "PageForeLimbs", "PageBody", "PageHindLimbs" }) Obj(p, pages.transform);
-        snap.Content = pages.transform;
-        snap.NextButton = Text("SkinPageNext", s, ">").gameObject;
-        snap.PrevButton = Text("SkinPagePrev", s, "<").gameObject;
-        var handler = pages.AddComponent<Menu.Store.AllSkinElementsHandler>();
-        handler.Points = new[] { Image("SkinPageDot0", s), Image("SkinPageDot1", s), Image("SkinPageDot2", s) };
-        handler.sprPoints = new[] { Spr("Dot"), Spr("DotActive") };
-        snap.OnSelectionChangeEndEvent = page => handler.OnChangedTab();
         return store;
+    }
+
+    // The drum panels in eDrumTab order (all hidden until their tab is shown), the stat texts and the button.
+    static MI_StoreUI StoreUI(Transform s)
+    {
+        var ui = Add<MI_StoreUI>("StoreUI", s);
+        Transform u = ui.transform;
+        ui.sprActiveButton = Spr("TabActive");
+        ui.sprActiveInButton = Spr("TabInactive");
+        ui.txtButton = Text("ButBuyOrPlayText", Image("ButBuyOrPlay", u).transform, "PLAY");
+        string[] stats = { "Health", "Damage", "Speed" };
+        ui.txtParams = new Text[3];
+        ui.txtParamsImpact = new Text[3];
+        for (int i = 0; i < 3; i++)
+        {
+            ui.txtParams[i] = Text("Param" + stats[i], u);
+            ui.txtParamsImpact[i] = Text("Param" + stats[i] + "Impact", u);
+        }
+        var tabs = System.Enum.GetNames(typeof(MI_MenuStore.eDrumTab));
+        ui.PanelDrums = new MI_StoreUI.DrumPanel[tabs.Length];
+        for (int i = 0; i < tabs.Length; i++)
+        {
+            var panel = Off(Obj(tabs[i] + "Panel", u));
+            ui.PanelDrums[i] = new MI_StoreUI.DrumPanel { DrumTabPanel = panel, DrumButton = Image("Tab" + tabs[i], u, "TabInactive") };
+            if (i == (int)MI_MenuStore.eDrumTab.Abilities) ui.txtAbilityDescription = Text("AbilityDescription", panel.transform);
+            if (i != (int)MI_MenuStore.eDrumTab.AllSkinElements)
+            {
+                ui.PanelDrums[i].Drum = new[] { Drum(tabs[i] + "Drum", panel.transform) };
+                continue;
+            }
+            // The skin tab's pages (fore limbs, body, hind limbs), a drum on each, with their dots and arrows.
+            var pages = Obj("AllSkinPages", panel.transform);
+            var snap = pages.AddComponent<HorizontalScrollSnap>();
+            snap.Content = pages.transform;
+            ui.PanelDrums[i].Drum = new StoreDrum[3];
+            string[] parts = System.Enum.GetNames(typeof(MI_MenuStore.eSubSkinTab));
+            for (int p = 0; p < 3; p++) ui.PanelDrums[i].Drum[p] = Drum(parts[p] + "Drum", Obj("Page" + parts[p], pages.transform).transform);
+            snap.NextButton = Shared.Button("SkinPageNext", panel.transform, ">");
+            snap.PrevButton = Shared.Button("SkinPagePrev", panel.transform, "<");
+            var handler = pages.AddComponent<Menu.Store.AllSkinElementsHandler>();
+            handler.Points = new[] { Image("SkinPageDot0", panel.transform), Image("SkinPageDot1", panel.transform), Image("SkinPageDot2", panel.transform) };
+            handler.sprPoints = new[] { Spr("Dot"), Spr("DotActive") };
+            snap.OnSelectionChangeEndEvent = page => handler.OnChangedTab();
+        }
+        return ui;
+    }
+
+    // A drum with its slots (tap <name> StoreDrum.ClickOnElement <i>).
+    static StoreDrum Drum(string name, Transform parent)
+    {
+        var drum = Add<StoreDrum>(name, parent);
+        drum.Elements = new DrumElement[5];
+        for (int i = 0; i < drum.Elements.Length; i++)
+        {
+            string n = name + "Slot" + i;
+            var img = Image(n, drum.transform);
+            Transform t = img.transform;
+            var cards = Obj(n + "Cards", t);
+            drum.Elements[i] = new DrumElement
+            {
+                obj = img.gameObject, img = img, backimg = null,
+                objActived = Obj(n + "Available", t), objLocked = Image(n + "Locked", t, "Lock").gameObject, objCards = cards,
+                txtCardsCount = Text(n + "CardsCount", cards.transform), txtDiscount = Text(n + "Discount", cards.transform),
+            };
+        }
+        return drum;
     }
 
     public static MI_MenuOfferWall OfferWall(Transform ui)
     {
-        return Off(Obj("OfferWall", ui)).AddComponent<MI_MenuOfferWall>();
+        var wall = Off(Obj("OfferWall", ui));
+        Text("OfferWallText", wall.transform, "Offers");
+        Shared.Button("OfferWallClose", wall.transform, "X");
+        return wall.AddComponent<MI_MenuOfferWall>();
     }
 }
