@@ -146,30 +146,36 @@ public static class Host
         if (EndEdit.TryGetValue(field, out onEndEdit)) onEndEdit();
     }
 
-    // What the screen shows: active texts and images, and where monsters, prey and traps stand.
+    // What the screen shows: active texts and images, and where monsters, prey and traps stand,
+    // in hierarchy order (children by sibling index, as a layout group lays them out).
     public static void Screen()
     {
         Out.WriteLine("--- screen");
         foreach (var go in Engine.AllObjects)
-        {
-            if (!go.activeInHierarchy) continue;
-            var txt = go.GetComponent<Text>();
-            if (txt != null) Out.WriteLine("text " + go.name + ": " + txt.text);
-            var tmp = go.GetComponent<TMPro.TMP_Text>();
-            if (tmp != null) Out.WriteLine("text " + go.name + ": " + tmp.text);
-            var input = go.GetComponent<InputField>();
-            if (input != null) Out.WriteLine("input " + go.name + ": " + input.text);
-            var img = go.GetComponent<Image>();
-            if (img != null) Out.WriteLine("image " + go.name + ": " + (img.sprite == null ? "-" : img.sprite.name));
-            string kind = go.GetComponent<Monster>() != null ? "monster" : go.GetComponent<WalkingFood.WalkingFood>() != null ? "prey"
-                : go.GetComponent<ITrap>() != null || go.GetComponent<TrapWater>() != null ? "trap" : null;
-            if (kind != null)
-            {
-                Vector3 p = go.transform.position;
-                Out.WriteLine(kind + " " + go.name + " at " + p.x.ToString("0.0", CultureInfo.InvariantCulture) + " "
-                    + p.z.ToString("0.0", CultureInfo.InvariantCulture));
-            }
-        }
+            if (go.transform.parent == null) Show(go.transform);
         Out.WriteLine("---");
+    }
+
+    static void Show(Transform t)
+    {
+        GameObject go = t.gameObject;
+        if (!go.activeInHierarchy) return;
+        var txt = go.GetComponent<Text>();
+        if (txt != null) Out.WriteLine("text " + go.name + ": " + txt.text);
+        var tmp = go.GetComponent<TMPro.TMP_Text>();
+        if (tmp != null) Out.WriteLine("text " + go.name + ": " + tmp.text);
+        var input = go.GetComponent<InputField>();
+        if (input != null) Out.WriteLine("input " + go.name + ": " + input.text);
+        var img = go.GetComponent<Image>();
+        if (img != null) Out.WriteLine("image " + go.name + ": " + (img.sprite == null ? "-" : img.sprite.name) + (img.color.a < 1 ? " (faded)" : ""));
+        string kind = go.GetComponent<Monster>() != null ? "monster" : go.GetComponent<WalkingFood.WalkingFood>() != null ? "prey"
+            : go.GetComponent<ITrap>() != null || go.GetComponent<TrapWater>() != null ? "trap" : null;
+        if (kind != null)
+        {
+            Vector3 p = go.transform.position;
+            Out.WriteLine(kind + " " + go.name + " at " + p.x.ToString("0.0", CultureInfo.InvariantCulture) + " "
+                + p.z.ToString("0.0", CultureInfo.InvariantCulture));
+        }
+        for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i));
     }
 }

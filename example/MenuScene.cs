@@ -67,7 +67,8 @@ public static class MenuScene
         chests.textChestTimer = Add<TextMeshPro>("ChestTimer", chest.transform);
         Obj("LootboxStone");
 
-        // Game mode choice and the loading screen.
+        // Game mode choice and the loading screen; a fresh GameMode each time (Classic), kept into the Game scene.
+        Add<GameMode>("GameMode");
         var mode = Add<MI_MenuGameMode>("GameModeMenu", ui);
         menu.GameMode = mode;
         mode.PlayerCameraGameMode = new[] { Obj("GameModePlayerCamera") };

@@ -19,7 +19,6 @@ public static class Shared
         satellites.prefabSatellite = Prefab(Satellite());
         Catalog.Weapons(Add<Weapons.WeaponsManager>("WeaponsManager"));
         Add<RemoteSettingsMonster>("RemoteSettingsMonster");
-        Add<GameMode>("GameMode");
     }
 
     // Managers each scene holds (RemoteSettingHelper first: the catalogues read it in their Start).

@@ -38,6 +38,12 @@ public static class StoreScreen
         purchases.Dialog.butCancel = Shared.Button("IAPDialogCancel", iapDialog.transform, "Cancel");
         purchases.objTabs = new[] { Obj("IAPTabLootboxes", purchases.transform), Obj("IAPTabCurrency", purchases.transform),
             Obj("IAPTabSkinSets", purchases.transform), Obj("IAPTabStarterPack", purchases.transform) };
+        // Product captions (buy one: tap InAppManager InAppManager.BuyProductID <id>).
+        string[][] products = { new[] { "pur_rarelb_5", "pur_rarelb_25", "pur_differentlb_15", "pur_differentlb_75" },
+            new[] { "pur_money_5000", "pur_money_25000", "pur_specmoney_5", "pur_specmoney_25", "pur_no_ads" },
+            new[] { "pur_skinset1", "pur_skinset2", "pur_skinset3" }, new[] { "pur_starterpack1" } };
+        for (int t = 0; t < products.Length; t++)
+            foreach (string id in products[t]) Text("Product_" + id, purchases.objTabs[t].transform, id);
         purchases.IAPSetsSettings = new MI_SubMenuInAppPurchase.IAPSets[3];
         for (int i = 0; i < 3; i++)
         {
@@ -55,8 +61,9 @@ public static class StoreScreen
         } };
         var exchange = Off(Obj("CurrencyExchange", s));
         exchange.AddComponent<MI_StoreCurrencyExchange>();
+        // The purchase menu is not one of the sub-menus: its Show closes them all (HideAllSubMenu).
         store.SubMenu.Add(noMoney);
-        store.SubMenu.Add(purchases.gameObject);
+        store.SubMenu.Add(Off(Obj("InAppPurchaseBack", s)));
         store.SubMenu.Add(exchange);
 
         return store;

@@ -54,6 +54,7 @@ public class PrefabsAbilities : MonoBehaviour
 	void Start()
 	{
 		SetCostAbilitiesFromRS();
+		RemoteSettings.Updated += SetCostAbilitiesFromRS;
 	}
 	
 	/// <summary>

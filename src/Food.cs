@@ -55,13 +55,24 @@ public class Food : MonoBehaviour
     void GiveDNA(Player player)
     {
         GameMode.eGameMode mode = GameMode.Link.GetGameMode();
+        // Doubled by the Double DNA buff or ability, four times with both (as prey).
+        int mult = 1;
+        if (player.Buffs.IsBuffActive(Buffs.BuffsType.Double_dna))
+        {
+            mult = 2;
+        }
+        if (player.Abilities.IsNowUsedAbility(Abilities.eType.Double_DNA))
+        {
+            mult = mult > 1 ? 4 : 2;
+        }
+        int dna = RewardDNA * mult;
         // Classic adds to the stored total; every mode counts the round's DNA.
         if (mode == GameMode.eGameMode.Classic)
         {
-            player.PlayerData.AddPlayerDNA(RewardDNA);
+            player.PlayerData.AddPlayerDNA(dna);
         }
-        PlayerPrefs.SetInt("Data_GotDNAperRound", PlayerPrefs.GetInt("Data_GotDNAperRound") + RewardDNA);
-        PlayerPrefs.SetInt("Data_AccumDNAforLevel", PlayerPrefs.GetInt("Data_AccumDNAforLevel") + RewardDNA);
+        PlayerPrefs.SetInt("Data_GotDNAperRound", PlayerPrefs.GetInt("Data_GotDNAperRound") + dna);
+        PlayerPrefs.SetInt("Data_AccumDNAforLevel", PlayerPrefs.GetInt("Data_AccumDNAforLevel") + dna);
         if (mode != GameMode.eGameMode.Classic)
         {
             GameInterfaceDelegates.OnDNAUpdated.Invoke();

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The game mode chosen in the menu. The object is kept across scene loads, so the Game scene
-/// reads the mode the Menu scene set; a second copy destroys itself.
+/// The game mode chosen in the menu. The Menu scene holds a fresh copy each time it loads; the new
+/// copy replaces the kept one (so the menu starts at Classic) and is kept for the Game scene.
 /// </summary>
 public class GameMode : MonoBehaviour
 {
@@ -21,8 +21,7 @@ public class GameMode : MonoBehaviour
     {
         if (Link)
         {
-            DestroyImmediate(gameObject);
-            return;
+            Destroy(Link.gameObject);
         }
         Link = this;
         DontDestroyOnLoad(gameObject);

@@ -7,9 +7,8 @@ public class GameModeManager : MonoBehaviour
 {
     public static GameModeManager Link;
 
-    // Scavenger's target: ScavengerNeedDNA, plus ScavengerNeedDNAStep for every Scavenger round won.
+    // The round's DNA that wins a Scavenger round.
     public int ScavengerNeedDNA = 100;
-    public int ScavengerNeedDNAStep = 50;
 
     void Awake()
     {
@@ -18,7 +17,7 @@ public class GameModeManager : MonoBehaviour
 
     public int ActualNeedMoneyForWinScavengerMode()
     {
-        return ScavengerNeedDNA + ScavengerNeedDNAStep * PlayerPrefs.GetInt("Data_ScavengerWins");
+        return ScavengerNeedDNA;
     }
 
     /// <summary>
@@ -46,10 +45,6 @@ public class GameModeManager : MonoBehaviour
 
         menu.UI._player.PlayerData.AddPlayerDNA(dna);
         PlayerPrefs.DeleteKey("Data_GotDNAperRound");
-        if (mode == GameMode.eGameMode.Scavenger)
-        {
-            PlayerPrefs.SetInt("Data_ScavengerWins", PlayerPrefs.GetInt("Data_ScavengerWins") + 1);
-        }
         GameInterfaceDelegates.OnDNAUpdated.Invoke();
 
         Debug.Log("[GameModeManager] " + message);

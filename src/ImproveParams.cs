@@ -86,7 +86,10 @@ public class ImproveParams
         }
         MonsterSkin.ImpactParams param = (MonsterSkin.ImpactParams)type;
         MonsterSkin skin = _owner.Skin;
-        return skin.GetImpactParam(param, skin.GetForeLimbsIndex(), skin.GetBodyIndex(), skin.GetHindLimbsIndex())
-            + _owner.Weapon.GetImpactParam(param);
+        // The player's worn weapon is the saved one (the store may show a tried-on one).
+        Player player = _owner as Player;
+        Weapons.WeaponType selected = player == null ? null : player.WeaponData.GetSelectedWeapon();
+        int weapon = selected == null ? _owner.Weapon.GetImpactParam(param) : _owner.Weapon.GetImpactParam(param, (int)selected.Type, selected.ViewID);
+        return skin.GetImpactParam(param, skin.GetForeLimbsIndex(), skin.GetBodyIndex(), skin.GetHindLimbsIndex()) + weapon;
     }
 }

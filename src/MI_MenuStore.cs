@@ -221,7 +221,7 @@ public class MI_MenuStore : MonoBehaviour, IMenu {
 								}
 								// Weapons need both DNA and level points. The shortfall menu shown
 								// below is still the DNA one (currency 0).
-								if (Player.PlayerData.GetPlayerDNA() >= data_weapons.GetDNACost() && Player.PlayerData.GetPlayerLVLPoints() >= data_weapons.GetLVLPointsCost()) {
+								if (Player.PlayerData.GetPlayerDNA() >= ActualDrum.GetDNACostActualSelectedElement() && Player.PlayerData.GetPlayerLVLPoints() >= data_weapons.GetLVLPointsCost()) {
 										ActualWannaBuyElement = data_weapons;
 										Dialog.Show("Do you really want to buy this weapon for <color=#0180b5cc>" + ActualDrum.GetDNACostActualSelectedElement() + "</color> <sprite name=DNAIcon>", 1, true, true);
 								} else {

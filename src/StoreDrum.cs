@@ -38,12 +38,6 @@ public class StoreDrum : MonoBehaviour
         if (index >= dataElement.Count)
             return;
 
-        // A second tap on the selected element deselects it.
-        if (_selected && index == _actualElement)
-        {
-            DeselectTryOnElement(index);
-            return;
-        }
         if (_selected)
             DeselectTryOnElement(_actualElement);
 
@@ -118,13 +112,14 @@ public class StoreDrum : MonoBehaviour
     }
 
     /// <summary>
-    /// Available when every earlier element is owned (bought, or worn like the start kit).
+    /// Available when every earlier element is owned: bought, worn (the start kit) or free (a
+    /// weapon's first view).
     /// </summary>
     public bool IsElementAvailable(int index)
     {
         for (int i = 0; i < index; i++)
         {
-            if (!IsElementBought(i) && !IsElementWeared(i))
+            if (!IsElementBought(i) && !IsElementWeared(i) && dataElement[i].GetDNACost() > 0)
                 return false;
         }
         return true;

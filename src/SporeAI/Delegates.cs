@@ -32,8 +32,7 @@ namespace SporeAI
         public static D_Enemy Behaviour_OnWalkingFoodDeath = delegate { };
 
         /// <summary>
-        /// Sets the behaviour of delegateOwner's handler; behObject is the monster to run from or
-        /// follow.
+        /// Sets the behaviour of delegateOwner's handler; behObject is the monster to run from.
         /// </summary>
         public static D_ChangeBehaviour ChangeBotBehaviour = delegate { };
 

@@ -12,8 +12,7 @@ namespace SporeAI
         public enum BehaviourType
         {
             Idle,
-            RunAway,
-            Follow
+            RunAway
         }
 
         /// <summary>
@@ -33,7 +32,7 @@ namespace SporeAI
         public BehaviourType Behaviour = BehaviourType.Idle;
 
         /// <summary>
-        /// The object handed with the behaviour: the monster to run from or to follow.
+        /// The object handed with the behaviour: the monster to run from.
         /// </summary>
         public IBehaviourObject BehaviourObject;
 
@@ -86,10 +85,6 @@ namespace SporeAI
             if (Behaviour == BehaviourType.RunAway)
             {
                 return RunAwayHandler.GetDirection(position);
-            }
-            if (Behaviour == BehaviourType.Follow)
-            {
-                return FlatDirection(position, GetBehaviourObjectPosition());
             }
             return IdleBehaviourHandler.GetDirection(position);
         }

@@ -49,6 +49,10 @@ namespace WalkingFood
             // The death event reaches every enabled beetle, but this one has just been disabled
             // and so is unsubscribed.
             SporeAI.Delegates.Behaviour_OnBeetleDeath.Invoke(this);
+            // Back at once like the other prey; enabled first so that its own OnBeetleSpawned
+            // hears the spawn and places it by its leader.
+            gameObject.SetActive(true);
+            Spawn(this);
         }
 
         public float GetActualSpeed()

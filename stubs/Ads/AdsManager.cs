@@ -1,5 +1,4 @@
 // Stand-in for the ad service (AdsManager): no ads are shown here; a rewarded video counts as watched at once.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class AdsManager : MonoBehaviour
@@ -17,8 +16,6 @@ public class AdsManager : MonoBehaviour
         Session
     }
 
-    readonly HashSet<AdType> disabled = new HashSet<AdType>();
-
     void Awake()
     {
         Instance = this;
@@ -32,25 +29,14 @@ public class AdsManager : MonoBehaviour
         }
     }
 
-    public bool IsEnabled(AdType type)
-    {
-        return !disabled.Contains(type) && !disabled.Contains(AdType.ALL);
-    }
-
     public void EnabledAds(AdType type)
     {
-        if (type == AdType.ALL)
-        {
-            disabled.Clear();
-        }
-        disabled.Remove(type);
         Debug.Log("[Ads] " + type + " ads enabled");
     }
 
-    // Only the session period exists here: the ads stay off until EnabledAds or the next start.
+    // No ads are shown here, so turning them off is only written to the log.
     public void DisableAds(AdType type, PeriodType period, System.TimeSpan time)
     {
-        disabled.Add(type);
         Debug.Log("[Ads] " + type + " ads disabled for the " + period);
     }
 

@@ -1,0 +1,329 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Jobs 1, 2, 8, 9, 10 and 16: main menu, game modes, achievements, loot boxes, daily chest, remote settings.
+public class MenuTests : HostTest
+{
+    static Player Me => MI_Menu.Link.player;
+
+    public MenuTests()
+    {
+        Run("frames 1");
+    }
+
+    static object Field(object o, string name)
+    {
+        return o.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+    }
+
+    static bool Active(string name)
+    {
+        return Host.Find(name).activeInHierarchy;
+    }
+
+    // Achievement rows in the order the list shows them.
+    List<string> Rows()
+    {
+        return Screen().Split('\n').Where(l => l.StartsWith("text AchievName: ")).Select(l => l.Substring(17).Trim()).ToList();
+    }
+
+    static UIAchievementsItem Row(Achievement.eType type)
+    {
+        return Engine.AllObjects.Select(o => o.GetComponent<UIAchievementsItem>()).First(i => i != null && i.AchievType == type);
+    }
+
+    // Every card credited so far, when each prize is worth one unit (DNA prizes 100).
+    static int Credited()
+    {
+        int n = Me.PlayerData.GetPlayerDNA() / 100 + Me.PlayerData.GetPlayerLVLPoints();
+        foreach (MonsterSkin.eSkinElement part in new[] { MonsterSkin.eSkinElement.Body, MonsterSkin.eSkinElement.ForeLimbs, MonsterSkin.eSkinElement.HindLimbs })
+            for (int i = 0; i < 3; i++)
+                n += Me.LootboxData.GetSkinElementDiscount(part, new ActiveMonsterSkinElement(0, 0, i));
+        for (int t = 0; t < 2; t++)
+            for (int v = 0; v < 3; v++)
+                n += Me.LootboxData.GetWeaponDiscount((Weapons.WeaponsManager.eType)t, v);
+        return n;
+    }
+
+    static void UnitPrizes()
+    {
+        for (int i = 1; i <= 3; i++)
+        {
+            RemoteSettings.Set("LB" + i + "_PrizesRangeDNA", "100,100");
+            foreach (string k in new[] { "LVLPoints", "SkinElem", "WeaponElem" }) RemoteSettings.Set("LB" + i + "_PrizesRange" + k, "1,1");
+        }
+    }
+
+    void OpenBoxScreen(LootboxManager.eType type, int count)
+    {
+        Me.LootboxData.Give(type, count);
+        Run("tap MainMenuInterface MI_MenuMain.Hide", "tap Achievements MI_MenuAchievements.Show",
+            "tap Achievements MI_MenuAchievements.ClickOnLootboxButton " + (int)type);
+    }
+
+    // Job 1
+    [Fact]
+    public void MainMenu_SoundNicknamePanelsAndTips()
+    {
+        Run("frames 2", "tap MainMenuInterface MI_MenuMain.ClickOnChangeSoundSettings", "type NickName Monsterчик",
+            "tap MainMenuInterface MI_MenuMain.ClickOnSettingsButton");
+        Assert.Equal(1, PlayerPrefs.GetInt("Settings_Sound"));
+        Assert.Equal("Monster", PlayerPrefs.GetString("Data_Name"));
+        Assert.True(Get<MI_MenuMain>("MainMenuInterface").animatorButtonsPanel.GetCurrentAnimatorStateInfo(0).IsName("Settings_Show"));
+        Run("tap MainMenuInterface MI_MenuMain.ClickOnContactsButton");
+        Assert.True(Get<MI_MenuMain>("MainMenuInterface").animatorButtonsPanel.GetCurrentAnimatorStateInfo(0).IsName("Contacts_Show"));
+        string before = Screen();
+        Assert.Contains("image SoundButton: SoundOn", before);
+        Assert.Contains("input NickName: Monster\n", before.Replace("\r", ""));
+        Assert.Contains("text Tips:", before);
+        Run("tap MainMenuInterface MI_MenuMain.ClickOnSceneObject 0", "tap MainMenuInterface MI_MenuMain.ClickOnSceneObject 1",
+            "tap MainMenuInterface MI_MenuMain.ClickOnSceneObject 2", "tap MainMenuInterface MI_MenuMain.Show");
+        Assert.DoesNotContain("text Tips:", Screen());
+        NoErrors();
+    }
+
+    [Theory]
+    [InlineData("Волк Wolf", " Wolf")]
+    [InlineData("абвгд", "")]
+    [InlineData("ЁжЯя42", "Ё42")]
+    public void Nickname_DropsBasicCyrillicLetters(string typed, string kept)
+    {
+        Run("type NickName " + typed);
+        Assert.Equal(kept, PlayerPrefs.GetString("Data_Name"));
+    }
+
+    [Fact]
+    public void Tips_StayUntilEveryObjectWasTapped_AndBadIndexIsIgnored()
+    {
+        Run("tap MainMenuInterface MI_MenuMain.ClickOnSceneObject 0", "tap MainMenuInterface MI_MenuMain.ClickOnSceneObject 2",
+            "tap MainMenuInterface MI_MenuMain.ClickOnSceneObject 3", "tap MainMenuInterface MI_MenuMain.Show");
+        Assert.True(Active("Tips"));
+        Assert.False(PlayerPrefs.HasKey("ClickOnObj_3"));
+    }
+
+    [Fact]
+    public void OfferWall_OpensOnEveryFifthShowing()
+    {
+        var opened = new List<int>();
+        int shown = PlayerPrefs.GetInt("OfferWall_ShowFreq");
+        for (int i = 1; i <= 10; i++)
+        {
+            Run("tap MainMenuInterface MI_MenuMain.Show");
+            if (Active("OfferWall")) opened.Add(shown + i);
+            Run("tap OfferWall MI_MenuOfferWall.Hide");
+        }
+        Assert.Equal(new[] { 5, 10 }, opened);
+    }
+
+    // Job 2
+    [Fact]
+    public void GameMode_ChosenModeStartsTheGameScene()
+    {
+        Run("tap GameModeMenu MI_MenuGameMode.Show", "tap GameModeMenu MI_MenuGameMode.ChooseGameMode Survive");
+        Assert.Contains("text LoadingText: Loading...", Screen());
+        Run("frames 70");
+        Assert.NotNull(GameManager.Link);
+        Assert.Equal(GameMode.eGameMode.Survive, GameMode.Link.GetGameMode());
+        Assert.Contains("text TimerText: 59", Screen());
+        NoErrors();
+    }
+
+    [Fact]
+    public void Play_AfterASurviveRound_StartsClassic()
+    {
+        Run("tap GameModeMenu MI_MenuGameMode.ChooseGameMode Survive", "frames 70", "tap GameMenu GI_Menu.BackToMenu", "frames 2",
+            "tap MainMenuInterface MI_MenuMain.ClickOnPlay", "frames 5");
+        Assert.NotNull(GameManager.Link);
+        Assert.Equal(GameMode.eGameMode.Classic, GameMode.Link.GetGameMode());
+        Assert.Single(Engine.AllObjects, o => o.GetComponent<GameMode>() != null);
+        Assert.DoesNotContain("TimerText", Screen());
+        NoErrors();
+    }
+
+    // Job 8
+    [Fact]
+    public void Achievements_VideoProgressMovesRowUp_AwardGivesALootbox()
+    {
+        Run("tap MainMenuInterface MI_MenuMain.Hide", "tap Store MI_MenuStore.Show", "tap StoreAds MI_StoreAds.ClickOnWatchVideo",
+            "tap Store MI_MenuStore.BackToMenu", "tap MainMenuInterface MI_MenuMain.Hide", "tap Achievements MI_MenuAchievements.Show");
+        Assert.Equal("Watcher", Rows()[0]);
+        Assert.True(Row(Achievement.eType.Watcher).txtPickUp.gameObject.activeInHierarchy);
+        Run("tap AchievementItem(Clone)#9 UIAchievementsItem.ClickOnAward");
+        Assert.Equal(1, PlayerPrefs.GetInt("CountLootbox_0"));
+        Assert.Contains("text LootboxCount0: 1", Screen());
+        Assert.NotEqual("Watcher", Rows()[0]);
+        Run("tap Achievements MI_MenuAchievements.ClickOnLootboxButton 0");
+        Assert.True(Active("OpenLootbox"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void Achievements_AwardIconStates_AndAwardTakenOnce()
+    {
+        Run("tap MainMenuInterface MI_MenuMain.Hide", "tap Achievements MI_MenuAchievements.Show");
+        UIAchievementsItem row = Row(Achievement.eType.Exterminator);
+        Assert.Equal(("Lootbox0", 0.5f, false), (row.imgAward.sprite.name, row.imgAward.color.a, row.txtPickUp.gameObject.activeSelf));
+        Me.AchievementData.AddProgress(Achievement.eType.Exterminator, 25);   // levels 0 and 1 reached
+        Assert.Equal(("Lootbox0", 1f, true), (row.imgAward.sprite.name, row.imgAward.color.a, row.txtPickUp.gameObject.activeSelf));
+        Run("tap AchievementItem(Clone)#3 UIAchievementsItem.ClickOnAward", "tap AchievementItem(Clone)#3 UIAchievementsItem.ClickOnAward");
+        Assert.Equal(2, Me.LootboxData.GetCountLootBox(LootboxManager.eType.Type1));
+        Assert.Equal(("Lootbox1", 0.5f, false), (row.imgAward.sprite.name, row.imgAward.color.a, row.txtPickUp.gameObject.activeSelf));
+        Assert.Equal(3, Rows().IndexOf("Exterminator"));
+        // a single-goal achievement taken is done: empty award, row sent to the end
+        Me.AchievementData.AddProgress(Achievement.eType.Critic, 1);
+        Run("tap AchievementItem(Clone)#1 UIAchievementsItem.ClickOnAward");
+        Assert.Equal(1, Me.LootboxData.GetCountLootBox(LootboxManager.eType.Type3));
+        Assert.Equal("LootboxEmpty", Row(Achievement.eType.Critic).imgAward.sprite.name);
+        Assert.Equal("Critic", Rows().Last());
+        Assert.Equal("You have reached all the goals here!", Row(Achievement.eType.Critic).txtDescription.text);
+    }
+
+    [Fact]
+    public void LootboxButton_WithoutBoxes_ShowsTheInfoDialog()
+    {
+        Run("tap MainMenuInterface MI_MenuMain.Hide", "tap Achievements MI_MenuAchievements.Show", "tap Achievements MI_MenuAchievements.ClickOnLootboxButton 2");
+        Assert.True(Active("AchievementsInfoDialog"));
+        Assert.False(Active("OpenLootbox"));
+    }
+
+    // Job 9
+    [Fact]
+    public void Lootbox_CardsShownOneByOneAndCredited_ThenCloseToStore()
+    {
+        UnitPrizes();
+        OpenBoxScreen(LootboxManager.eType.Type2, 1);
+        Run("tap OpenLootbox MI_MenuOpenLootbox.ClickOnOpenLootbox", "frames 70");
+        Assert.Equal(0, Me.LootboxData.GetCountLootBox(LootboxManager.eType.Type2));
+        int cards = 1 + Me.LootboxData.GetCountCardInOppenedLootbox();
+        Assert.Equal(1, Credited());
+        for (int i = 0; i < 10 && !Active("LootboxInformation"); i++) Run("tap OpenLootbox MI_MenuOpenLootbox.ClickOnOpenLootbox", "frames 70");
+        Assert.Contains("text LootboxInformation: All your loot boxes are empty", Screen());
+        Assert.Equal(cards, Credited());
+        Run("tap OpenLootbox MI_MenuOpenLootbox.ClickOnCloseMenu 0", "frames 5");
+        Assert.True(Active("Store"));
+        Assert.False(Active("OpenLootbox"));
+        Assert.Equal(cards, Credited());
+        NoErrors();
+    }
+
+    [Fact]
+    public void Lootbox_ClosedMidway_CreditsTheRestOnce_AndGoesToAchievements()
+    {
+        UnitPrizes();
+        OpenBoxScreen(LootboxManager.eType.Type3, 1);
+        Run("tap OpenLootbox MI_MenuOpenLootbox.ClickOnOpenLootbox", "frames 70");
+        int cards = 1 + Me.LootboxData.GetCountCardInOppenedLootbox();
+        Run("tap OpenLootbox MI_MenuOpenLootbox.ClickOnCloseMenu 1", "frames 10");
+        Assert.Equal(cards, Credited());
+        Assert.Equal(0, Me.LootboxData.GetCountCardInOppenedLootbox());
+        Assert.True(Active("Achievements"));
+    }
+
+    [Fact]
+    public void Lootbox_OpenAll_OpensEveryBox_CancelKeepsThem()
+    {
+        UnitPrizes();
+        OpenBoxScreen(LootboxManager.eType.Type1, 3);
+        Run("tap OpenLootbox MI_MenuOpenLootbox.ClickOnOpenAllLootboxes", "tap LootboxInfoDialog MI_LooboxInfoDialog.ClickOnCancel");
+        Assert.Equal(3, Me.LootboxData.GetCountLootBox(LootboxManager.eType.Type1));
+        Assert.NotNull(Get<SkinnedMeshRenderer>("LootboxObject").sharedMesh);
+        Run("tap OpenLootbox MI_MenuOpenLootbox.ClickOnOpenAllLootboxes", "tap LootboxInfoDialog MI_LooboxInfoDialog.ClickOnOK", "frames 300");
+        Assert.False(Me.LootboxData.IsPlayerHaveAnyLootbox());
+        Assert.True(Active("LootboxInformation"));
+        Assert.InRange(Credited(), 3, 6);
+        NoErrors();
+    }
+
+    [Theory]
+    [InlineData(LootboxManager.eType.Type1, 1, 2)]
+    [InlineData(LootboxManager.eType.Type2, 1, 3)]
+    [InlineData(LootboxManager.eType.Type3, 1, 3)]
+    public void Lootbox_CardsPerBoxType(LootboxManager.eType type, int min, int max)
+    {
+        var seen = new HashSet<int>();
+        Me.LootboxData.Give(type, 200);
+        for (int i = 0; i < 200; i++)
+        {
+            Me.LootboxData.Open(type);
+            seen.Add(Me.LootboxData.GetCountCardInOppenedLootbox());
+        }
+        Assert.Equal(Enumerable.Range(min, max - min + 1), seen.OrderBy(x => x));
+    }
+
+    // Job 10
+    [Fact]
+    public void DailyChest_OpenedWhenDue_PrizeCredited_VideoGivesAnother_BackToStore()
+    {
+        RemoteSettings.Set("Chest_PrizesRangeSkinElem", "100,100");
+        RemoteSettings.Set("Chest_PrizesRangeLVLPoints", "10,10");
+        Run("frames 2", "tap MainMenuInterface MI_MenuMain.ClickOnDailyReward");
+        Assert.True(Active("OpenChest"));
+        Run("tap OpenChest MI_MenuOpenChest.TapToChest", "tap OpenChest MI_MenuOpenChest.TapToChest", "frames 70");
+        int first = Credited();
+        Assert.InRange(first, 10, 20);   // one prize: 1000..2000 DNA, 10 discount cards (capped at 10) or 10 level points
+        Assert.False(DailyRewardController.Instance.CanRewardNow());
+        Assert.Contains("text ChestTimer: 23:59:", Screen());
+        Assert.Equal(-1, PlayerPrefs.GetInt("LootboxPrize_Value"));
+        Run("tap OpenChest MI_MenuOpenChest.ClickOnButtonRewardMoreChest", "tap OpenChest MI_MenuOpenChest.TapToChest", "frames 70");
+        Assert.True(Credited() > first);
+        Run("tap OpenChest MI_MenuOpenChest.ClickOnButtonBackToStore");
+        Assert.True(Active("Store"));
+        Assert.False(Active("OpenChest"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void DailyChest_NotDue_StaysClosed()
+    {
+        DailyRewardController.Instance.ResetNextRewardTime();
+        Run("frames 2", "tap MainMenuInterface MI_MenuMain.ClickOnDailyReward");
+        Assert.False(Active("OpenChest"));
+        Assert.True(Active("MainMenuInterface"));
+        Assert.Contains("text ChestTimer: 23:59:", Screen());
+    }
+
+    // Job 16
+    [Fact]
+    public void RemoteSettings_ReadAtStartAndOnUpdate()
+    {
+        Run("frames 2", "tap MainMenuInterface MI_MenuMain.ClickOnDailyReward");   // the chest reads its ranges at its Start
+        var ranges = (LootboxManager.LootboxPrizes[,])Field(LootboxManager.Link, "LootboxPrizesValues");
+        var chest = (LootboxManager.LootboxPrizes[])Field(MI_Menu.Link.OpenChest, "ChestPrizes");
+        Assert.Equal((300, 600), (ranges[2, 0].rangeMin, ranges[2, 0].rangeMax));
+        Assert.Equal(3000, PrefabsAbilities.Link.PoolAbilitiesData[1].CostDNA);
+        Assert.Equal(10f, PrefabsSatellites.Link.PoolSatellitesData[0].Damage);
+        Assert.Equal(1000, chest[0].rangeMin);
+        RemoteSettings.Set("LB3_PrizesRangeDNA", "7,8");
+        RemoteSettings.Set("abilitiesShopCosts", "0,11,22,33");
+        RemoteSettings.Set("Satellite1_PercentDamage", "42");
+        RemoteSettings.Set("Chest_PrizesRangeDNA", "5,6");
+        Assert.Equal((7, 8), (ranges[2, 0].rangeMin, ranges[2, 0].rangeMax));
+        Assert.Equal(11, PrefabsAbilities.Link.PoolAbilitiesData[1].CostDNA);
+        Assert.Equal(42f, PrefabsSatellites.Link.PoolSatellitesData[0].Damage);
+        Assert.Equal(5, chest[0].rangeMin);
+
+        Run("tap OpenChest MI_MenuOpenChest.ClickOnButtonBackToStore", "tap GameModeMenu MI_MenuGameMode.ChooseGameMode Classic", "frames 70");
+        var bites = Get<BitesManager>("BitesManager");
+        var beetle = Get<WalkingFood.Beetle>("Beetle0");
+        var cemetery = Get<TrapDebuffDamage>("Cemetery");
+        var heal = Get<TrapMonsterHeal>("HealingSpot");
+        Assert.Equal(1.5f, Field(bites, "coefToBiteDamage"));
+        Assert.Equal(10, beetle.RewardDNA);
+        Assert.Equal(0.02f, Field(cemetery, "_DamageAmount"));
+        Assert.Equal(0.05f, Field(heal, "_HealPercentAmount"));
+        RemoteSettings.Set("coefToHitDamage", "3");
+        RemoteSettings.Set("Beetles_CommonParams", "99,5,4,6");
+        RemoteSettings.Set("DeBuff_TakedDamagePercent", "0.5");
+        RemoteSettings.Set("Buffheal_PercentAmount", "0.25");
+        RemoteSettings.Set("Monster_BasicSpeed", "9");
+        Assert.Equal(3f, Field(bites, "coefToBiteDamage"));
+        Assert.Equal(99, beetle.RewardDNA);
+        Assert.Equal(0.5f, Field(cemetery, "_DamageAmount"));
+        Assert.Equal(0.25f, Field(heal, "_HealPercentAmount"));
+        Assert.Equal(9f, RemoteSettingsMonster.Link.GetBasicSpeed());
+        NoErrors();
+    }
+}

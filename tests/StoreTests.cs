@@ -1,0 +1,232 @@
+using UnityEngine;
+using Xunit;
+
+// Jobs 3-7: the store (skins, weapons and abilities, stat upgrades, not enough money, in-app purchases).
+public class StoreTests : HostTest
+{
+    void OpenStore(int tab)
+    {
+        Run("frames 2", "tap MainMenuInterface MI_MenuMain.Hide", "tap Store MI_MenuStore.Show", "tap Store MI_MenuStore.ShowSkinPanelTab " + tab);
+    }
+
+    // Taps a drum's element and the BUY/USE/PLAY button; returns the screen after it.
+    string Ask(string drum, int index)
+    {
+        Run("tap " + drum + " StoreDrum.ClickOnElement " + index, "tap Store MI_MenuStore.ClickOnBuyOrPlayButton");
+        return Screen();
+    }
+
+    [Fact]
+    public void Job3_SkinPartTriedOnBoughtAndWorn()
+    {
+        PlayerPrefs.SetInt("Data_DNA", 1000);
+        OpenStore(0);
+        Run("tap BodyDrum StoreDrum.ClickOnElement 1");
+        string tried = Screen();
+        Assert.Contains("ButBuyOrPlayText: BUY", tried);
+        Assert.Contains("ParamHealthImpact: +20", tried);
+
+        // A second tap on the selected element keeps it selected.
+        Assert.Contains("buy this element for <color=#0180b5cc>1000</color>", Ask("BodyDrum", 1));
+        Run("tap StoreDialog MI_StoreInfoDialog.ClickOnOK");
+
+        string after = Screen();
+        Assert.Equal(0, PlayerPrefs.GetInt("Data_DNA"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Skin_Bought_Body_Organic_Type1_1"));
+        Assert.Equal("0,0,1", PlayerPrefs.GetString("Skin_Worn_Body"));
+        Assert.Contains("ButBuyOrPlayText: PLAY", after);
+        Assert.Contains("ParamHealth: 120", after);
+        Assert.DoesNotContain("BodyDrumSlot2Locked", after);
+        NoErrors();
+    }
+
+    [Fact]
+    public void Job4_WeaponAndAbilityBoughtAndSelected()
+    {
+        PlayerPrefs.SetInt("Data_DNA", 4500);
+        OpenStore(1);
+        Run("tap WeaponsDrum StoreDrum.ClickOnElement 1");
+        Assert.Contains("ParamDamageImpact: +0.5", Screen());
+        Run("tap Store MI_MenuStore.ClickOnBuyOrPlayButton", "tap StoreDialog MI_StoreInfoDialog.ClickOnOK");
+        Assert.Equal(3000, PlayerPrefs.GetInt("Data_DNA"));
+        Assert.Equal("0,1", PlayerPrefs.GetString("Weapon_Selected"));
+        Assert.Contains("ParamDamage: 10.5", Screen());
+
+        Run("tap Store MI_MenuStore.ShowSkinPanelTab 4", "tap AbilitiesDrum StoreDrum.Turn 1");
+        Assert.Contains("Strengthening", Screen());
+        Ask("AbilitiesDrum", 1);
+        Run("tap StoreDialog MI_StoreInfoDialog.ClickOnOK", "tap AbilitiesDrum StoreDrum.ClickOnElement 1");
+        Assert.Equal(0, PlayerPrefs.GetInt("Data_DNA"));
+        Assert.Equal(1, PlayerPrefs.GetInt("AbilityStatus_1"));
+        Assert.Equal((int)Abilities.eType.Strengthening, PlayerPrefs.GetInt("AbilitySelected"));
+        Assert.Contains("ButBuyOrPlayText: PLAY", Screen());
+        NoErrors();
+    }
+
+    [Fact]
+    public void Job5_StatLevelBoughtWithLevelPoints()
+    {
+        PlayerPrefs.SetInt("Data_LVLPoints", 1);
+        OpenStore(0);
+        Run("tap Store MI_MenuStore.ClickOnBuyImproveParams 1");
+        Assert.Contains("improve <color=#0180b5cc>Damage</color> by <color=#0180b5cc>1", Screen());
+        Run("tap StoreDialog MI_StoreInfoDialog.ClickOnOK");
+        Assert.Equal(0, PlayerPrefs.GetInt("Data_LVLPoints"));
+        Assert.Equal(1, PlayerPrefs.GetInt("ImproveParam_Damage"));
+        Assert.Contains("ParamDamage: 11", Screen());
+        NoErrors();
+    }
+
+    [Fact]
+    public void Job6_NotEnoughMoneyOffersVideoAndPurchases()
+    {
+        OpenStore(0);
+        Run("tap Store MI_MenuStore.ClickOnBuyImproveParams 0");
+        string menu = Screen();
+        Assert.Contains("NoEnoughMoneyCost: 1 <sprite name=LVLIcon>", menu);
+        Assert.Contains("(Get 1 <sprite name=LVLIcon>)", menu);
+        Run("tap StoreAds MI_StoreAds.ClickOnWatchVideo");
+        Assert.Equal(1, PlayerPrefs.GetInt("Data_LVLPoints"));
+        Assert.DoesNotContain("NoEnoughMoneyCost", Screen());
+
+        Run("tap Store MI_MenuStore.ClickOnBuyImproveParams 2", "tap NoEnoughMoney MI_StoreSub_NoEnoughMoney.ClickOnPurchase");
+        string shop = Screen();
+        Assert.Contains("Product_pur_money_5000", shop);
+        Assert.DoesNotContain("NoEnoughMoneyCost", shop);
+        NoErrors();
+    }
+
+    [Fact]
+    public void Job7_InAppPurchaseMenuAnswersUnpaid()
+    {
+        OpenStore(0);
+        Run("tap Store MI_MenuStore.OpenInAppPurchaseMenu 0", "tap InAppPurchase MI_SubMenuInAppPurchase.ClickOnTab 2");
+        string sets = Screen();
+        Assert.Contains("Set0Health: +20", sets);
+        Assert.Contains("Set1Damage: +1", sets);
+
+        Run("tap InAppPurchase MI_SubMenuInAppPurchase.BuySkinSet 0");
+        Assert.Contains("[IAP] pur_skinset1: not paid", Log.ToString());
+        Assert.Equal(0, PlayerPrefs.GetInt("Skin_Bought_Body_Organic_Type1_1"));
+
+        // A part of set 2 owned: the dialog asks first; its OK goes on to the billing.
+        PlayerPrefs.SetInt("Skin_Bought_Body_Organic_Type1_2", 1);
+        Run("frames 61", "tap Store MI_MenuStore.OpenInAppPurchaseMenu 2", "tap InAppPurchase MI_SubMenuInAppPurchase.BuySkinSet 1");
+        Assert.Contains("You already have one or more parts", Screen());
+        UnityEngine.Purchasing.UnityPurchasing.CompleteNextPurchase();
+        Run("tap IAPDialog MI_IAPDialog.ClickOnOK");
+        Assert.Contains("[IAP] pur_skinset2: paid", Log.ToString());
+        Assert.Equal(1, PlayerPrefs.GetInt("Skin_Bought_HindLimbs_Organic_Type1_2"));
+        NoErrors();
+    }
+
+    // Element 2 waits for element 1; the first (start kit, free weapon view, free ability) counts
+    // as owned even when another one is worn.
+    [Theory]
+    [InlineData(0, "BodyDrum", "This item is not available")]
+    [InlineData(1, "WeaponsDrum", "This gun is not available")]
+    [InlineData(4, "AbilitiesDrum", "This ability is not available")]
+    public void ElementIsAvailableOnlyAfterEarlierOnes(int tab, string drum, string notice)
+    {
+        PlayerPrefs.SetInt("Data_DNA", 99999);
+        OpenStore(tab);
+        Assert.Contains(notice, Ask(drum, 2));
+
+        Run("tap StoreDialog MI_StoreInfoDialog.ClickOnCancel");
+        Assert.Contains("Do you really want to buy", Ask(drum, 1));
+        Run("tap StoreDialog MI_StoreInfoDialog.ClickOnOK");
+        Assert.Contains("Do you really want to buy", Ask(drum, 2));
+        NoErrors();
+    }
+
+    // Loot-box cards take 10% each off the price asked and the price paid (the weapon branch
+    // still asks for the full price in hand, MI_MenuStore.cs:224).
+    [Theory]
+    [InlineData(0, "BodyDrum", 700, 700, "Skin_Bought_Body_Organic_Type1_1")]
+    [InlineData(1, "WeaponsDrum", 1500, 1050, "Weapon_MeleeWeapon_1")]
+    public void DiscountCardsLowerThePrice(int tab, string drum, int dna, int price, string owned)
+    {
+        PlayerPrefs.SetInt("Data_DNA", dna);
+        if (tab == 0)
+            PlayerPrefs.SetInt("SkinDiscount_Body_Organic_Type1_1", 3);
+        else
+            PlayerPrefs.SetInt("WeaponDiscount_0_1", 3);
+        OpenStore(tab);
+        Assert.Contains(drum + "Slot1Discount: -30%", Screen());
+        Assert.Contains("<color=#0180b5cc>" + price + "</color>", Ask(drum, 1));
+        Run("tap StoreDialog MI_StoreInfoDialog.ClickOnOK");
+        Assert.Equal(dna - price, PlayerPrefs.GetInt("Data_DNA"));
+        Assert.Equal(1, PlayerPrefs.GetInt(owned));
+        NoErrors();
+    }
+
+    // Short of money: the sub-menu shows the price in the right currency; nothing is bought.
+    [Theory]
+    [InlineData(0, "BodyDrum", 1, "1000 <sprite name=DNAIcon>")]
+    [InlineData(1, "WeaponsDrum", 1, "1500 <sprite name=DNAIcon>")]
+    [InlineData(4, "AbilitiesDrum", 1, "3000 <sprite name=DNAIcon>")]
+    [InlineData(0, null, 0, "1 <sprite name=LVLIcon>")]
+    public void NotEnoughMoneyShowsTheShortfallMenu(int tab, string drum, int index, string cost)
+    {
+        PlayerPrefs.SetInt("Data_DNA", 999);
+        OpenStore(tab);
+        string screen = drum == null ? null : Ask(drum, index);
+        if (drum == null)
+        {
+            Run("tap Store MI_MenuStore.ClickOnBuyImproveParams 0");
+            screen = Screen();
+        }
+        Assert.Contains("NoEnoughMoneyCost: " + cost, screen);
+        Assert.DoesNotContain("Do you really want", screen);
+        Assert.Equal(999, PlayerPrefs.GetInt("Data_DNA"));
+        NoErrors();
+    }
+
+    // The level-points video waits GameConstants.AdsRewardLimitTime minutes; the DNA video does not.
+    [Fact]
+    public void LevelPointsVideoHasACooldown()
+    {
+        OpenStore(0);
+        Run("tap StoreAds MI_StoreAds.ClickOnWatchVideo", "tap StoreAds MI_StoreAds.ClickOnWatchVideo");
+        Assert.Equal(1000, PlayerPrefs.GetInt("Data_DNA"));
+
+        Run("tap Store MI_MenuStore.ClickOnBuyImproveParams 0", "tap StoreAds MI_StoreAds.ClickOnWatchVideo",
+            "tap Store MI_MenuStore.ClickOnBuyImproveParams 0", "tap StoreDialog MI_StoreInfoDialog.ClickOnOK",
+            "tap Store MI_MenuStore.ClickOnBuyImproveParams 0");
+        Assert.Contains("not available <color=#009000>30</color> min", Screen());
+        Run("tap StoreAds MI_StoreAds.ClickOnWatchVideo");
+        Assert.Equal(0, PlayerPrefs.GetInt("Data_LVLPoints"));
+
+        PlayerPrefs.SetInt("Ads_LimitUnixTimeLVL", TimeManager.GetUnixTime() - GameConstants.AdsRewardLimitTime * 60 - 1);
+        Run("tap Store MI_MenuStore.ClickOnBuyImproveParams 0", "tap StoreAds MI_StoreAds.ClickOnWatchVideo");
+        Assert.Equal(1, PlayerPrefs.GetInt("Data_LVLPoints"));
+        NoErrors();
+    }
+
+    // ProcessPurchase's grants: an unpaid answer grants nothing, a paid one grants the product.
+    [Theory]
+    [InlineData("pur_money_5000", "Data_DNA", 5000)]
+    [InlineData("pur_money_25000", "Data_DNA", 25000)]
+    [InlineData("pur_specmoney_5", "Data_LVLPoints", 5)]
+    [InlineData("pur_specmoney_25", "Data_LVLPoints", 25)]
+    [InlineData("pur_rarelb_5", "CountLootbox_2", 5)]
+    [InlineData("pur_rarelb_25", "CountLootbox_2", 25)]
+    [InlineData("pur_differentlb_15", "CountLootbox_0", 5)]
+    [InlineData("pur_differentlb_75", "CountLootbox_1", 25)]
+    [InlineData("pur_no_ads", "Data_NoAds", 315)]
+    [InlineData("pur_skinset3", "Skin_Bought_HindLimbs_Organic_Type1_2", 1)]
+    [InlineData("pur_starterpack1", "Data_LVLPoints", 5)]
+    public void PaidPurchaseGrantsItsProduct(string product, string key, int value)
+    {
+        OpenStore(0);
+        Run("tap InAppManager InAppManager.BuyProductID " + product);
+        Assert.Equal(0, PlayerPrefs.GetInt(key));
+
+        UnityEngine.Purchasing.UnityPurchasing.CompleteNextPurchase();
+        Run("frames 61", "tap InAppManager InAppManager.BuyProductID " + product);
+        Assert.Equal(value, PlayerPrefs.GetInt(key));
+        if (product == "pur_starterpack1")
+            Assert.Equal(new[] { 5000, 2 }, new[] { PlayerPrefs.GetInt("Data_DNA"), PlayerPrefs.GetInt("CountLootbox_2") });
+        NoErrors();
+    }
+}
