@@ -174,7 +174,8 @@ public static class Host
         {
             Vector3 p = go.transform.position;
             Out.WriteLine(kind + " " + go.name + " at " + p.x.ToString("0.0", CultureInfo.InvariantCulture) + " "
-                + p.z.ToString("0.0", CultureInfo.InvariantCulture));
+                + p.z.ToString("0.0", CultureInfo.InvariantCulture)
+                + (kind == "monster" ? " health " + go.GetComponent<Monster>().GetHealth().ToString("0.#", CultureInfo.InvariantCulture) : ""));
         }
         for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i));
     }
