@@ -37,11 +37,8 @@ public class Abilities
 
     public UsedAbilityInfo UsedAbility = new UsedAbilityInfo();
 
-    private Monster _owner;
-
-    public Abilities(Monster owner)
+    public Abilities()
     {
-        _owner = owner;
         AbilityStatus = new int[Helper.EnumUtil.GetCountEnumElements<eType>()];
         for (int i = 0; i < AbilityStatus.Length; i++)
         {
@@ -80,10 +77,7 @@ public class Abilities
         }
         UsedAbility.Type = GetSelectedAbility();
         UsedAbility.Time = 0;
-        if (_owner is Player)
-        {
-            DelegatesManager.OnPlayerUseAbility();
-        }
+        DelegatesManager.OnPlayerUseAbility();
     }
 
     private bool IsReady()

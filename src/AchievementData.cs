@@ -11,12 +11,6 @@ public class AchievementData
 
     public AchievementData()
     {
-        Load();
-    }
-
-    public void Load()
-    {
-        Achievement.Clear();
         for (int i = 0; i < Helper.EnumUtil.GetCountEnumElements<global::Achievement.eType>(); i++)
         {
             AchievementStatus status = new AchievementStatus();
@@ -31,7 +25,7 @@ public class AchievementData
         }
     }
 
-    public void Save(AchievementStatus status)
+    private void Save(AchievementStatus status)
     {
         PlayerPrefs.SetInt(PrefsName(status.Name) + "_Steps", status.CompletedSteps);
         PlayerPrefs.SetString(PrefsName(status.Name) + "_Received", string.Join(Helper.separator.ToString(), status.IsReceived));

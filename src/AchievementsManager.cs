@@ -18,11 +18,6 @@ public class AchievementsManager : MonoBehaviour
         Link = this;
     }
 
-    private void Start()
-    {
-        GetPlayer();
-    }
-
     public string GetName(Achievement.eType achiev)
     {
         return achiev.ToString().Replace('_', ' ');
@@ -121,7 +116,7 @@ public class AchievementsManager : MonoBehaviour
         AddProgress(Achievement.eType.Devourer, 1);
     }
 
-    // The value is the purchase's crystals.
+    // The value grows with the purchase's size (1 for a small pack, 4 for a large one).
     private void OnPlayerBoughtInAppPurchase(int value)
     {
         AddProgress(Achievement.eType.Fan, value);

@@ -6,21 +6,21 @@ using UnityEngine;
 /// </summary>
 public class AnimOpenChest : MonoBehaviour
 {
-    public Animator animator;
+    private Animator _animator;
 
     private void Awake()
     {
-        animator = GetComponent<Animator>();
+        _animator = GetComponent<Animator>();
     }
 
     public void AnimationMoveChest()
     {
-        animator.SetTrigger("Move");
+        _animator.SetTrigger("Move");
     }
 
     public void AnimationResetToDefault()
     {
-        animator.SetTrigger("Reset");
+        _animator.SetTrigger("Reset");
     }
 
     public void OnPrizeCardShowed()

@@ -19,10 +19,8 @@ public class Buffs
 
     public const int MAX_COUNT_BUFFS = 6;
 
-    /// <summary>
-    /// Speed factor while the Deceleration buff is on.
-    /// </summary>
-    public static float DecelerationCoef = 0.5f;
+    // Speed factor while the Deceleration buff is on.
+    private const float DecelerationCoef = 0.5f;
 
     private Monster _owner;
     private float[] _timeLeft = new float[MAX_COUNT_BUFFS];
@@ -41,8 +39,7 @@ public class Buffs
         int id = (int)buff;
         _timeLeft[id] = duration;
         _duration[id] = duration;
-        if (GameInterfaceDelegates.OnBuffActivated != null)
-            GameInterfaceDelegates.OnBuffActivated(_owner, id);
+        GameInterfaceDelegates.OnBuffActivated(_owner, id);
     }
 
     public void DeActivateBuff(BuffsType buff)
@@ -58,8 +55,7 @@ public class Buffs
     private void EndBuff(int id)
     {
         _timeLeft[id] = 0;
-        if (GameInterfaceDelegates.OnBuffDeactivated != null)
-            GameInterfaceDelegates.OnBuffDeactivated(_owner, id);
+        GameInterfaceDelegates.OnBuffDeactivated(_owner, id);
     }
 
     public void DeActivateAllBuffs()
@@ -105,7 +101,7 @@ public class Buffs
             {
                 EndBuff(i);
             }
-            else if (GameInterfaceDelegates.OnBuffUpdateTime != null)
+            else
             {
                 GameInterfaceDelegates.OnBuffUpdateTime(_owner, i, _timeLeft[i], _duration[i]);
             }

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class Enemy : Monster, ISporeAIController
 {
-    public const float RespawnTime = 5f;
+    private const float RespawnTime = 5f;
 
     /// <summary>
     /// The bot's level; older bots bite harder (RemoteSettingsMonster.GetBotDamageCoef).

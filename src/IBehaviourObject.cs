@@ -1,13 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// An object a bot's behaviour can refer to (the monster a prey flees from or a bot follows).
+/// An object a bot's behaviour can refer to (the monster a prey flees from).
 /// </summary>
 public interface IBehaviourObject
 {
     Vector3 GetPosition();
-
-    GameObject GetGameObject();
-
-    Transform GetTransform();
 }

@@ -18,7 +18,7 @@ public class ImproveParams
         WeaponDamage
     }
 
-    public const float PercentPerLevel = 10f;
+    private const float PercentPerLevel = 10f;
 
     /// <summary>
     /// Level points for one level of any stat.

@@ -20,9 +20,4 @@ public class MI_AchievementsInfoDialog : MonoBehaviour
         objButtonCancel.SetActive(showCancel);
         gameObject.SetActive(true);
     }
-
-    public void Hide()
-    {
-        gameObject.SetActive(false);
-    }
 }

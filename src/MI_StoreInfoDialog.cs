@@ -27,7 +27,7 @@ public class MI_StoreInfoDialog : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    public void ClickOnOK()
+    public virtual void ClickOnOK()
     {
         Hide();
         if (_type == 1)

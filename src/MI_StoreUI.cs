@@ -196,12 +196,6 @@ public class MI_StoreUI : MonoBehaviour
 
     public void AcceptTextAbilityDescription(StoreDrum drum)
     {
-        if (drum.dataElement.Count == 0)
-        {
-            txtAbilityDescription.text = string.Empty;
-            return;
-        }
-
         AbilitiesElement ability = (AbilitiesElement)drum.dataElement[drum.GetActualSelectElement()];
         int type = (int)ability.Type;
         txtAbilityDescription.text = ability.Type + "\nActs " + Abilities.AbilityInActiveTime[type] + " s, recharges in "

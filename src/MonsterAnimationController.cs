@@ -6,13 +6,13 @@ using UnityEngine;
 /// </summary>
 public class MonsterAnimationController : IAnimationController
 {
-    public Animator Animator;
+    private Animator _animator;
 
     private bool _isMoved;
 
     public MonsterAnimationController(Animator animator)
     {
-        Animator = animator;
+        _animator = animator;
     }
 
     /// <summary>
@@ -20,30 +20,30 @@ public class MonsterAnimationController : IAnimationController
     /// </summary>
     public void Move(float speed, bool status)
     {
-        Animator.speed = speed;
-        Animator.SetBool("isMoved", status);
+        _animator.speed = speed;
+        _animator.SetBool("isMoved", status);
         if (_isMoved && !status)
         {
-            Animator.Play("Idle");
+            _animator.Play("Idle");
         }
         _isMoved = status;
     }
 
     public void ResetAnimation()
     {
-        Animator.speed = 1f;
-        Animator.SetBool("isMoved", false);
-        Animator.Play("Idle");
+        _animator.speed = 1f;
+        _animator.SetBool("isMoved", false);
+        _animator.Play("Idle");
         _isMoved = false;
     }
 
     public void RandomHit()
     {
-        Animator.SetTrigger("RandomHit");
+        _animator.SetTrigger("RandomHit");
     }
 
     public void Shooting(Weapons.WeaponsManager.eType type)
     {
-        Animator.SetTrigger(type.ToString());
+        _animator.SetTrigger(type.ToString());
     }
 }

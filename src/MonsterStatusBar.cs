@@ -57,16 +57,8 @@ public class MonsterStatusBar : MonoBehaviour, IStatusBar3D
     /// </summary>
     public void RotateIcon(PivotType pivot, float angle, int count, int direction, float period)
     {
-        float halfWidth = _icon.size.x / 2f;
-        _pivotOffset = Vector3.zero;
-        if (pivot == PivotType.Left)
-        {
-            _pivotOffset = new Vector3(-halfWidth, 0, 0);
-        }
-        else if (pivot == PivotType.Right)
-        {
-            _pivotOffset = new Vector3(halfWidth, 0, 0);
-        }
+        // Left is the only pivot: the icon's left edge.
+        _pivotOffset = new Vector3(-_icon.size.x / 2f, 0, 0);
         _degreesPerSecond = angle / period * (direction < 0 ? -1 : 1);
         _rotateTimeLeft = count < 0 ? float.MaxValue : count * period;
         _angle = 0;

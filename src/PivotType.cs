@@ -3,7 +3,5 @@
 /// </summary>
 public enum PivotType
 {
-    Center,
-    Left,
-    Right
+    Left
 }

@@ -23,7 +23,7 @@ public class Player : Monster
 
         Skin = new MonsterSkin(this);
         ImproveParam = new ImproveParams(this);
-        Abilities = new Abilities(this);
+        Abilities = new Abilities();
         Buffs = new Buffs(this);
 
         PlayerData = new PlayerData();

@@ -7,16 +7,14 @@ public class PlayerQuest : MonoBehaviour
 {
     public static PlayerQuest Link;
 
-    // No quest is started in this version of the game.
-    internal bool QuestActive = false;
-
     void Awake()
     {
         Link = this;
     }
 
+    // Nothing in the game starts a quest, so none is ever active.
     public bool IsQuestActive()
     {
-        return QuestActive;
+        return false;
     }
 }

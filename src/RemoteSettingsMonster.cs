@@ -57,7 +57,7 @@ public class RemoteSettingsMonster : MonoBehaviour
     /// </summary>
     public float GetBotDamageCoef(int level)
     {
-        if (level < 0 || level >= _botDamageCoefs.Length || _botDamageCoefs[level] <= 0)
+        if (level >= _botDamageCoefs.Length || _botDamageCoefs[level] <= 0)
         {
             return 1f;
         }

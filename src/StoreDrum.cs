@@ -168,7 +168,8 @@ public class StoreDrum : MonoBehaviour
 
     private void UndoTryOn(int index)
     {
-        if (index < 0 || index >= dataElement.Count)
+        // An emptied drum has nothing tried on.
+        if (index >= dataElement.Count)
             return;
         Player player = GetPlayer();
 

@@ -5,9 +5,7 @@ namespace Satellites
         // Same order as PrefabsSatellites.PoolSatellitesData.
         public enum eType
         {
-            Type1,
-            Type2,
-            Type3
+            Type1
         }
     }
 }

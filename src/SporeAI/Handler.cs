@@ -29,7 +29,7 @@ namespace SporeAI
         public DetectionArea DetectionAreaHandler;
         public IdleBehaviour IdleBehaviourHandler;
         public RunAwayBehaviour RunAwayHandler;
-        public BehaviourType Behaviour = BehaviourType.Idle;
+        private BehaviourType _behaviour = BehaviourType.Idle;
 
         /// <summary>
         /// The object handed with the behaviour: the monster to run from.
@@ -75,29 +75,24 @@ namespace SporeAI
             {
                 return;
             }
-            Behaviour = type;
+            _behaviour = type;
             BehaviourObject = behObject;
         }
 
         private Vector3 GetBehaviourDirection()
         {
             Vector3 position = Controller.GetTransform().position;
-            if (Behaviour == BehaviourType.RunAway)
+            if (_behaviour == BehaviourType.RunAway)
             {
                 return RunAwayHandler.GetDirection(position);
             }
             return IdleBehaviourHandler.GetDirection(position);
         }
 
-        internal Vector3 GetBehaviourObjectPosition()
-        {
-            return ((IStandartPhysics)BehaviourObject).GetTransform().position;
-        }
-
         /// <summary>
         /// Unit vector from one point toward another on the XZ plane.
         /// </summary>
-        internal static Vector3 FlatDirection(Vector3 from, Vector3 to)
+        private static Vector3 FlatDirection(Vector3 from, Vector3 to)
         {
             return Helper.GenerateDirectionFromPosition(new Vector3(from.x, 0f, from.z), new Vector3(to.x, 0f, to.z));
         }
@@ -163,10 +158,8 @@ namespace SporeAI
 
         public class IdleBehaviour
         {
-            /// <summary>
-            /// The point on the field the idle walk heads for (y = 0).
-            /// </summary>
-            public Vector3 Goal;
+            // The point on the field the idle walk heads for (y = 0).
+            private Vector3 _goal;
             private Handler _handler;
 
             public IdleBehaviour(Handler handler)
@@ -176,21 +169,21 @@ namespace SporeAI
 
             public bool IsIdleBehaviour
             {
-                get { return _handler.Behaviour == BehaviourType.Idle; }
+                get { return _handler._behaviour == BehaviourType.Idle; }
             }
 
             public void ResetGoal()
             {
-                Goal = Helper.GetRandomPointOnGameField();
+                _goal = Helper.GetRandomPointOnGameField();
             }
 
             internal Vector3 GetDirection(Vector3 position)
             {
-                if (Vector3.Distance(new Vector3(position.x, 0f, position.z), Goal) <= _handler.GoalReachedDistance)
+                if (Vector3.Distance(new Vector3(position.x, 0f, position.z), _goal) <= _handler.GoalReachedDistance)
                 {
                     ResetGoal();
                 }
-                return FlatDirection(position, Goal);
+                return FlatDirection(position, _goal);
             }
         }
 
@@ -205,12 +198,12 @@ namespace SporeAI
 
             public bool IsRunAway()
             {
-                return _handler.Behaviour == BehaviourType.RunAway;
+                return _handler._behaviour == BehaviourType.RunAway;
             }
 
             internal Vector3 GetDirection(Vector3 position)
             {
-                return FlatDirection(_handler.GetBehaviourObjectPosition(), position);
+                return FlatDirection(_handler.BehaviourObject.GetPosition(), position);
             }
         }
     }

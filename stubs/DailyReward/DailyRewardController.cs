@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class DailyRewardController : MonoBehaviour
 {
-    public const string NextRewardTimeKey = "DailyReward_NextRewardTime";
+    const string NextRewardTimeKey = "DailyReward_NextRewardTime";
     const int RewardPeriodHours = 24;
 
     public static DailyRewardController Instance;
@@ -44,11 +44,6 @@ public class DailyRewardController : MonoBehaviour
 
     System.DateTime NextRewardTime()
     {
-        long seconds;
-        if (!long.TryParse(PlayerPrefs.GetString(NextRewardTimeKey), out seconds))
-        {
-            return System.DateTime.MinValue;
-        }
-        return System.DateTimeOffset.FromUnixTimeSeconds(seconds).UtcDateTime;
+        return System.DateTimeOffset.FromUnixTimeSeconds(long.Parse(PlayerPrefs.GetString(NextRewardTimeKey, "0"))).UtcDateTime;
     }
 }

@@ -4,26 +4,18 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
-    public class IDs : IEnumerable<KeyValuePair<string, string>>
+    public class IDs : IEnumerable
     {
         readonly Dictionary<string, string> byStore = new Dictionary<string, string>();
 
-        public void Add(string id, params string[] stores)
+        public void Add(string id, string store)
         {
-            foreach (string store in stores)
-            {
-                byStore[store] = id;
-            }
-        }
-
-        public IEnumerator<KeyValuePair<string, string>> GetEnumerator()
-        {
-            return byStore.GetEnumerator();
+            byStore[store] = id;
         }
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return GetEnumerator();
+            return byStore.GetEnumerator();
         }
     }
 }

@@ -1,10 +1,7 @@
-// Stand-in for UnityEngine.Purchasing.InitializationFailureReason.
+// Stand-in for UnityEngine.Purchasing.InitializationFailureReason; this billing service never fails to start.
 namespace UnityEngine.Purchasing
 {
     public enum InitializationFailureReason
     {
-        PurchasingUnavailable,
-        NoProductsAvailable,
-        AppNotKnown
     }
 }

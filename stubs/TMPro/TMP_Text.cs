@@ -5,14 +5,8 @@ namespace TMPro
 {
     public class TMP_Text : Graphic
     {
-        string _text = "";
+        public string text = "";
         public float fontSize = 36f;
         public TextAlignmentOptions alignment;
-
-        public virtual string text
-        {
-            get { return _text; }
-            set { _text = value; }
-        }
     }
 }

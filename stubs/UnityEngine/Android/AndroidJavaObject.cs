@@ -16,13 +16,10 @@ namespace UnityEngine
             return default(ReturnType);
         }
 
+        // The game reads only objects (the current activity).
         public FieldType GetStatic<FieldType>(string fieldName)
         {
-            if (typeof(FieldType) == typeof(AndroidJavaObject))
-            {
-                return (FieldType)(object)new AndroidJavaObject(className + "." + fieldName);
-            }
-            return default(FieldType);
+            return (FieldType)(object)new AndroidJavaObject(className + "." + fieldName);
         }
 
         public void Dispose()

@@ -54,11 +54,6 @@ namespace UnityEngine
             }
         }
 
-        // Triggers are taken at once (SetTrigger), so none is ever left pending to clear.
-        public void ResetTrigger(string name)
-        {
-        }
-
         public void SetBool(string name, bool value)
         {
             bool old;

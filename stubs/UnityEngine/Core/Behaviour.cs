@@ -15,10 +15,5 @@ namespace UnityEngine
                 (this as MonoBehaviour)?.Sync();
             }
         }
-
-        public bool isActiveAndEnabled
-        {
-            get { return on && go.activeInHierarchy; }
-        }
     }
 }

@@ -9,54 +9,32 @@ namespace UnityEngine
     {
         static readonly Assembly stubs = typeof(Object).Assembly;
 
-        internal static Object Instantiate(Object original, Transform parent, bool worldSpace, bool setPose, Vector3 position, Quaternion rotation)
+        // The game instantiates GameObjects only, at a given world pose.
+        internal static GameObject Instantiate(GameObject src, Vector3 position, Quaternion rotation, Transform parent)
         {
-            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            if ((object)src == null)
-            {
-                Object copy = (Object)Copy(original, map, true);
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
             Engine.defer++;
-            try
+            GameObject root = CloneTree(src, map);
+            foreach (var p in new List<KeyValuePair<object, object>>(map))
             {
-                GameObject root = CloneTree(src, map);
-                var pairs = new List<KeyValuePair<object, object>>(map);
-                foreach (var p in pairs)
-                {
-                    if (p.Key is Behaviour b)
-                        ((Behaviour)p.Value).on = b.on;
-                    if (p.Key is Component)
-                        CopyFields(p.Key, p.Value, map);
-                }
-                root.name = src.name + "(Clone)";
-                root.transform.SetParent(parent, false);
-                if (setPose)
-                {
-                    root.transform.position = position;
-                    root.transform.rotation = rotation;
-                }
-                else if (parent == null || worldSpace)
-                {
-                    root.transform.position = src.transform.position;
-                    root.transform.rotation = src.transform.rotation;
-                }
+                if (p.Key is Behaviour b)
+                    ((Behaviour)p.Value).on = b.on;
+                if (p.Key is Component)
+                    CopyFields(p.Key, p.Value, map);
             }
-            finally
-            {
-                Engine.defer--;
-            }
+            root.name = src.name + "(Clone)";
+            root.transform.SetParent(parent, false);
+            root.transform.position = position;
+            root.transform.rotation = rotation;
+            Engine.defer--;
             Engine.Flush();
-            return (Object)map[original];
+            return root;
         }
 
         static GameObject CloneTree(GameObject src, Dictionary<object, object> map)
         {
             var go = new GameObject(src.name, src.transform.GetType());
             go.tag = src.tag;
-            go.layer = src.layer;
             go.active = src.active;
             go.transform.CopyPose(src.transform);
             map[src] = go;

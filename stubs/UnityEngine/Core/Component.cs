@@ -1,4 +1,6 @@
 // Stand-in for Unity's UnityEngine.Component (Unity is not on this machine).
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public class Component : Object
@@ -18,7 +20,6 @@ namespace UnityEngine
         public string tag
         {
             get { return go.tag; }
-            set { go.tag = value; }
         }
 
         public override string name
@@ -27,29 +28,24 @@ namespace UnityEngine
             set { go.name = value; }
         }
 
-        public bool CompareTag(string t)
-        {
-            return go.tag == t;
-        }
-
         public T GetComponent<T>()
         {
             return go.GetComponent<T>();
         }
 
-        public T[] GetComponents<T>()
+        public T GetComponentInChildren<T>()
         {
-            return go.GetComponents<T>();
+            T[] all = GetComponentsInChildren<T>(false);
+            return all.Length > 0 ? all[0] : default(T);
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
-            return go.GetComponentInChildren<T>(includeInactive);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return go.GetComponentsInChildren<T>(includeInactive);
+            var list = new List<T>();
+            foreach (GameObject g in go.Subtree())
+                if (includeInactive || g.activeInHierarchy)
+                    list.AddRange(g.GetComponents<T>());
+            return list.ToArray();
         }
     }
 }

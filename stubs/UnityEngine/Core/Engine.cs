@@ -6,7 +6,7 @@ namespace UnityEngine
     public static class Engine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
-        internal static readonly List<Object> toDestroy = new List<Object>();
+        internal static readonly List<GameObject> toDestroy = new List<GameObject>();
         internal static readonly List<Behaviour> pending = new List<Behaviour>();
         internal static int defer;
         internal static bool inFrame;
@@ -49,11 +49,7 @@ namespace UnityEngine
         public static void Step()
         {
             inFrame = true;
-            Time.deltaTime = Time.FrameTime * Time.timeScale;
-            Time.time += Time.deltaTime;
-            Time.realtimeSinceStartup += Time.FrameTime;
-            Time.frameCount++;
-            Input.down.Clear();
+            Time.realtimeSinceStartup += Time.deltaTime;
             Input.down.UnionWith(Input.pressed);
             Input.pressed.Clear();
 
@@ -76,9 +72,9 @@ namespace UnityEngine
                     mb.Send("LateUpdate", null);
             while (toDestroy.Count > 0)
             {
-                Object o = toDestroy[0];
+                GameObject g = toDestroy[0];
                 toDestroy.RemoveAt(0);
-                DestroyNow(o);
+                DestroyNow(g);
             }
             Input.down.Clear();
             inFrame = false;
@@ -103,23 +99,12 @@ namespace UnityEngine
         // Destroys every object not kept by DontDestroyOnLoad, then builds the scene; Awake/OnEnable follow the build.
         internal static void LoadScene(string name)
         {
-            if (!scenes.TryGetValue(name, out System.Action build))
-            {
-                Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
-                return;
-            }
             foreach (GameObject g in objects.ToArray())
                 if (!g.dead && g.transform.parentTrs == null && !g.keep && !g.asset)
                     DestroyNow(g);
             defer++;
-            try
-            {
-                build();
-            }
-            finally
-            {
-                defer--;
-            }
+            scenes[name]();
+            defer--;
             Flush();
         }
 
@@ -161,55 +146,33 @@ namespace UnityEngine
                 a.Sync();
         }
 
-        internal static void DestroyNow(Object o)
+        internal static void DestroyNow(GameObject go)
         {
-            if ((object)o == null || o.dead)
+            if ((object)go == null || go.dead || go.dying)
                 return;
-            if (o is GameObject go)
-            {
-                if (go.dying)
-                    return;
-                List<GameObject> tree = go.Subtree();
-                foreach (GameObject g in tree)
-                    g.dying = true;
-                foreach (GameObject g in tree)
-                    foreach (Component c in g.components.ToArray())
-                        if (c is MonoBehaviour mb && mb.enabledNow)
-                        {
-                            mb.enabledNow = false;
-                            mb.Send("OnDisable", null);
-                        }
-                foreach (GameObject g in tree)
-                    foreach (Component c in g.components.ToArray())
-                        if (c is MonoBehaviour mb && mb.awoken)
-                            mb.Send("OnDestroy", null);
-                go.transform.parentTrs?.children.Remove(go.transform);
-                go.transform.parentTrs = null;
-                foreach (GameObject g in tree)
-                {
-                    g.dead = true;
-                    foreach (Component c in g.components)
-                        c.dead = true;
-                    objects.Remove(g);
-                }
-            }
-            else if (o is Component c && !(c is Transform))
-            {
-                if (c is MonoBehaviour mb)
-                {
-                    if (mb.enabledNow)
+            List<GameObject> tree = go.Subtree();
+            foreach (GameObject g in tree)
+                g.dying = true;
+            foreach (GameObject g in tree)
+                foreach (Component c in g.components.ToArray())
+                    if (c is MonoBehaviour mb && mb.enabledNow)
                     {
                         mb.enabledNow = false;
                         mb.Send("OnDisable", null);
                     }
-                    if (mb.awoken)
+            foreach (GameObject g in tree)
+                foreach (Component c in g.components.ToArray())
+                    if (c is MonoBehaviour mb && mb.awoken)
                         mb.Send("OnDestroy", null);
-                }
-                c.go.components.Remove(c);
-                c.dead = true;
+            go.transform.parentTrs?.children.Remove(go.transform);
+            go.transform.parentTrs = null;
+            foreach (GameObject g in tree)
+            {
+                g.dead = true;
+                foreach (Component c in g.components)
+                    c.dead = true;
+                objects.Remove(g);
             }
-            else if (!(o is Component))
-                o.dead = true;
         }
 
         // For tests: destroys every object and forgets scenes, PlayerPrefs in memory (and its file name), keys and time.
@@ -228,11 +191,7 @@ namespace UnityEngine
             PlayerPrefs.Clear();
             Input.pressed.Clear();
             Input.down.Clear();
-            Time.timeScale = 1;
-            Time.deltaTime = Time.FrameTime;
-            Time.time = 0;
             Time.realtimeSinceStartup = 0;
-            Time.frameCount = 0;
         }
     }
 }

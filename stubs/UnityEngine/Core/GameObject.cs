@@ -14,10 +14,6 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, typeof(Transform))
         {
         }
@@ -36,11 +32,6 @@ namespace UnityEngine
             get { return trs; }
         }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public bool activeSelf
         {
             get { return active; }
@@ -55,13 +46,6 @@ namespace UnityEngine
                         return false;
                 return true;
             }
-        }
-
-        public int layer { get; set; }
-
-        public bool CompareTag(string t)
-        {
-            return tag == t;
         }
 
         public void SetActive(bool value)
@@ -80,14 +64,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(System.Type type)
-        {
-            foreach (Component c in components)
-                if (type.IsInstanceOfType(c))
-                    return c;
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             var list = new List<T>();
@@ -97,39 +73,18 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            foreach (GameObject g in Subtree())
-                if (includeInactive || g.activeInHierarchy)
-                    foreach (Component c in g.components)
-                        if (c is T t)
-                            list.Add(t);
-            return list.ToArray();
-        }
-
+        // Adding a RectTransform replaces the Transform, as in Unity.
         public T AddComponent<T>() where T : Component
         {
-            return (T)AddComponent(typeof(T));
-        }
-
-        public Component AddComponent(System.Type type)
-        {
-            var c = (Component)System.Activator.CreateInstance(type, true);
+            var c = (T)System.Activator.CreateInstance(typeof(T), true);
             if (c is Transform t)
             {
                 trs.MoveTo(t);
                 trs = t;
                 components[0] = t;
-                return t;
             }
-            Attach(c);
+            else
+                Attach(c);
             return c;
         }
 
@@ -179,21 +134,12 @@ namespace UnityEngine
                     mb.Send(method, arg);
         }
 
-        // First active object with that name (a path "a/b" goes down from a root).
+        // First active object with that name.
         public static GameObject Find(string name)
         {
-            string[] parts = name.Split('/');
             foreach (GameObject g in Engine.objects)
-            {
-                if (g.dead || !g.activeInHierarchy)
-                    continue;
-                if (parts.Length == 1 ? g.name == name : g.trs.parentTrs == null && g.name == parts[0])
-                {
-                    Transform t = parts.Length == 1 ? g.trs : g.trs.Find(name.Substring(parts[0].Length + 1));
-                    if ((object)t != null && t.go.activeInHierarchy)
-                        return t.go;
-                }
-            }
+                if (!g.dead && g.name == name && g.activeInHierarchy)
+                    return g;
             return null;
         }
 

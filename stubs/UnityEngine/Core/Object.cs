@@ -54,39 +54,24 @@ namespace UnityEngine
             return dead ? "null" : name + " (" + GetType().FullName + ")";
         }
 
-        public static T Instantiate<T>(T original) where T : Object
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            return (T)Cloner.Instantiate(original, null, false, false, default(Vector3), default(Quaternion));
+            return Cloner.Instantiate(original, position, rotation, null);
         }
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent)
         {
-            return (T)Cloner.Instantiate(original, parent, false, false, default(Vector3), default(Quaternion));
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object
-        {
-            return (T)Cloner.Instantiate(original, parent, instantiateInWorldSpace, false, default(Vector3), default(Quaternion));
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Cloner.Instantiate(original, null, false, true, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Cloner.Instantiate(original, parent, false, true, position, rotation);
+            return Cloner.Instantiate(original, position, rotation, parent);
         }
 
         // Destroyed at the end of the current frame.
-        public static void Destroy(Object obj)
+        public static void Destroy(GameObject obj)
         {
             if ((object)obj != null && !Engine.toDestroy.Contains(obj))
                 Engine.toDestroy.Add(obj);
         }
 
-        public static void DestroyImmediate(Object obj)
+        public static void DestroyImmediate(GameObject obj)
         {
             Engine.DestroyNow(obj);
         }

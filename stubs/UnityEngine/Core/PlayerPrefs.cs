@@ -13,12 +13,9 @@ namespace UnityEngine
         // Setting it loads that file (if there) in place of the values in memory; every change is then written to it.
         public static string FilePath
         {
-            get { return filePath; }
             set
             {
                 filePath = value;
-                if (value == null)
-                    return;
                 values.Clear();
                 if (!System.IO.File.Exists(value))
                     return;
@@ -77,13 +74,7 @@ namespace UnityEngine
                 Save();
         }
 
-        public static void DeleteAll()
-        {
-            values.Clear();
-            Save();
-        }
-
-        public static void Save()
+        static void Save()
         {
             if (filePath == null)
                 return;

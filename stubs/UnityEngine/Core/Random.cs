@@ -25,19 +25,5 @@ namespace UnityEngine
                 return minInclusive;
             return maxExclusive + 1 + rng.Next(0, minInclusive - maxExclusive);
         }
-
-        public static float value
-        {
-            get { return Range(0f, 1f); }
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                double a = rng.NextDouble() * 2 * System.Math.PI, r = System.Math.Sqrt(rng.NextDouble());
-                return new Vector2((float)(r * System.Math.Cos(a)), (float)(r * System.Math.Sin(a)));
-            }
-        }
     }
 }

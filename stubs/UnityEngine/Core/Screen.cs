@@ -3,6 +3,6 @@ namespace UnityEngine
 {
     public static class Screen
     {
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public static int sleepTimeout { get; set; }
     }
 }

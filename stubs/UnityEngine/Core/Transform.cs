@@ -33,7 +33,7 @@ namespace UnityEngine
         public Vector3 localEulerAngles
         {
             get { return lr.eulerAngles; }
-            set { lr = Quaternion.Euler(value); }
+            set { lr = Quaternion.Euler(value.x, value.y, value.z); }
         }
 
         public Vector3 position
@@ -51,27 +51,12 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
+            set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
         }
 
         public Vector3 lossyScale
         {
             get { return parentTrs == null ? ls : Vector3.Scale(parentTrs.lossyScale, ls); }
-        }
-
-        public Vector3 forward
-        {
-            get { return rotation * Vector3.forward; }
-        }
-
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-        }
-
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
         }
 
         public Vector3 TransformPoint(Vector3 p)
@@ -94,12 +79,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTrs; }
-            set { SetParent(value, true); }
-        }
-
-        public Transform root
-        {
-            get { return parentTrs == null ? this : parentTrs.root; }
         }
 
         public void SetParent(Transform p)
@@ -135,22 +114,10 @@ namespace UnityEngine
             return children[index];
         }
 
-        // Finds a child by name, or by a path "a/b" of children; inactive ones too.
+        // Finds a child by name; inactive ones too.
         public Transform Find(string n)
         {
-            Transform t = this;
-            foreach (string part in n.Split('/'))
-            {
-                t = t.children.Find(c => c.go.name == part);
-                if (t == null)
-                    return null;
-            }
-            return t;
-        }
-
-        public int GetSiblingIndex()
-        {
-            return parentTrs == null ? 0 : parentTrs.children.IndexOf(this);
+            return children.Find(c => c.go.name == n);
         }
 
         public void SetSiblingIndex(int index)

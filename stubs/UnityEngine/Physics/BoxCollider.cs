@@ -1,15 +1,9 @@
-// Stand-in for UnityEngine.BoxCollider; treated as an axis-aligned box of size x scale around its centre.
+// Stand-in for UnityEngine.BoxCollider; treated as an axis-aligned box of size x scale around its object.
 namespace UnityEngine
 {
     public class BoxCollider : Collider
     {
         public Vector3 size = Vector3.one;
-        public Vector3 center;
-
-        internal Vector3 WorldCenter
-        {
-            get { return transform.TransformPoint(center); }
-        }
 
         internal Vector3 WorldHalfSize
         {

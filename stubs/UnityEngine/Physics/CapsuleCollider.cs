@@ -1,16 +1,9 @@
-// Stand-in for UnityEngine.CapsuleCollider; treated as a sphere of radius x scale around its centre.
+// Stand-in for UnityEngine.CapsuleCollider; treated as a sphere of radius x scale around its object.
 namespace UnityEngine
 {
     public class CapsuleCollider : Collider
     {
         public float radius = 0.5f;
-        public float height = 2f;
-        public Vector3 center;
-
-        internal Vector3 WorldCenter
-        {
-            get { return transform.TransformPoint(center); }
-        }
 
         internal float WorldRadius
         {

@@ -10,19 +10,10 @@ namespace UnityEngine
 
         public Collider collider { get; }
 
-        public Rigidbody rigidbody
-        {
-            get { return collider.attachedRigidbody; }
-        }
-
+        // The object of the other side's Rigidbody, else of its collider, as in Unity.
         public GameObject gameObject
         {
-            get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; }
-        }
-
-        public Transform transform
-        {
-            get { return gameObject.transform; }
+            get { return collider.attachedRigidbody != null ? collider.attachedRigidbody.gameObject : collider.gameObject; }
         }
     }
 }

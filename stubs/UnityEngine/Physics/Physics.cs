@@ -1,47 +1,38 @@
 // Stand-in for UnityEngine.Physics: overlap queries and contact messages over plain spheres and boxes.
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
     public static class Physics
     {
-        static readonly HashSet<Pair> ignored = new HashSet<Pair>();
-        static Dictionary<Pair, bool> contacts = new Dictionary<Pair, bool>(); // pair -> is a trigger contact
+        // Pairs are (earlier, later) collider in creation order; ignored pairs are kept both ways.
+        static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
+        static Dictionary<(Collider, Collider), bool> contacts = new Dictionary<(Collider, Collider), bool>(); // pair -> is a trigger contact
 
+        // The game only turns collisions off.
         public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore)
         {
-            if (ignore)
-            {
-                ignored.Add(new Pair(collider1, collider2));
-            }
-            else
-            {
-                ignored.Remove(new Pair(collider1, collider2));
-            }
+            ignored.Add((collider1, collider2));
+            ignored.Add((collider2, collider1));
         }
 
         public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents)
         {
-            Shape box = new Shape { Center = center, Half = halfExtents };
-            List<Collider> hits = new List<Collider>();
-            foreach (Shape s in ActiveShapes())
-            {
-                if (s.Touches(box))
-                {
-                    hits.Add(s.Collider);
-                }
-            }
-            return hits.ToArray();
+            return Overlap(new Shape { Center = center, Half = halfExtents });
         }
 
+        // Triggers are hit too (UseGlobal, Unity's default).
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
         {
-            Shape sphere = new Shape { Center = position, Radius = radius, IsSphere = true };
+            return Overlap(new Shape { Center = position, Radius = radius, IsSphere = true });
+        }
+
+        static Collider[] Overlap(Shape query)
+        {
             List<Collider> hits = new List<Collider>();
             foreach (Shape s in ActiveShapes())
             {
-                if (s.Touches(sphere) && !(s.Collider.isTrigger && queryTriggerInteraction == QueryTriggerInteraction.Ignore))
+                if (s.Touches(query))
                 {
                     hits.Add(s.Collider);
                 }
@@ -53,33 +44,29 @@ namespace UnityEngine
         internal static void StepFrame()
         {
             List<Shape> all = ActiveShapes();
-            Dictionary<Pair, bool> now = new Dictionary<Pair, bool>();
+            Dictionary<(Collider, Collider), bool> now = new Dictionary<(Collider, Collider), bool>();
             for (int i = 0; i < all.Count; i++)
             {
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider a = all[i].Collider;
                     Collider b = all[j].Collider;
-                    Pair pair = new Pair(a, b);
-                    if (a.gameObject == b.gameObject || ignored.Contains(pair) || !all[i].Touches(all[j]))
-                    {
-                        continue;
-                    }
                     // A message earlier this frame may have moved, hidden or destroyed one of them.
-                    if (!IsActive(a) || !IsActive(b) || !new Shape(a).Touches(new Shape(b)))
+                    if (a.gameObject == b.gameObject || ignored.Contains((a, b)) || !all[i].Touches(all[j])
+                        || !IsActive(a) || !IsActive(b) || !new Shape(a).Touches(new Shape(b)))
                     {
                         continue;
                     }
                     bool trigger = a.isTrigger || b.isTrigger;
-                    now[pair] = trigger;
-                    Send(a, b, trigger, contacts.ContainsKey(pair) ? "Stay" : "Enter");
+                    now[(a, b)] = trigger;
+                    Send(a, b, trigger, contacts.ContainsKey((a, b)) ? "Stay" : "Enter");
                 }
             }
-            foreach (KeyValuePair<Pair, bool> old in contacts)
+            foreach (KeyValuePair<(Collider, Collider), bool> old in contacts)
             {
                 if (!now.ContainsKey(old.Key))
                 {
-                    Send(old.Key.A, old.Key.B, old.Value, "Exit");
+                    Send(old.Key.Item1, old.Key.Item2, old.Value, "Exit");
                 }
             }
             contacts = now;
@@ -118,22 +105,21 @@ namespace UnityEngine
             List<Shape> list = new List<Shape>();
             foreach (GameObject go in Engine.AllObjects)
             {
-                if (!go.activeInHierarchy)
+                if (go.activeInHierarchy)
                 {
-                    continue;
-                }
-                foreach (Collider c in go.GetComponents<Collider>())
-                {
-                    if (c.enabled && (c is CapsuleCollider || c is BoxCollider))
+                    foreach (Collider c in go.GetComponents<Collider>())
                     {
-                        list.Add(new Shape(c));
+                        if (c.enabled)
+                        {
+                            list.Add(new Shape(c));
+                        }
                     }
                 }
             }
             return list;
         }
 
-        // A collider's plain world shape: a sphere (capsule) or an axis-aligned box.
+        // A collider's plain world shape: a sphere (capsule) or an axis-aligned box, centred on its object.
         struct Shape
         {
             public Collider Collider;
@@ -145,8 +131,8 @@ namespace UnityEngine
             public Shape(Collider c)
             {
                 Collider = c;
+                Center = c.transform.position;
                 IsSphere = c is CapsuleCollider;
-                Center = IsSphere ? ((CapsuleCollider)c).WorldCenter : ((BoxCollider)c).WorldCenter;
                 Radius = IsSphere ? ((CapsuleCollider)c).WorldRadius : 0f;
                 Half = IsSphere ? Vector3.zero : ((BoxCollider)c).WorldHalfSize;
             }
@@ -170,34 +156,6 @@ namespace UnityEngine
                     System.Math.Clamp(sphere.Center.y, box.Center.y - box.Half.y, box.Center.y + box.Half.y),
                     System.Math.Clamp(sphere.Center.z, box.Center.z - box.Half.z, box.Center.z + box.Half.z));
                 return Vector3.Distance(closest, sphere.Center) < sphere.Radius;
-            }
-        }
-
-        // An unordered pair of colliders, compared by reference.
-        struct Pair : System.IEquatable<Pair>
-        {
-            public readonly Collider A;
-            public readonly Collider B;
-
-            public Pair(Collider a, Collider b)
-            {
-                A = a;
-                B = b;
-            }
-
-            public bool Equals(Pair o)
-            {
-                return (ReferenceEquals(A, o.A) && ReferenceEquals(B, o.B)) || (ReferenceEquals(A, o.B) && ReferenceEquals(B, o.A));
-            }
-
-            public override bool Equals(object o)
-            {
-                return o is Pair p && Equals(p);
-            }
-
-            public override int GetHashCode()
-            {
-                return RuntimeHelpers.GetHashCode(A) ^ RuntimeHelpers.GetHashCode(B);
             }
         }
     }

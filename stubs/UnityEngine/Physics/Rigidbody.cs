@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public RigidbodyConstraints constraints;
-        public bool isKinematic;
 
         public void MovePosition(Vector3 position)
         {

@@ -3,7 +3,6 @@ namespace UnityEngine
 {
     public enum RigidbodyConstraints
     {
-        None = 0,
         FreezeRotation = 112
     }
 }

@@ -1,14 +1,8 @@
-// Stand-in for UnityEngine.MeshFilter: the mesh an object shows (mesh and sharedMesh are the same placeholder here).
+// Stand-in for UnityEngine.MeshFilter: the mesh an object shows.
 namespace UnityEngine
 {
     public class MeshFilter : Component
     {
-        public Mesh sharedMesh;
-
-        public Mesh mesh
-        {
-            get { return sharedMesh; }
-            set { sharedMesh = value; }
-        }
+        public Mesh mesh;
     }
 }

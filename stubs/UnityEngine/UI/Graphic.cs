@@ -3,12 +3,6 @@ namespace UnityEngine.UI
 {
     public class Graphic : MonoBehaviour
     {
-        Color _color = new Color(1, 1, 1, 1);
-
-        public virtual Color color
-        {
-            get { return _color; }
-            set { _color = value; }
-        }
+        public Color color = Color.white;
     }
 }

@@ -1,8 +1,9 @@
-// Stand-in for UnityEngine.UI.InputField: a text box; the host types into text.
+// Stand-in for UnityEngine.UI.InputField: a text box drawn by an Image; the host types into text.
 namespace UnityEngine.UI
 {
-    public class InputField : Selectable
+    public class InputField : MonoBehaviour
     {
         public string text = "";
+        public Image image;
     }
 }

@@ -3,12 +3,6 @@ namespace UnityEngine.UI
 {
     public class Text : Graphic
     {
-        string _text = "";
-
-        public virtual string text
-        {
-            get { return _text; }
-            set { _text = value; }
-        }
+        public string text = "";
     }
 }
