@@ -39,6 +39,23 @@ public static class Build
         return i;
     }
 
+    // The button's OnClick list in the scene: these calls, in order (a button is added where there is none).
+    public static Button OnClick(GameObject go, params System.Action[] calls)
+    {
+        Button button = go.GetComponent<Button>();
+        if (button == null) button = go.AddComponent<Button>();
+        foreach (System.Action call in calls) button.onClick.AddPersistentListener(call);
+        return button;
+    }
+
+    // A call with the argument the scene fixes.
+    public static Button OnClick<T>(GameObject go, System.Action<T> call, T argument)
+    {
+        Button button = OnClick(go);
+        button.onClick.AddPersistentListener(call, argument);
+        return button;
+    }
+
     public static Sprite Spr(string name)
     {
         return new Sprite { name = name };

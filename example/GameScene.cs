@@ -34,6 +34,7 @@ public static class GameScene
         hud.Timer = new UIGameModeTimer { panel = Obj("TimerPanel", h) };
         hud.Timer.text = Text("TimerText", hud.Timer.panel.transform);
         hud.AbilityButton = new UIAbilityButton { BackImage = Image("AbilityBack", h), FrontImage = Image("AbilityFront", h) };
+        OnClick(hud.AbilityButton.BackImage.gameObject, player.UseAbility);
         hud.sprAbilitySprites = new Sprite[System.Enum.GetValues(typeof(Abilities.eType)).Length];
         for (int i = 0; i < hud.sprAbilitySprites.Length; i++) hud.sprAbilitySprites[i] = Spr("Ability_" + (Abilities.eType)i);
         hud.Joystick = Add<CnControls.SimpleJoystick>("Joystick", h);
@@ -51,16 +52,17 @@ public static class GameScene
             hud.UIBuffs.ElementFill[i] = Image(name + "Fill", hud.UIBuffs.Element[i].transform);
         }
         bites.simpleGameMode = new[] { Obj("SimpleFightHint", h) };
-        bites.biteGameMode = new[] { Shared.Button("ButBite", h, "BITE") };
+        bites.biteGameMode = new[] { OnClick(Shared.Button("ButBite", h, "BITE"), bites.BiteEnemy).gameObject };
 
         // End of the round: the panel, its three ad offers (Recover, DoubleDNA, SaveDNA), Scavenger's recovery.
         var end = Add<GI_MenuEndGame>("EndGame");
         Transform e = end.transform;
         hud.EndGamePanel = new UIEndGamePanel { objGotDNACount = Obj("GotDNA", e), txtDeathText = Text("DeathText", e) };
         hud.EndGamePanel.txtGotDNACount = Text("GotDNACount", hud.EndGamePanel.objGotDNACount.transform);
-        Shared.Button("ButNewGame", e, "NEW GAME");
-        Shared.Button("ButBackToMenu", e, "MENU");
-        end.AdsButtons = new[] { AdsButton("Recover", e), AdsButton("DoubleDNA", e), AdsButton("SaveDNA", e) };
+        OnClick(Shared.Button("ButNewGame", e, "NEW GAME"), end.OnClickNewGame);
+        OnClick(Shared.Button("ButBackToMenu", e, "MENU"), end.OnClickBackToMenu);
+        end.AdsButtons = new[] { AdsButton("Recover", e, end.ClickOnButtonRewardContinueGame), AdsButton("DoubleDNA", e, end.ClickOnButtonRewardDoubleDNA),
+            AdsButton("SaveDNA", e, end.ClickOnButtonRewardSaveDNA) };
         hud.EndGamePanel.objRecoverButton = end.AdsButtons[0].gameObject;
         hud.EndGamePanel.objDoubleDNAButton = end.AdsButtons[1].gameObject;
         hud.EndGamePanel.objSaveDNAButton = end.AdsButtons[2].gameObject;
@@ -112,9 +114,9 @@ public static class GameScene
         return Prefab(go);
     }
 
-    static AdsButton AdsButton(string name, Transform parent)
+    static AdsButton AdsButton(string name, Transform parent, System.Action onClick)
     {
-        var b = Off(Shared.Button("Ads" + name, parent, "")).AddComponent<AdsButton>();
+        var b = OnClick(Off(Shared.Button("Ads" + name, parent, "")), onClick).gameObject.AddComponent<AdsButton>();
         b.text = b.transform.GetChild(0).GetComponent<Text>();
         return b;
     }

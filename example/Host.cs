@@ -49,7 +49,7 @@ public static class Host
         switch (w[0])
         {
             case "tap":
-                Tap(w[1], w[2], w.Length > 3 ? string.Join(" ", w, 3, w.Length - 3) : null);
+                Tap(w[1]);
                 Engine.Step();
                 break;
             case "type":
@@ -101,39 +101,15 @@ public static class Host
         return found;
     }
 
-    // A button's OnClick: a public method with none or one int/float/bool/string/enum argument.
-    static void Tap(string objName, string target, string arg)
+    // A press of a button that shows (active in the hierarchy): the calls of its OnClick list.
+    static void Tap(string name)
     {
-        GameObject go = Find(objName);
-        if (go == null) { Out.WriteLine("no object " + objName); return; }
-        int dot = target.LastIndexOf('.');
-        string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
-        foreach (Component c in go.GetComponents<Component>())
-        {
-            if (c.GetType().Name != typeName && c.GetType().FullName != typeName) continue;
-            foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
-            {
-                ParameterInfo[] ps = m.GetParameters();
-                if (m.Name != methodName || ps.Length != (arg == null ? 0 : 1)) continue;
-                if (arg != null && !(ps[0].ParameterType.IsPrimitive || ps[0].ParameterType.IsEnum || ps[0].ParameterType == typeof(string))) continue;
-                object[] args = arg == null ? new object[0] : new object[] { Arg(arg, ps[0].ParameterType) };
-                try { m.Invoke(c, args); }
-                catch (TargetInvocationException e) { Debug.LogError(e.InnerException.ToString()); }
-                return;
-            }
-            Out.WriteLine("no method " + target);
-            return;
-        }
-        Out.WriteLine("no component " + typeName + " on " + objName);
-    }
-
-    static object Arg(string s, System.Type t)
-    {
-        if (t == typeof(int)) return int.Parse(s);
-        if (t == typeof(float)) return Num(s);
-        if (t == typeof(bool)) return bool.Parse(s);
-        if (t.IsEnum) return System.Enum.Parse(t, s);
-        return s;
+        GameObject go = Find(name);
+        Button button = go == null ? null : go.GetComponent<Button>();
+        if (button == null) { Out.WriteLine("no button " + name); return; }
+        if (!go.activeInHierarchy) { Out.WriteLine("button " + name + " is not showing"); return; }
+        try { button.onClick.Invoke(); }
+        catch (TargetInvocationException e) { Debug.LogError(e.InnerException.ToString()); }
     }
 
     static void TypeText(string objName, string text)
@@ -160,6 +136,7 @@ public static class Host
     {
         GameObject go = t.gameObject;
         if (!go.activeInHierarchy) return;
+        if (go.GetComponent<Button>() != null) Out.WriteLine("button " + go.name);
         var txt = go.GetComponent<Text>();
         if (txt != null) Out.WriteLine("text " + go.name + ": " + txt.text);
         var tmp = go.GetComponent<TMPro.TMP_Text>();

@@ -33,7 +33,7 @@ public static class MenuScene
         main.PlayerMenuCamera = new[] { Obj("MainPlayerCamera") };
         main.parentForPlayer = Obj("MainPlayerPlace").transform;
         Text("Logo", m, "Monsters");
-        Text("ButPlay", m, "PLAY");
+        OnClick(Text("ButPlay", m, "PLAY").gameObject, main.ClickOnPlay);
         main.objTips = Text("Tips", m, "Tap the monster, the loot box stone and the chest").gameObject;
         var panel = Obj("ButtonsPanel", m);
         main.animatorButtonsPanel = panel.AddComponent<Animator>();
@@ -43,8 +43,11 @@ public static class MenuScene
             main.animatorButtonsPanel.AddState(s, 0.5f, null);
             main.animatorButtonsPanel.AddTransition(s, s);
         }
+        OnClick(Shared.Button("ButSettings", panel.transform, "Settings"), main.ClickOnSettingsButton);
+        OnClick(Shared.Button("ButContacts", panel.transform, "Contacts"), main.ClickOnContactsButton);
         Transform settings = Obj("SettingsPanel", panel.transform).transform;
         main.imgSoundSpr = Image("SoundButton", settings);
+        OnClick(main.imgSoundSpr.gameObject, main.ClickOnChangeSoundSettings);
         main.sprSound = new[] { Spr("SoundOn"), Spr("SoundOff") };
         Image("NoAdsBut", settings, "NoAds");
         Transform contacts = Obj("ContactsPanel", panel.transform).transform;
@@ -74,19 +77,31 @@ public static class MenuScene
         mode.PlayerCameraGameMode = new[] { Obj("GameModePlayerCamera") };
         mode.GameModeInterface = Obj("GameModeInterface", mode.transform);
         mode.ChangeGameModeInterface = Obj("ChangeGameModeInterface", mode.GameModeInterface.transform);
-        foreach (string s in new[] { "Classic", "Survive", "Scavenger" }) Text("But" + s, mode.ChangeGameModeInterface.transform, s);
+        foreach (string s in new[] { "Classic", "Survive", "Scavenger" })
+            OnClick(Text("But" + s, mode.ChangeGameModeInterface.transform, s).gameObject, mode.ChooseGameMode, s);
+        OnClick(Shared.Button("ButGameModeBack", mode.ChangeGameModeInterface.transform, "<"), mode.Hide, main.Show);
         mode.LoadingInterface = Obj("LoadingInterface", mode.GameModeInterface.transform);
         Text("LoadingText", mode.LoadingInterface.transform, "Loading...");
 
         menu.Store = StoreScreen.Build(ui, iap);
         menu.StoreExchangeCurrency = menu.Store.SubMenu[2].GetComponent<MI_StoreCurrencyExchange>();
-        menu.Achievements = Achievements(ui);
+        menu.Achievements = Achievements(ui, main);
         menu.OpenLootbox = OpenLootbox(ui);
         menu.OpenChest = OpenChest(ui);
         menu.OfferWall = StoreScreen.OfferWall(ui);
+
+        // The main menu's ways to the other screens: the modes button, and the scene objects that the tips
+        // name (the monster leads to the store, the loot box stone to the achievements and their loot boxes).
+        OnClick(Shared.Button("ButGameMode", m, "MODES"), mode.Show);
+        var tap = new GameObject[3];
+        for (int i = 0; i < tap.Length; i++)
+            OnClick(tap[i] = Obj("Tap" + (MI_MenuMain.eOutlineObjects)i, m), main.ClickOnSceneObject, i);
+        OnClick(tap[0], main.Hide, menu.Store.Show).onClick.AddPersistentListener(menu.Store.ShowSkinPanelTab, 0);
+        OnClick(tap[1], main.Hide, menu.Achievements.Show);
+        OnClick(tap[2], main.ClickOnDailyReward);
     }
 
-    static MI_MenuAchievements Achievements(Transform ui)
+    static MI_MenuAchievements Achievements(Transform ui, MI_MenuMain main)
     {
         var a = Add<MI_MenuAchievements>("Achievements", ui);
         Transform t = a.transform;
@@ -96,17 +111,22 @@ public static class MenuScene
         a.InfoDialog.txtInfo = Text("AchievementsInfoText", info.transform);
         a.InfoDialog.objButtonOK = Shared.Button("AchievementsInfoOK", info.transform, "OK");
         a.InfoDialog.objButtonCancel = Shared.Button("AchievementsInfoCancel", info.transform, "Cancel");
+        OnClick(a.InfoDialog.objButtonOK, a.InfoDialog.Hide);
+        OnClick(a.InfoDialog.objButtonCancel, a.InfoDialog.Hide);
         a.PrefabAchievementItem = Prefab(AchievementItem());
         a.trsAchievementsListContent = Obj("AchievementsList", t).transform;
         a.sprProgressBar = new[] { Spr("ProgressEmpty"), Spr("ProgressFull") };
         a.sprBackAchievementNormal = Spr("AchievementBack");
         a.sprBackAchievementFinal = Spr("AchievementBackFinal");
         a.sprIconBack = Sprs("AchievementIconBack", 5);
-        a.txtLootboxCount = new[] { Text("LootboxCount0", t), Text("LootboxCount1", t), Text("LootboxCount2", t) };
+        a.txtLootboxCount = new Text[3];
+        for (int i = 0; i < 3; i++)
+            a.txtLootboxCount[i] = Text("LootboxCount" + i, OnClick(Image("ButLootbox" + i, t, "Lootbox" + i).gameObject, a.ClickOnLootboxButton, i).transform);
+        OnClick(Shared.Button("ButAchievementsBack", t, "<"), a.Hide, main.Show);
         return a;
     }
 
-    // A row of the achievements list (clones share the name: tap AchievementItem#<n>).
+    // A row of the achievements list (clones share their children's names: tap AchievAward#<n> for row n).
     static GameObject AchievementItem()
     {
         var item = Add<UIAchievementsItem>("AchievementItem");
@@ -118,6 +138,7 @@ public static class MenuScene
         item.imgIcon = Image("AchievIcon", t);
         item.imgBackIcon = Image("AchievIconBack", t);
         item.imgAward = Image("AchievAward", t);
+        OnClick(item.imgAward.gameObject, item.ClickOnAward);
         for (int i = 0; i < 5; i++) item.imgProgressItems.Add(Image("AchievProgress" + i, t));
         return item.gameObject;
     }
@@ -162,6 +183,13 @@ public static class MenuScene
         foreach (string s in new[] { "Move", "ShowCard", "Hide" }) a.AddTransition(s, s);
         foreach (string s in new[] { "DNA", "LVLPoints", "SkinElement", "Weapon" }) a.AddTransition("HideCard" + s, "HideCard");
         o.objActionObject.AddComponent<AnimOpenLootbox>();
+        Transform t = o.transform;
+        OnClick(o.imgButtonOpenLBOrNextCard.gameObject, o.ClickOnOpenLootbox);
+        OnClick(Shared.Button("LootboxOpenAll", t, "Open all"), o.ClickOnOpenAllLootboxes);
+        OnClick(Shared.Button("LootboxToStore", t, "Store"), o.ClickOnCloseMenu, 0);
+        OnClick(Shared.Button("LootboxToAchievements", t, "Achievements"), o.ClickOnCloseMenu, 1);
+        OnClick(Shared.Button("LootboxInfoOK", o.InfoDialog.transform, "OK"), o.InfoDialog.ClickOnOK);
+        OnClick(Shared.Button("LootboxInfoCancel", o.InfoDialog.transform, "Cancel"), o.InfoDialog.ClickOnCancel);
         return o;
     }
 
@@ -179,6 +207,9 @@ public static class MenuScene
         c.SceneCamera = Cam("ChestSceneCamera");
         c.objAdsButton = Shared.Button("ChestAdsButton", c.transform, "One more chest for a video");
         c.objStoreButton = Shared.Button("ChestStoreButton", c.transform, "Store");
+        OnClick(c.imgButtonOpenLBOrNextCard.gameObject, c.TapToChest);
+        OnClick(c.objAdsButton, c.ClickOnButtonRewardMoreChest);
+        OnClick(c.objStoreButton, c.ClickOnButtonBackToStore);
         return c;
     }
 }

@@ -13,20 +13,25 @@ public static class StoreScreen
         Transform s = store.transform;
         store.PlayerStoreCamera = new[] { Obj("StorePlayerCamera") };
         store.parentForPlayer = Obj("StorePlayerPlace").transform;
-        store.UI = StoreUI(s);
+        store.UI = StoreUI(store);
         var dialog = Off(Obj("StoreDialog", s));
         store.Dialog = dialog.AddComponent<MI_StoreInfoDialog>();
         store.Dialog.txtMessage = Add<TextMeshProUGUI>("StoreDialogText", dialog.transform);
         store.Dialog.butOK = Shared.Button("StoreDialogOK", dialog.transform, "OK");
         store.Dialog.butCancel = Shared.Button("StoreDialogCancel", dialog.transform, "Cancel");
+        OnClick(store.Dialog.butOK, store.Dialog.ClickOnOK);
+        OnClick(store.Dialog.butCancel, store.Dialog.ClickOnCancel);
         store.StoreAds = Add<MI_StoreAds>("StoreAds", s);
+        OnClick(Shared.Button("ButStoreBack", s, "<"), store.BackToMenu);
+        OnClick(Shared.Button("ButPurchases", s, "Shop"), store.OpenInAppPurchaseMenu, 0);
 
         // Sub-menus in eSubMenu order: NoEnoughMoney, InAppPurchase, CurrencyExchange.
         var noMoney = Off(Obj("NoEnoughMoney", s));
         var sub = noMoney.AddComponent<MI_StoreSub_NoEnoughMoney>();
         Add<TextMeshProUGUI>("NoEnoughMoneyCost", noMoney.transform, "TextCost");
-        sub.txtWatchVideo = Add<TextMeshProUGUI>("NoEnoughMoneyVideo", Shared.Button("ButWatchVideo", noMoney.transform, "").transform);
-        sub.txtPurchase = Add<TextMeshProUGUI>("NoEnoughMoneyPurchase", Shared.Button("ButPurchase", noMoney.transform, "").transform);
+        sub.txtWatchVideo = Add<TextMeshProUGUI>("NoEnoughMoneyVideo", OnClick(Shared.Button("ButWatchVideo", noMoney.transform, ""), store.StoreAds.ClickOnWatchVideo).transform);
+        sub.txtPurchase = Add<TextMeshProUGUI>("NoEnoughMoneyPurchase", OnClick(Shared.Button("ButPurchase", noMoney.transform, ""), sub.ClickOnPurchase).transform);
+        OnClick(Shared.Button("NoEnoughMoneyClose", noMoney.transform, "X"), store.HideAllSubMenu);
         var purchases = Off(Obj("InAppPurchase", s)).AddComponent<MI_SubMenuInAppPurchase>();
         store.subPurchaseMenu = purchases;
         store.subInAppPurchases = purchases;
@@ -36,14 +41,25 @@ public static class StoreScreen
         purchases.Dialog.txtMessage = Add<TextMeshProUGUI>("IAPDialogText", iapDialog.transform);
         purchases.Dialog.butOK = Shared.Button("IAPDialogOK", iapDialog.transform, "OK");
         purchases.Dialog.butCancel = Shared.Button("IAPDialogCancel", iapDialog.transform, "Cancel");
+        OnClick(purchases.Dialog.butOK, purchases.Dialog.ClickOnOK);
+        OnClick(purchases.Dialog.butCancel, purchases.Dialog.ClickOnCancel);
+        OnClick(Shared.Button("IAPClose", purchases.transform, "X"), purchases.Hide);
         purchases.objTabs = new[] { Obj("IAPTabLootboxes", purchases.transform), Obj("IAPTabCurrency", purchases.transform),
             Obj("IAPTabSkinSets", purchases.transform), Obj("IAPTabStarterPack", purchases.transform) };
-        // Product captions (buy one: tap InAppManager InAppManager.BuyProductID <id>).
+        // The tab buttons and the products' buttons; a skin set's button asks first when a part is owned.
         string[][] products = { new[] { "pur_rarelb_5", "pur_rarelb_25", "pur_differentlb_15", "pur_differentlb_75" },
             new[] { "pur_money_5000", "pur_money_25000", "pur_specmoney_5", "pur_specmoney_25", "pur_no_ads" },
             new[] { "pur_skinset1", "pur_skinset2", "pur_skinset3" }, new[] { "pur_starterpack1" } };
         for (int t = 0; t < products.Length; t++)
-            foreach (string id in products[t]) Text("Product_" + id, purchases.objTabs[t].transform, id);
+        {
+            OnClick(Shared.Button("ButIAPTab" + t, purchases.transform, purchases.objTabs[t].name.Substring(6)), purchases.ClickOnTab, t);
+            for (int i = 0; i < products[t].Length; i++)
+            {
+                GameObject product = Text("Product_" + products[t][i], purchases.objTabs[t].transform, products[t][i]).gameObject;
+                if (t == 2) OnClick(product, purchases.BuySkinSet, i);
+                else OnClick(product, iap.BuyProductID, products[t][i]);
+            }
+        }
         purchases.IAPSetsSettings = new MI_SubMenuInAppPurchase.IAPSets[3];
         for (int i = 0; i < 3; i++)
         {
@@ -70,13 +86,14 @@ public static class StoreScreen
     }
 
     // The drum panels in eDrumTab order (all hidden until their tab is shown), the stat texts and the button.
-    static MI_StoreUI StoreUI(Transform s)
+    static MI_StoreUI StoreUI(MI_MenuStore store)
     {
+        Transform s = store.transform;
         var ui = Add<MI_StoreUI>("StoreUI", s);
         Transform u = ui.transform;
         ui.sprActiveButton = Spr("TabActive");
         ui.sprActiveInButton = Spr("TabInactive");
-        ui.txtButton = Text("ButBuyOrPlayText", Image("ButBuyOrPlay", u).transform, "PLAY");
+        ui.txtButton = Text("ButBuyOrPlayText", OnClick(Image("ButBuyOrPlay", u).gameObject, store.ClickOnBuyOrPlayButton).transform, "PLAY");
         string[] stats = { "Health", "Damage", "Speed" };
         ui.txtParams = new Text[3];
         ui.txtParamsImpact = new Text[3];
@@ -84,6 +101,7 @@ public static class StoreScreen
         {
             ui.txtParams[i] = Text("Param" + stats[i], u);
             ui.txtParamsImpact[i] = Text("Param" + stats[i] + "Impact", u);
+            OnClick(Shared.Button("ButImprove" + stats[i], u, "+"), store.ClickOnBuyImproveParams, i);
         }
         var tabs = System.Enum.GetNames(typeof(MI_MenuStore.eDrumTab));
         ui.PanelDrums = new MI_StoreUI.DrumPanel[tabs.Length];
@@ -91,6 +109,7 @@ public static class StoreScreen
         {
             var panel = Off(Obj(tabs[i] + "Panel", u));
             ui.PanelDrums[i] = new MI_StoreUI.DrumPanel { DrumTabPanel = panel, DrumButton = Image("Tab" + tabs[i], u, "TabInactive") };
+            OnClick(ui.PanelDrums[i].DrumButton.gameObject, store.ShowSkinPanelTab, i);
             if (i == (int)MI_MenuStore.eDrumTab.Abilities) ui.txtAbilityDescription = Text("AbilityDescription", panel.transform);
             if (i != (int)MI_MenuStore.eDrumTab.AllSkinElements)
             {
@@ -104,8 +123,8 @@ public static class StoreScreen
             ui.PanelDrums[i].Drum = new StoreDrum[3];
             string[] parts = System.Enum.GetNames(typeof(MI_MenuStore.eSubSkinTab));
             for (int p = 0; p < 3; p++) ui.PanelDrums[i].Drum[p] = Drum(parts[p] + "Drum", Obj("Page" + parts[p], pages.transform).transform);
-            snap.NextButton = Shared.Button("SkinPageNext", panel.transform, ">");
-            snap.PrevButton = Shared.Button("SkinPagePrev", panel.transform, "<");
+            snap.NextButton = OnClick(Shared.Button("SkinPageNext", panel.transform, ">"), snap.NextScreen).gameObject;
+            snap.PrevButton = OnClick(Shared.Button("SkinPagePrev", panel.transform, "<"), snap.PreviousScreen).gameObject;
             var handler = pages.AddComponent<Menu.Store.AllSkinElementsHandler>();
             handler.Points = new[] { Image("SkinPageDot0", panel.transform), Image("SkinPageDot1", panel.transform), Image("SkinPageDot2", panel.transform) };
             handler.sprPoints = new[] { Spr("Dot"), Spr("DotActive") };
@@ -114,15 +133,18 @@ public static class StoreScreen
         return ui;
     }
 
-    // A drum with its slots (tap <name> StoreDrum.ClickOnElement <i>).
+    // A drum with its slots (tap <name>Slot<i>) and its arrows (<name>Prev, <name>Next).
     static StoreDrum Drum(string name, Transform parent)
     {
         var drum = Add<StoreDrum>(name, parent);
+        OnClick(Shared.Button(name + "Prev", drum.transform, "<"), drum.Turn, -1);
+        OnClick(Shared.Button(name + "Next", drum.transform, ">"), drum.Turn, 1);
         drum.Elements = new DrumElement[5];
         for (int i = 0; i < drum.Elements.Length; i++)
         {
             string n = name + "Slot" + i;
             var img = Image(n, drum.transform);
+            OnClick(img.gameObject, drum.ClickOnElement, i);
             Transform t = img.transform;
             var cards = Obj(n + "Cards", t);
             drum.Elements[i] = new DrumElement
@@ -139,7 +161,8 @@ public static class StoreScreen
     {
         var wall = Off(Obj("OfferWall", ui));
         Text("OfferWallText", wall.transform, "Offers");
-        Shared.Button("OfferWallClose", wall.transform, "X");
-        return wall.AddComponent<MI_MenuOfferWall>();
+        var offerWall = wall.AddComponent<MI_MenuOfferWall>();
+        OnClick(Shared.Button("OfferWallClose", wall.transform, "X"), offerWall.Hide);
+        return offerWall;
     }
 }

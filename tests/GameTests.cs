@@ -12,7 +12,7 @@ public class GameTests : HostTest
 
     void Round(string mode)
     {
-        Run("frames 2", "tap GameModeMenu MI_MenuGameMode.Show", "tap GameModeMenu MI_MenuGameMode.ChooseGameMode " + mode, "frames 70");
+        Run("frames 2", "tap ButGameMode", "tap But" + mode, "frames 70");
         player = Get<Player>("Player");
     }
 
@@ -63,7 +63,7 @@ public class GameTests : HostTest
         Assert.True(player.transform.position.x > 1f);
         Assert.Equal(0f, player.transform.position.z, 1);
 
-        Run("tap Player Player.UseAbility", "frames 29");
+        Run("tap AbilityBack", "frames 29");
         Image button = Get<Image>("AbilityFront");
         Assert.Equal(7.5f, player.GetActualSpeed(), 2);
         Assert.Equal(0.8f, button.fillAmount, 2);
@@ -147,22 +147,27 @@ public class GameTests : HostTest
         string screen = Screen();
         Assert.Contains("text DeathText: Water has killed you!", screen);
         Assert.Contains("text AdsDoubleDNAText: 3 sec left", screen);
-        Run("tap EndGame GI_MenuEndGame.ClickOnButtonRewardDoubleDNA");
+        Run("tap AdsDoubleDNA");
         Assert.Equal(dna + 20, Prefs("Data_DNA"));
         Assert.Contains("text GotDNACount: +10", Screen());
         Assert.False(Shown("AdsDoubleDNA"));
 
-        Run("tap EndGame GI_MenuEndGame.OnClickNewGame", "frames 2");
+        Run("tap ButNewGame", "frames 2");
         Assert.False(Shown("EndGame"));
         Assert.Equal(100f, player.GetHealth());
         Assert.Equal(Vector3.zero, player.transform.position);
 
+        Put(Host.Find("Food(Clone)").transform.position);
         Put(InWater);
         Assert.True(Shown("AdsDoubleDNA"));
         Run("frames 160");
         Assert.False(Shown("AdsDoubleDNA"));
+        // The offer is gone with its button: the round's DNA is not paid again.
+        dna = Prefs("Data_DNA");
+        Run("tap AdsDoubleDNA");
+        Assert.Equal(dna, Prefs("Data_DNA"));
 
-        Run("tap EndGame GI_MenuEndGame.OnClickBackToMenu", "frames 2");
+        Run("tap ButBackToMenu", "frames 2");
         Assert.Contains("text ButPlay: PLAY", Screen());
         NoErrors();
     }
@@ -207,7 +212,7 @@ public class GameTests : HostTest
     {
         Round("Survive");
         DieAt(10f);
-        Run("tap EndGame GI_MenuEndGame.ClickOnButtonRewardContinueGame", "frames 30");
+        Run("tap AdsRecover", "frames 30");
         Assert.False(Shown("EndGame"));
         Assert.Equal(100f, player.GetHealth());
         Assert.Contains("text TimerText: 49", Screen());
@@ -245,14 +250,14 @@ public class GameTests : HostTest
     {
         Round("Scavenger");
         PlayerPrefs.SetInt("AbilitySelected", (int)Abilities.eType.Double_DNA);
-        Run("tap Player Player.UseAbility");
+        Run("tap AbilityBack");
         Put(Host.Find("Food(Clone)").transform.position);
         Assert.Equal(20, Prefs("Data_GotDNAperRound"));
         Assert.Contains("text DNACount: 20/100", Screen());
 
         int dna = Prefs("Data_DNA");
         DieAt(55f);
-        Run("tap EndGame GI_MenuEndGame.ClickOnButtonRewardSaveDNA");
+        Run("tap AdsSaveDNA");
         Assert.Equal(dna + 20, Prefs("Data_DNA"));
         Assert.False(Shown("AdsSaveDNA"));
         NoErrors();
@@ -279,7 +284,8 @@ public class GameTests : HostTest
                     Assert.True(Vector3.Distance(at, traps[j].position) > apart, traps[i].name + " " + traps[j].name);
                 }
             }
-            Run("tap EndGame GI_MenuEndGame.OnClickNewGame", "frames 2");
+            Put(InWater);
+            Run("tap ButNewGame", "frames 2");
         }
         NoErrors();
     }

@@ -60,27 +60,28 @@ public class MenuTests : HostTest
     void OpenBoxScreen(LootboxManager.eType type, int count)
     {
         Me.LootboxData.Give(type, count);
-        Run("tap MainMenuInterface MI_MenuMain.Hide", "tap Achievements MI_MenuAchievements.Show",
-            "tap Achievements MI_MenuAchievements.ClickOnLootboxButton " + (int)type);
+        Run("tap TapLootboxStone", "tap ButLootbox" + (int)type);
     }
 
     // Job 1
     [Fact]
     public void MainMenu_SoundNicknamePanelsAndTips()
     {
-        Run("frames 2", "tap MainMenuInterface MI_MenuMain.ClickOnChangeSoundSettings", "type NickName Monsterчик",
-            "tap MainMenuInterface MI_MenuMain.ClickOnSettingsButton");
+        Run("frames 2", "tap SoundButton", "type NickName Monsterчик", "tap ButSettings");
         Assert.Equal(1, PlayerPrefs.GetInt("Settings_Sound"));
         Assert.Equal("Monster", PlayerPrefs.GetString("Data_Name"));
         Assert.True(Get<MI_MenuMain>("MainMenuInterface").animatorButtonsPanel.GetCurrentAnimatorStateInfo(0).IsName("Settings_Show"));
-        Run("tap MainMenuInterface MI_MenuMain.ClickOnContactsButton");
+        Run("tap ButContacts");
         Assert.True(Get<MI_MenuMain>("MainMenuInterface").animatorButtonsPanel.GetCurrentAnimatorStateInfo(0).IsName("Contacts_Show"));
         string before = Screen();
         Assert.Contains("image SoundButton: SoundOn", before);
         Assert.Contains("input NickName: Monster\n", before.Replace("\r", ""));
         Assert.Contains("text Tips:", before);
-        Run("tap MainMenuInterface MI_MenuMain.ClickOnSceneObject 0", "tap MainMenuInterface MI_MenuMain.ClickOnSceneObject 1",
-            "tap MainMenuInterface MI_MenuMain.ClickOnSceneObject 2", "tap MainMenuInterface MI_MenuMain.Show");
+        // Tips stay until each scene object was tapped (the chest, not due, keeps the main menu).
+        DailyRewardController.Instance.ResetNextRewardTime();
+        Run("tap TapChest", "tap TapLootboxStone", "tap ButAchievementsBack");
+        Assert.True(Active("Tips"));
+        Run("tap TapMonster", "tap ButStoreBack");
         Assert.DoesNotContain("text Tips:", Screen());
         NoErrors();
     }
@@ -96,24 +97,15 @@ public class MenuTests : HostTest
     }
 
     [Fact]
-    public void Tips_StayUntilEveryObjectWasTapped_AndBadIndexIsIgnored()
-    {
-        Run("tap MainMenuInterface MI_MenuMain.ClickOnSceneObject 0", "tap MainMenuInterface MI_MenuMain.ClickOnSceneObject 2",
-            "tap MainMenuInterface MI_MenuMain.ClickOnSceneObject 3", "tap MainMenuInterface MI_MenuMain.Show");
-        Assert.True(Active("Tips"));
-        Assert.False(PlayerPrefs.HasKey("ClickOnObj_3"));
-    }
-
-    [Fact]
     public void OfferWall_OpensOnEveryFifthShowing()
     {
         var opened = new List<int>();
         int shown = PlayerPrefs.GetInt("OfferWall_ShowFreq");
         for (int i = 1; i <= 10; i++)
         {
-            Run("tap MainMenuInterface MI_MenuMain.Show");
+            Run("tap TapMonster", "tap ButStoreBack");
             if (Active("OfferWall")) opened.Add(shown + i);
-            Run("tap OfferWall MI_MenuOfferWall.Hide");
+            Run("tap OfferWallClose");
         }
         Assert.Equal(new[] { 5, 10 }, opened);
     }
@@ -122,7 +114,7 @@ public class MenuTests : HostTest
     [Fact]
     public void GameMode_ChosenModeStartsTheGameScene()
     {
-        Run("tap GameModeMenu MI_MenuGameMode.Show", "tap GameModeMenu MI_MenuGameMode.ChooseGameMode Survive");
+        Run("tap ButGameMode", "tap ButSurvive");
         Assert.Contains("text LoadingText: Loading...", Screen());
         Run("frames 70");
         Assert.NotNull(GameManager.Link);
@@ -134,8 +126,9 @@ public class MenuTests : HostTest
     [Fact]
     public void Play_AfterASurviveRound_StartsClassic()
     {
-        Run("tap GameModeMenu MI_MenuGameMode.ChooseGameMode Survive", "frames 70", "tap GameMenu GI_Menu.BackToMenu", "frames 2",
-            "tap MainMenuInterface MI_MenuMain.ClickOnPlay", "frames 5");
+        Run("tap ButGameMode", "tap ButSurvive", "frames 70");
+        GameManager.Link.SessionTime = 59.5f;
+        Run("frames 30", "tap ButBackToMenu", "frames 2", "tap ButPlay", "frames 5");
         Assert.NotNull(GameManager.Link);
         Assert.Equal(GameMode.eGameMode.Classic, GameMode.Link.GetGameMode());
         Assert.Single(Engine.AllObjects, o => o.GetComponent<GameMode>() != null);
@@ -147,15 +140,14 @@ public class MenuTests : HostTest
     [Fact]
     public void Achievements_VideoProgressMovesRowUp_AwardGivesALootbox()
     {
-        Run("tap MainMenuInterface MI_MenuMain.Hide", "tap Store MI_MenuStore.Show", "tap StoreAds MI_StoreAds.ClickOnWatchVideo",
-            "tap Store MI_MenuStore.BackToMenu", "tap MainMenuInterface MI_MenuMain.Hide", "tap Achievements MI_MenuAchievements.Show");
+        Run("tap TapMonster", "tap ButImproveHealth", "tap ButWatchVideo", "tap ButStoreBack", "tap TapLootboxStone");
         Assert.Equal("Watcher", Rows()[0]);
         Assert.True(Row(Achievement.eType.Watcher).txtPickUp.gameObject.activeInHierarchy);
-        Run("tap AchievementItem(Clone)#9 UIAchievementsItem.ClickOnAward");
+        Run("tap AchievAward#9");
         Assert.Equal(1, PlayerPrefs.GetInt("CountLootbox_0"));
         Assert.Contains("text LootboxCount0: 1", Screen());
         Assert.NotEqual("Watcher", Rows()[0]);
-        Run("tap Achievements MI_MenuAchievements.ClickOnLootboxButton 0");
+        Run("tap ButLootbox0");
         Assert.True(Active("OpenLootbox"));
         NoErrors();
     }
@@ -163,18 +155,18 @@ public class MenuTests : HostTest
     [Fact]
     public void Achievements_AwardIconStates_AndAwardTakenOnce()
     {
-        Run("tap MainMenuInterface MI_MenuMain.Hide", "tap Achievements MI_MenuAchievements.Show");
+        Run("tap TapLootboxStone");
         UIAchievementsItem row = Row(Achievement.eType.Exterminator);
         Assert.Equal(("Lootbox0", 0.5f, false), (row.imgAward.sprite.name, row.imgAward.color.a, row.txtPickUp.gameObject.activeSelf));
         Me.AchievementData.AddProgress(Achievement.eType.Exterminator, 25);   // levels 0 and 1 reached
         Assert.Equal(("Lootbox0", 1f, true), (row.imgAward.sprite.name, row.imgAward.color.a, row.txtPickUp.gameObject.activeSelf));
-        Run("tap AchievementItem(Clone)#3 UIAchievementsItem.ClickOnAward", "tap AchievementItem(Clone)#3 UIAchievementsItem.ClickOnAward");
+        Run("tap AchievAward#3", "tap AchievAward#3");
         Assert.Equal(2, Me.LootboxData.GetCountLootBox(LootboxManager.eType.Type1));
         Assert.Equal(("Lootbox1", 0.5f, false), (row.imgAward.sprite.name, row.imgAward.color.a, row.txtPickUp.gameObject.activeSelf));
         Assert.Equal(3, Rows().IndexOf("Exterminator"));
         // a single-goal achievement taken is done: empty award, row sent to the end
         Me.AchievementData.AddProgress(Achievement.eType.Critic, 1);
-        Run("tap AchievementItem(Clone)#1 UIAchievementsItem.ClickOnAward");
+        Run("tap AchievAward#1");
         Assert.Equal(1, Me.LootboxData.GetCountLootBox(LootboxManager.eType.Type3));
         Assert.Equal("LootboxEmpty", Row(Achievement.eType.Critic).imgAward.sprite.name);
         Assert.Equal("Critic", Rows().Last());
@@ -184,7 +176,7 @@ public class MenuTests : HostTest
     [Fact]
     public void LootboxButton_WithoutBoxes_ShowsTheInfoDialog()
     {
-        Run("tap MainMenuInterface MI_MenuMain.Hide", "tap Achievements MI_MenuAchievements.Show", "tap Achievements MI_MenuAchievements.ClickOnLootboxButton 2");
+        Run("tap TapLootboxStone", "tap ButLootbox2");
         Assert.True(Active("AchievementsInfoDialog"));
         Assert.False(Active("OpenLootbox"));
     }
@@ -195,14 +187,14 @@ public class MenuTests : HostTest
     {
         UnitPrizes();
         OpenBoxScreen(LootboxManager.eType.Type2, 1);
-        Run("tap OpenLootbox MI_MenuOpenLootbox.ClickOnOpenLootbox", "frames 70");
+        Run("tap LootboxOpenButton", "frames 70");
         Assert.Equal(0, Me.LootboxData.GetCountLootBox(LootboxManager.eType.Type2));
         int cards = 1 + Me.LootboxData.GetCountCardInOppenedLootbox();
         Assert.Equal(1, Credited());
-        for (int i = 0; i < 10 && !Active("LootboxInformation"); i++) Run("tap OpenLootbox MI_MenuOpenLootbox.ClickOnOpenLootbox", "frames 70");
+        for (int i = 0; i < 10 && !Active("LootboxInformation"); i++) Run("tap LootboxOpenButton", "frames 70");
         Assert.Contains("text LootboxInformation: All your loot boxes are empty", Screen());
         Assert.Equal(cards, Credited());
-        Run("tap OpenLootbox MI_MenuOpenLootbox.ClickOnCloseMenu 0", "frames 5");
+        Run("tap LootboxToStore", "frames 5");
         Assert.True(Active("Store"));
         Assert.False(Active("OpenLootbox"));
         Assert.Equal(cards, Credited());
@@ -214,9 +206,9 @@ public class MenuTests : HostTest
     {
         UnitPrizes();
         OpenBoxScreen(LootboxManager.eType.Type3, 1);
-        Run("tap OpenLootbox MI_MenuOpenLootbox.ClickOnOpenLootbox", "frames 70");
+        Run("tap LootboxOpenButton", "frames 70");
         int cards = 1 + Me.LootboxData.GetCountCardInOppenedLootbox();
-        Run("tap OpenLootbox MI_MenuOpenLootbox.ClickOnCloseMenu 1", "frames 10");
+        Run("tap LootboxToAchievements", "frames 10");
         Assert.Equal(cards, Credited());
         Assert.Equal(0, Me.LootboxData.GetCountCardInOppenedLootbox());
         Assert.True(Active("Achievements"));
@@ -227,10 +219,10 @@ public class MenuTests : HostTest
     {
         UnitPrizes();
         OpenBoxScreen(LootboxManager.eType.Type1, 3);
-        Run("tap OpenLootbox MI_MenuOpenLootbox.ClickOnOpenAllLootboxes", "tap LootboxInfoDialog MI_LooboxInfoDialog.ClickOnCancel");
+        Run("tap LootboxOpenAll", "tap LootboxInfoCancel");
         Assert.Equal(3, Me.LootboxData.GetCountLootBox(LootboxManager.eType.Type1));
         Assert.NotNull(Get<SkinnedMeshRenderer>("LootboxObject").sharedMesh);
-        Run("tap OpenLootbox MI_MenuOpenLootbox.ClickOnOpenAllLootboxes", "tap LootboxInfoDialog MI_LooboxInfoDialog.ClickOnOK", "frames 300");
+        Run("tap LootboxOpenAll", "tap LootboxInfoOK", "frames 300");
         Assert.False(Me.LootboxData.IsPlayerHaveAnyLootbox());
         Assert.True(Active("LootboxInformation"));
         Assert.InRange(Credited(), 3, 6);
@@ -259,17 +251,17 @@ public class MenuTests : HostTest
     {
         RemoteSettings.Set("Chest_PrizesRangeSkinElem", "100,100");
         RemoteSettings.Set("Chest_PrizesRangeLVLPoints", "10,10");
-        Run("frames 2", "tap MainMenuInterface MI_MenuMain.ClickOnDailyReward");
+        Run("frames 2", "tap TapChest");
         Assert.True(Active("OpenChest"));
-        Run("tap OpenChest MI_MenuOpenChest.TapToChest", "tap OpenChest MI_MenuOpenChest.TapToChest", "frames 70");
+        Run("tap ChestOpenButton", "tap ChestOpenButton", "frames 70");
         int first = Credited();
         Assert.InRange(first, 10, 20);   // one prize: 1000..2000 DNA, 10 discount cards (capped at 10) or 10 level points
         Assert.False(DailyRewardController.Instance.CanRewardNow());
         Assert.Contains("text ChestTimer: 23:59:", Screen());
         Assert.Equal(-1, PlayerPrefs.GetInt("LootboxPrize_Value"));
-        Run("tap OpenChest MI_MenuOpenChest.ClickOnButtonRewardMoreChest", "tap OpenChest MI_MenuOpenChest.TapToChest", "frames 70");
+        Run("tap ChestAdsButton", "tap ChestOpenButton", "frames 70");
         Assert.True(Credited() > first);
-        Run("tap OpenChest MI_MenuOpenChest.ClickOnButtonBackToStore");
+        Run("tap ChestStoreButton");
         Assert.True(Active("Store"));
         Assert.False(Active("OpenChest"));
         NoErrors();
@@ -279,7 +271,7 @@ public class MenuTests : HostTest
     public void DailyChest_NotDue_StaysClosed()
     {
         DailyRewardController.Instance.ResetNextRewardTime();
-        Run("frames 2", "tap MainMenuInterface MI_MenuMain.ClickOnDailyReward");
+        Run("frames 2", "tap TapChest");
         Assert.False(Active("OpenChest"));
         Assert.True(Active("MainMenuInterface"));
         Assert.Contains("text ChestTimer: 23:59:", Screen());
@@ -289,7 +281,7 @@ public class MenuTests : HostTest
     [Fact]
     public void RemoteSettings_ReadAtStartAndOnUpdate()
     {
-        Run("frames 2", "tap MainMenuInterface MI_MenuMain.ClickOnDailyReward");   // the chest reads its ranges at its Start
+        Run("frames 2", "tap TapChest");   // the chest reads its ranges at its Start
         var ranges = (LootboxManager.LootboxPrizes[,])Field(LootboxManager.Link, "LootboxPrizesValues");
         var chest = (LootboxManager.LootboxPrizes[])Field(MI_Menu.Link.OpenChest, "ChestPrizes");
         Assert.Equal((300, 600), (ranges[2, 0].rangeMin, ranges[2, 0].rangeMax));
@@ -305,7 +297,8 @@ public class MenuTests : HostTest
         Assert.Equal(42f, PrefabsSatellites.Link.PoolSatellitesData[0].Damage);
         Assert.Equal(5, chest[0].rangeMin);
 
-        Run("tap OpenChest MI_MenuOpenChest.ClickOnButtonBackToStore", "tap GameModeMenu MI_MenuGameMode.ChooseGameMode Classic", "frames 70");
+        Run("tap ChestOpenButton", "frames 70", "tap ChestAdsButton", "tap ChestOpenButton", "frames 70", "tap ChestStoreButton",
+            "tap ButStoreBack", "tap ButGameMode", "tap ButClassic", "frames 70");
         var bites = Get<BitesManager>("BitesManager");
         var beetle = Get<WalkingFood.Beetle>("Beetle0");
         var cemetery = Get<TrapDebuffDamage>("Cemetery");

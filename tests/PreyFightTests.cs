@@ -10,7 +10,7 @@ public class PreyFightTests : HostTest
 
     void StartRound(string mode = "Classic")
     {
-        Run("tap GameModeMenu MI_MenuGameMode.Show", "tap GameModeMenu MI_MenuGameMode.ChooseGameMode " + mode, "frames 70");
+        Run("frames 2", "tap ButGameMode", "tap But" + mode, "frames 70");
         player = Get<Player>("Player");
     }
 
@@ -65,7 +65,7 @@ public class PreyFightTests : HostTest
     void UseAbility(Abilities.eType type)
     {
         PlayerPrefs.SetInt("AbilitySelected", (int)type);
-        Run("tap Player Player.UseAbility");
+        Run("tap AbilityBack");
     }
 
     [Fact]

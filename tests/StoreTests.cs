@@ -6,13 +6,13 @@ public class StoreTests : HostTest
 {
     void OpenStore(int tab)
     {
-        Run("frames 2", "tap MainMenuInterface MI_MenuMain.Hide", "tap Store MI_MenuStore.Show", "tap Store MI_MenuStore.ShowSkinPanelTab " + tab);
+        Run("frames 2", "tap TapMonster", "tap Tab" + (MI_MenuStore.eDrumTab)tab);
     }
 
     // Taps a drum's element and the BUY/USE/PLAY button; returns the screen after it.
     string Ask(string drum, int index)
     {
-        Run("tap " + drum + " StoreDrum.ClickOnElement " + index, "tap Store MI_MenuStore.ClickOnBuyOrPlayButton");
+        Run("tap " + drum + "Slot" + index, "tap ButBuyOrPlay");
         return Screen();
     }
 
@@ -21,14 +21,14 @@ public class StoreTests : HostTest
     {
         PlayerPrefs.SetInt("Data_DNA", 1000);
         OpenStore(0);
-        Run("tap BodyDrum StoreDrum.ClickOnElement 1");
+        Run("tap BodyDrumSlot1");
         string tried = Screen();
         Assert.Contains("ButBuyOrPlayText: BUY", tried);
         Assert.Contains("ParamHealthImpact: +20", tried);
 
         // A second tap on the selected element keeps it selected.
         Assert.Contains("buy this element for <color=#0180b5cc>1000</color>", Ask("BodyDrum", 1));
-        Run("tap StoreDialog MI_StoreInfoDialog.ClickOnOK");
+        Run("tap StoreDialogOK");
 
         string after = Screen();
         Assert.Equal(0, PlayerPrefs.GetInt("Data_DNA"));
@@ -45,17 +45,17 @@ public class StoreTests : HostTest
     {
         PlayerPrefs.SetInt("Data_DNA", 4500);
         OpenStore(1);
-        Run("tap WeaponsDrum StoreDrum.ClickOnElement 1");
+        Run("tap WeaponsDrumSlot1");
         Assert.Contains("ParamDamageImpact: +0.5", Screen());
-        Run("tap Store MI_MenuStore.ClickOnBuyOrPlayButton", "tap StoreDialog MI_StoreInfoDialog.ClickOnOK");
+        Run("tap ButBuyOrPlay", "tap StoreDialogOK");
         Assert.Equal(3000, PlayerPrefs.GetInt("Data_DNA"));
         Assert.Equal("0,1", PlayerPrefs.GetString("Weapon_Selected"));
         Assert.Contains("ParamDamage: 10.5", Screen());
 
-        Run("tap Store MI_MenuStore.ShowSkinPanelTab 4", "tap AbilitiesDrum StoreDrum.Turn 1");
+        Run("tap TabAbilities", "tap AbilitiesDrumNext");
         Assert.Contains("Strengthening", Screen());
         Ask("AbilitiesDrum", 1);
-        Run("tap StoreDialog MI_StoreInfoDialog.ClickOnOK", "tap AbilitiesDrum StoreDrum.ClickOnElement 1");
+        Run("tap StoreDialogOK", "tap AbilitiesDrumSlot1");
         Assert.Equal(0, PlayerPrefs.GetInt("Data_DNA"));
         Assert.Equal(1, PlayerPrefs.GetInt("AbilityStatus_1"));
         Assert.Equal((int)Abilities.eType.Strengthening, PlayerPrefs.GetInt("AbilitySelected"));
@@ -68,9 +68,9 @@ public class StoreTests : HostTest
     {
         PlayerPrefs.SetInt("Data_LVLPoints", 1);
         OpenStore(0);
-        Run("tap Store MI_MenuStore.ClickOnBuyImproveParams 1");
+        Run("tap ButImproveDamage");
         Assert.Contains("improve <color=#0180b5cc>Damage</color> by <color=#0180b5cc>1", Screen());
-        Run("tap StoreDialog MI_StoreInfoDialog.ClickOnOK");
+        Run("tap StoreDialogOK");
         Assert.Equal(0, PlayerPrefs.GetInt("Data_LVLPoints"));
         Assert.Equal(1, PlayerPrefs.GetInt("ImproveParam_Damage"));
         Assert.Contains("ParamDamage: 11", Screen());
@@ -81,15 +81,16 @@ public class StoreTests : HostTest
     public void Job6_NotEnoughMoneyOffersVideoAndPurchases()
     {
         OpenStore(0);
-        Run("tap Store MI_MenuStore.ClickOnBuyImproveParams 0");
+        Run("tap ButImproveHealth");
         string menu = Screen();
         Assert.Contains("NoEnoughMoneyCost: 1 <sprite name=LVLIcon>", menu);
         Assert.Contains("(Get 1 <sprite name=LVLIcon>)", menu);
-        Run("tap StoreAds MI_StoreAds.ClickOnWatchVideo");
+        Run("tap ButWatchVideo");
         Assert.Equal(1, PlayerPrefs.GetInt("Data_LVLPoints"));
         Assert.DoesNotContain("NoEnoughMoneyCost", Screen());
 
-        Run("tap Store MI_MenuStore.ClickOnBuyImproveParams 2", "tap NoEnoughMoney MI_StoreSub_NoEnoughMoney.ClickOnPurchase");
+        Ask("BodyDrum", 1);
+        Run("tap ButPurchase");
         string shop = Screen();
         Assert.Contains("Product_pur_money_5000", shop);
         Assert.DoesNotContain("NoEnoughMoneyCost", shop);
@@ -100,21 +101,24 @@ public class StoreTests : HostTest
     public void Job7_InAppPurchaseMenuAnswersUnpaid()
     {
         OpenStore(0);
-        Run("tap Store MI_MenuStore.OpenInAppPurchaseMenu 0", "tap InAppPurchase MI_SubMenuInAppPurchase.ClickOnTab 2");
+        Run("tap ButPurchases", "tap ButIAPTab2");
         string sets = Screen();
         Assert.Contains("Set0Health: +20", sets);
         Assert.Contains("Set1Damage: +1", sets);
 
-        Run("tap InAppPurchase MI_SubMenuInAppPurchase.BuySkinSet 0");
+        Run("tap Product_pur_skinset1");
         Assert.Contains("[IAP] pur_skinset1: not paid", Log.ToString());
         Assert.Equal(0, PlayerPrefs.GetInt("Skin_Bought_Body_Organic_Type1_1"));
+        // The grants follow a paid answer only: no tap reaches them.
+        Run("tap InAppPurchase MI_SubMenuInAppPurchase.GiveIAPStarterPack 0");
+        Assert.Equal(0, PlayerPrefs.GetInt("Data_DNA") + PlayerPrefs.GetInt("Data_LVLPoints"));
 
         // A part of set 2 owned: the dialog asks first; its OK goes on to the billing.
         PlayerPrefs.SetInt("Skin_Bought_Body_Organic_Type1_2", 1);
-        Run("frames 61", "tap Store MI_MenuStore.OpenInAppPurchaseMenu 2", "tap InAppPurchase MI_SubMenuInAppPurchase.BuySkinSet 1");
+        Run("frames 61", "tap ButPurchases", "tap ButIAPTab2", "tap Product_pur_skinset2");
         Assert.Contains("You already have one or more parts", Screen());
         UnityEngine.Purchasing.UnityPurchasing.CompleteNextPurchase();
-        Run("tap IAPDialog MI_IAPDialog.ClickOnOK");
+        Run("tap IAPDialogOK");
         Assert.Contains("[IAP] pur_skinset2: paid", Log.ToString());
         Assert.Equal(1, PlayerPrefs.GetInt("Skin_Bought_HindLimbs_Organic_Type1_2"));
         NoErrors();
@@ -132,9 +136,9 @@ public class StoreTests : HostTest
         OpenStore(tab);
         Assert.Contains(notice, Ask(drum, 2));
 
-        Run("tap StoreDialog MI_StoreInfoDialog.ClickOnCancel");
+        Run("tap StoreDialogCancel");
         Assert.Contains("Do you really want to buy", Ask(drum, 1));
-        Run("tap StoreDialog MI_StoreInfoDialog.ClickOnOK");
+        Run("tap StoreDialogOK");
         Assert.Contains("Do you really want to buy", Ask(drum, 2));
         NoErrors();
     }
@@ -154,7 +158,7 @@ public class StoreTests : HostTest
         OpenStore(tab);
         Assert.Contains(drum + "Slot1Discount: -30%", Screen());
         Assert.Contains("<color=#0180b5cc>" + price + "</color>", Ask(drum, 1));
-        Run("tap StoreDialog MI_StoreInfoDialog.ClickOnOK");
+        Run("tap StoreDialogOK");
         Assert.Equal(dna - price, PlayerPrefs.GetInt("Data_DNA"));
         Assert.Equal(1, PlayerPrefs.GetInt(owned));
         NoErrors();
@@ -173,7 +177,7 @@ public class StoreTests : HostTest
         string screen = drum == null ? null : Ask(drum, index);
         if (drum == null)
         {
-            Run("tap Store MI_MenuStore.ClickOnBuyImproveParams 0");
+            Run("tap ButImproveHealth");
             screen = Screen();
         }
         Assert.Contains("NoEnoughMoneyCost: " + cost, screen);
@@ -187,43 +191,48 @@ public class StoreTests : HostTest
     public void LevelPointsVideoHasACooldown()
     {
         OpenStore(0);
-        Run("tap StoreAds MI_StoreAds.ClickOnWatchVideo", "tap StoreAds MI_StoreAds.ClickOnWatchVideo");
+        Ask("BodyDrum", 1);
+        Run("tap ButWatchVideo");
+        Ask("BodyDrum", 1);
+        Run("tap ButWatchVideo");
         Assert.Equal(1000, PlayerPrefs.GetInt("Data_DNA"));
 
-        Run("tap Store MI_MenuStore.ClickOnBuyImproveParams 0", "tap StoreAds MI_StoreAds.ClickOnWatchVideo",
-            "tap Store MI_MenuStore.ClickOnBuyImproveParams 0", "tap StoreDialog MI_StoreInfoDialog.ClickOnOK",
-            "tap Store MI_MenuStore.ClickOnBuyImproveParams 0");
+        Run("tap ButImproveHealth", "tap ButWatchVideo",
+            "tap ButImproveHealth", "tap StoreDialogOK",
+            "tap ButImproveHealth");
         Assert.Contains("not available <color=#009000>30</color> min", Screen());
-        Run("tap StoreAds MI_StoreAds.ClickOnWatchVideo");
+        Run("tap ButWatchVideo");
         Assert.Equal(0, PlayerPrefs.GetInt("Data_LVLPoints"));
 
         PlayerPrefs.SetInt("Ads_LimitUnixTimeLVL", TimeManager.GetUnixTime() - GameConstants.AdsRewardLimitTime * 60 - 1);
-        Run("tap Store MI_MenuStore.ClickOnBuyImproveParams 0", "tap StoreAds MI_StoreAds.ClickOnWatchVideo");
+        Run("tap ButImproveHealth", "tap ButWatchVideo");
         Assert.Equal(1, PlayerPrefs.GetInt("Data_LVLPoints"));
         NoErrors();
     }
 
     // ProcessPurchase's grants: an unpaid answer grants nothing, a paid one grants the product.
     [Theory]
-    [InlineData("pur_money_5000", "Data_DNA", 5000)]
-    [InlineData("pur_money_25000", "Data_DNA", 25000)]
-    [InlineData("pur_specmoney_5", "Data_LVLPoints", 5)]
-    [InlineData("pur_specmoney_25", "Data_LVLPoints", 25)]
-    [InlineData("pur_rarelb_5", "CountLootbox_2", 5)]
-    [InlineData("pur_rarelb_25", "CountLootbox_2", 25)]
-    [InlineData("pur_differentlb_15", "CountLootbox_0", 5)]
-    [InlineData("pur_differentlb_75", "CountLootbox_1", 25)]
-    [InlineData("pur_no_ads", "Data_NoAds", 315)]
-    [InlineData("pur_skinset3", "Skin_Bought_HindLimbs_Organic_Type1_2", 1)]
-    [InlineData("pur_starterpack1", "Data_LVLPoints", 5)]
-    public void PaidPurchaseGrantsItsProduct(string product, string key, int value)
+    [InlineData(1, "pur_money_5000", "Data_DNA", 5000)]
+    [InlineData(1, "pur_money_25000", "Data_DNA", 25000)]
+    [InlineData(1, "pur_specmoney_5", "Data_LVLPoints", 5)]
+    [InlineData(1, "pur_specmoney_25", "Data_LVLPoints", 25)]
+    [InlineData(0, "pur_rarelb_5", "CountLootbox_2", 5)]
+    [InlineData(0, "pur_rarelb_25", "CountLootbox_2", 25)]
+    [InlineData(0, "pur_differentlb_15", "CountLootbox_0", 5)]
+    [InlineData(0, "pur_differentlb_75", "CountLootbox_1", 25)]
+    [InlineData(1, "pur_no_ads", "Data_NoAds", 315)]
+    [InlineData(2, "pur_skinset3", "Skin_Bought_HindLimbs_Organic_Type1_2", 1)]
+    [InlineData(3, "pur_starterpack1", "Data_LVLPoints", 5)]
+    public void PaidPurchaseGrantsItsProduct(int tab, string product, string key, int value)
     {
         OpenStore(0);
-        Run("tap InAppManager InAppManager.BuyProductID " + product);
+        string[] buy = { "tap ButPurchases", "tap ButIAPTab" + tab, "tap Product_" + product };
+        Run(buy);
         Assert.Equal(0, PlayerPrefs.GetInt(key));
 
         UnityEngine.Purchasing.UnityPurchasing.CompleteNextPurchase();
-        Run("frames 61", "tap InAppManager InAppManager.BuyProductID " + product);
+        Run("frames 61");
+        Run(buy);
         Assert.Equal(value, PlayerPrefs.GetInt(key));
         if (product == "pur_starterpack1")
             Assert.Equal(new[] { 5000, 2 }, new[] { PlayerPrefs.GetInt("Data_DNA"), PlayerPrefs.GetInt("CountLootbox_2") });
