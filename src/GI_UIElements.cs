@@ -123,7 +123,7 @@ public class GI_UIElements : MonoBehaviour
         {
             return;
         }
-        // Arcade shows the stored total, Survive shows the round count, and Scavenger shows the
+        // Classic shows the stored total, Survive shows the round count, and Scavenger shows the
         // round count over its target. Other modes leave the text unchanged.
         if (GameMode.Link.GetGameMode() == GameMode.eGameMode.Classic)
         {

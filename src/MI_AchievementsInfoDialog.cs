@@ -20,4 +20,10 @@ public class MI_AchievementsInfoDialog : MonoBehaviour
         objButtonCancel.SetActive(showCancel);
         gameObject.SetActive(true);
     }
+
+    // The OK button.
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
 }

@@ -225,7 +225,7 @@ public class MI_MenuStore : MonoBehaviour, IMenu {
 										ActualWannaBuyElement = data_weapons;
 										Dialog.Show("Do you really want to buy this weapon for <color=#0180b5cc>" + ActualDrum.GetDNACostActualSelectedElement() + "</color> <sprite name=DNAIcon>", 1, true, true);
 								} else {
-										ShowNoEnoughMenu(data_weapons.GetDNACost(), 0);
+										ShowNoEnoughMenu(ActualDrum.GetDNACostActualSelectedElement(), 0);
 								}
 								return;
 						}

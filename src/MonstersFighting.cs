@@ -48,7 +48,7 @@ public class MonstersFighting : MonoBehaviour
             player.TakeDamage(enemy.GetDamageFromImprove() * enemy.GetOlderBotDamageCoef(), enemy);
             enemy.animationController.Shooting(enemy.Weapon.GetWeaponType());
         }
-        //Если PlayerKey (кто жмёт по монстру) и никто по игроку не попал - то игрок наносит урон
+        //Если SimpleFight и никто по игроку не попал - то игрок наносит урон
         else
             if (BitesManager.Link.GameMode == BitesManager.gameMode.SimpleFight)
             {

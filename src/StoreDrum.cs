@@ -45,6 +45,7 @@ public class StoreDrum : MonoBehaviour
         _selected = true;
         TryOn(index);
         GameInterfaceDelegates.OnDrumSelectedElement(this);
+        GameInterfaceDelegates.OnDrumChangedElement(this);
     }
 
     // Arrow buttons: step -1 or 1.

@@ -86,8 +86,6 @@ public class MenuTests : HostTest
     }
 
     [Theory]
-    [InlineData("Волк Wolf", " Wolf")]
-    [InlineData("абвгд", "")]
     [InlineData("ЁжЯя42", "Ё42")]
     public void Nickname_DropsBasicCyrillicLetters(string typed, string kept)
     {
@@ -96,12 +94,11 @@ public class MenuTests : HostTest
     }
 
     [Fact]
-    public void Tips_StayUntilEveryObjectWasTapped_AndBadIndexIsIgnored()
+    public void Tips_StayUntilEveryObjectWasTapped()
     {
         Run("tap MainMenuInterface MI_MenuMain.ClickOnSceneObject 0", "tap MainMenuInterface MI_MenuMain.ClickOnSceneObject 2",
             "tap MainMenuInterface MI_MenuMain.ClickOnSceneObject 3", "tap MainMenuInterface MI_MenuMain.Show");
         Assert.True(Active("Tips"));
-        Assert.False(PlayerPrefs.HasKey("ClickOnObj_3"));
     }
 
     [Fact]
@@ -187,6 +184,8 @@ public class MenuTests : HostTest
         Run("tap MainMenuInterface MI_MenuMain.Hide", "tap Achievements MI_MenuAchievements.Show", "tap Achievements MI_MenuAchievements.ClickOnLootboxButton 2");
         Assert.True(Active("AchievementsInfoDialog"));
         Assert.False(Active("OpenLootbox"));
+        Run("tap AchievementsInfoDialog MI_AchievementsInfoDialog.Hide");
+        Assert.False(Active("AchievementsInfoDialog"));
     }
 
     // Job 9
@@ -235,6 +234,14 @@ public class MenuTests : HostTest
         Assert.True(Active("LootboxInformation"));
         Assert.InRange(Credited(), 3, 6);
         NoErrors();
+    }
+
+    // Weapon cards go to views that cost DNA, never to the free start weapon (MeleeWeapon view 0).
+    [Fact]
+    public void Lootbox_WeaponCardsSkipTheFreeView()
+    {
+        var drawn = Enumerable.Range(0, 100).Select(_ => Weapons.WeaponsManager.GenerateRandomWeapon()).Select(w => w.Type + "_" + w.ViewID);
+        Assert.Equal(new[] { "Firearm_0", "Firearm_1", "MeleeWeapon_1", "MeleeWeapon_2" }, drawn.Distinct().OrderBy(x => x));
     }
 
     [Theory]

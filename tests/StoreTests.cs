@@ -44,6 +44,7 @@ public class StoreTests : HostTest
     public void Job4_WeaponAndAbilityBoughtAndSelected()
     {
         PlayerPrefs.SetInt("Data_DNA", 4500);
+        PlayerPrefs.SetInt("WeaponDiscount_0_2", 2);
         OpenStore(1);
         Run("tap WeaponsDrum StoreDrum.ClickOnElement 1");
         Assert.Contains("ParamDamageImpact: +0.5", Screen());
@@ -52,14 +53,18 @@ public class StoreTests : HostTest
         Assert.Equal("0,1", PlayerPrefs.GetString("Weapon_Selected"));
         Assert.Contains("ParamDamage: 10.5", Screen());
 
-        Run("tap Store MI_MenuStore.ShowSkinPanelTab 4", "tap AbilitiesDrum StoreDrum.Turn 1");
-        Assert.Contains("Strengthening", Screen());
+        Run("tap Store MI_MenuStore.ShowSkinPanelTab 4", "tap AbilitiesDrum StoreDrum.ClickOnElement 1");
+        Assert.Contains("AbilityDescription: Strengthening", Screen());
         Ask("AbilitiesDrum", 1);
         Run("tap StoreDialog MI_StoreInfoDialog.ClickOnOK", "tap AbilitiesDrum StoreDrum.ClickOnElement 1");
         Assert.Equal(0, PlayerPrefs.GetInt("Data_DNA"));
         Assert.Equal(1, PlayerPrefs.GetInt("AbilityStatus_1"));
         Assert.Equal((int)Abilities.eType.Strengthening, PlayerPrefs.GetInt("AbilitySelected"));
         Assert.Contains("ButBuyOrPlayText: PLAY", Screen());
+
+        // Short of DNA, the weapon's shortfall menu asks the discounted price.
+        Run("tap Store MI_MenuStore.ShowSkinPanelTab 1");
+        Assert.Contains("NoEnoughMoneyCost: 2400 ", Ask("WeaponsDrum", 2));
         NoErrors();
     }
 
@@ -139,11 +144,11 @@ public class StoreTests : HostTest
         NoErrors();
     }
 
-    // Loot-box cards take 10% each off the price asked and the price paid (the weapon branch
-    // still asks for the full price in hand, MI_MenuStore.cs:224).
+    // Loot-box cards take 10% each off the price asked and the price paid; the DNA in hand
+    // need only cover the discounted price.
     [Theory]
     [InlineData(0, "BodyDrum", 700, 700, "Skin_Bought_Body_Organic_Type1_1")]
-    [InlineData(1, "WeaponsDrum", 1500, 1050, "Weapon_MeleeWeapon_1")]
+    [InlineData(1, "WeaponsDrum", 1200, 1050, "Weapon_MeleeWeapon_1")]
     public void DiscountCardsLowerThePrice(int tab, string drum, int dna, int price, string owned)
     {
         PlayerPrefs.SetInt("Data_DNA", dna);

@@ -151,7 +151,7 @@ namespace WalkingFood
                     }
                     if (GameMode.Link.GetGameMode() == GameMode.eGameMode.Classic)
                     {
-                        // In Standart mode DNA is also added to the player's saved total. Other
+                        // In Classic mode DNA is also added to the player's saved total. Other
                         // modes only add to the per-round and per-level counters.
                         player.PlayerData.AddPlayerDNA(RewardDNA * multAble);
                         PlayerPrefs.SetInt("Data_GotDNAperRound", PlayerPrefs.GetInt("Data_GotDNAperRound") + RewardDNA * multAble);

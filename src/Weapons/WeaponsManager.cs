@@ -41,7 +41,7 @@ namespace Weapons
         }
 
         /// <summary>
-        /// A random weapon view the player has not bought, or null when every one is bought.
+        /// A random weapon view that costs DNA and the player has not bought, or null when none is left.
         /// </summary>
         public static WeaponType GenerateRandomWeapon()
         {
@@ -52,7 +52,7 @@ namespace Weapons
                 for (int j = 0; j < Link.Guns[i].Mesh.Length; j++)
                 {
                     WeaponType weapon = new WeaponType(Link.Guns[i].Type, j);
-                    if (!player.WeaponData.IsWeaponBought(weapon))
+                    if (Link.Guns[i].Params[j].Cost > 0 && !player.WeaponData.IsWeaponBought(weapon))
                         notBought.Add(weapon);
                 }
             }

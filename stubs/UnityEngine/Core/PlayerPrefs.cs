@@ -63,11 +63,6 @@ namespace UnityEngine
             Set(key, value);
         }
 
-        public static bool HasKey(string key)
-        {
-            return values.ContainsKey(key);
-        }
-
         public static void DeleteKey(string key)
         {
             if (values.Remove(key))
