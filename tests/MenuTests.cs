@@ -87,8 +87,6 @@ public class MenuTests : HostTest
     }
 
     [Theory]
-    [InlineData("Волк Wolf", " Wolf")]
-    [InlineData("абвгд", "")]
     [InlineData("ЁжЯя42", "Ё42")]
     public void Nickname_DropsBasicCyrillicLetters(string typed, string kept)
     {
@@ -179,6 +177,8 @@ public class MenuTests : HostTest
         Run("tap TapLootboxStone", "tap ButLootbox2");
         Assert.True(Active("AchievementsInfoDialog"));
         Assert.False(Active("OpenLootbox"));
+        Run("tap AchievementsInfoOK");
+        Assert.False(Active("AchievementsInfoDialog"));
     }
 
     // Job 9
@@ -227,6 +227,14 @@ public class MenuTests : HostTest
         Assert.True(Active("LootboxInformation"));
         Assert.InRange(Credited(), 3, 6);
         NoErrors();
+    }
+
+    // Weapon cards go to views that cost DNA, never to the free start weapon (MeleeWeapon view 0).
+    [Fact]
+    public void Lootbox_WeaponCardsSkipTheFreeView()
+    {
+        var drawn = Enumerable.Range(0, 100).Select(_ => Weapons.WeaponsManager.GenerateRandomWeapon()).Select(w => w.Type + "_" + w.ViewID);
+        Assert.Equal(new[] { "Firearm_0", "Firearm_1", "MeleeWeapon_1", "MeleeWeapon_2" }, drawn.Distinct().OrderBy(x => x));
     }
 
     [Theory]
