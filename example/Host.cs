@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 // Does the Unity player's part: registers the scene builders, loads "Menu", runs frames and passes
-// on typed input (tap, type, key, stick, frames, screen). Tests drive the game through it too.
+// on typed input (tap, type, key, stick, frames, screen, remote). Tests drive the game through it too.
 public static class Host
 {
     public static TextWriter Out = System.Console.Out;
@@ -27,7 +27,8 @@ public static class Host
                 if (typeof(System.Delegate).IsAssignableFrom(f.FieldType)) events[f] = f.GetValue(null);
     }
 
-    public static void Start(string prefsFile = null, int seed = -1)
+    // fight: the Game scene's BitesManager.GameMode setting.
+    public static void Start(string prefsFile = null, int seed = -1, BitesManager.gameMode fight = BitesManager.gameMode.SimpleFight)
     {
         Engine.Reset();
         foreach (var e in events) e.Key.SetValue(null, e.Value);
@@ -37,7 +38,11 @@ public static class Host
         if (seed >= 0) Random.InitState(seed);
         RemoteSettings.Load(Path.Combine(DataDir, "RemoteSettings.txt"));
         Engine.RegisterScene("Menu", MenuScene.Build);
-        Engine.RegisterScene("Game", GameScene.Build);
+        Engine.RegisterScene("Game", () =>
+        {
+            GameScene.Build();
+            Find("BitesManager").GetComponent<BitesManager>().GameMode = fight;
+        });
         SceneManager.LoadScene("Menu");
     }
 
@@ -72,6 +77,9 @@ public static class Host
                 break;
             case "screen":
                 Screen();
+                break;
+            case "remote":
+                RemoteSettings.Set(w[1], w[2]);
                 break;
             default:
                 Out.WriteLine("? " + line);
@@ -146,7 +154,8 @@ public static class Host
         if (EndEdit.TryGetValue(field, out onEndEdit)) onEndEdit();
     }
 
-    // What the screen shows: active texts and images, and where monsters, prey and traps stand,
+    // What the screen shows: active texts (their colour if not white) and images (their fill if not full),
+    // and where monsters, prey, traps and food stand,
     // in hierarchy order (children by sibling index, as a layout group lays them out).
     public static void Screen()
     {
@@ -161,15 +170,17 @@ public static class Host
         GameObject go = t.gameObject;
         if (!go.activeInHierarchy) return;
         var txt = go.GetComponent<Text>();
-        if (txt != null) Out.WriteLine("text " + go.name + ": " + txt.text);
+        if (txt != null) Out.WriteLine("text " + go.name + ": " + txt.text + (txt.color.Equals(Color.white) ? ""
+            : string.Format(CultureInfo.InvariantCulture, " (colour {0:0.##} {1:0.##} {2:0.##})", txt.color.r, txt.color.g, txt.color.b)));
         var tmp = go.GetComponent<TMPro.TMP_Text>();
         if (tmp != null) Out.WriteLine("text " + go.name + ": " + tmp.text);
         var input = go.GetComponent<InputField>();
         if (input != null) Out.WriteLine("input " + go.name + ": " + input.text);
         var img = go.GetComponent<Image>();
-        if (img != null) Out.WriteLine("image " + go.name + ": " + (img.sprite == null ? "-" : img.sprite.name) + (img.color.a < 1 ? " (faded)" : ""));
+        if (img != null) Out.WriteLine("image " + go.name + ": " + (img.sprite == null ? "-" : img.sprite.name) + (img.color.a < 1 ? " (faded)" : "")
+            + (img.fillAmount < 1 ? " fill " + img.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) : ""));
         string kind = go.GetComponent<Monster>() != null ? "monster" : go.GetComponent<WalkingFood.WalkingFood>() != null ? "prey"
-            : go.GetComponent<ITrap>() != null || go.GetComponent<TrapWater>() != null ? "trap" : null;
+            : go.GetComponent<ITrap>() != null || go.GetComponent<TrapWater>() != null ? "trap" : go.GetComponent<Food>() != null ? "food" : null;
         if (kind != null)
         {
             Vector3 p = go.transform.position;

@@ -54,7 +54,6 @@ public class PrefabsAbilities : MonoBehaviour
 	void Start()
 	{
 		SetCostAbilitiesFromRS();
-		RemoteSettings.Updated += SetCostAbilitiesFromRS;
 	}
 	
 	/// <summary>

@@ -19,9 +19,10 @@ public static class GameConstants
     // Seconds an end-of-round ad offer stays on screen.
     public const float TimeToHideEndRoundAdsButton = 5f;
 
-    // Size of each map's field around the origin, indexed by MapManager.MapID.
-    public static int[] fieldWidth = { 80 };
-    public static int[] fieldHeight = { 80 };
+    // Size of each map's field around the origin, indexed by MapManager.MapID: the land where random
+    // points fall, short of the Game scene's water (from z 34) by more than a monster's radius.
+    public static int[] fieldWidth = { 64 };
+    public static int[] fieldHeight = { 64 };
 
     // Sizes of PrefabsMonsterSkin.Skin: categories, types per category, parts per type.
     public const int FORM_COUNT_CATEGORIES = 1;

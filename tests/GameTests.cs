@@ -59,9 +59,12 @@ public class GameTests : HostTest
         Assert.Matches("text TimerText: 5\\d", screen);
         Assert.DoesNotContain("image Buff", screen);
 
-        Run("stick 1 0", "frames 30", "stick 0 0");
-        Assert.True(player.transform.position.x > 1f);
+        Run("stick 5 0", "frames 30", "stick 0 0");
+        Assert.Equal(2f, player.transform.position.x, 1); // the stick's length stops at 1: 2 units/s
         Assert.Equal(0f, player.transform.position.z, 1);
+        Put(new Vector3(-38, 0, 0));
+        Run("stick -1 0", "frames 30", "stick 0 0");
+        Assert.Equal(-39f, player.transform.position.x, 1); // stopped by the level border (x -40..-42)
 
         Run("tap Player Player.UseAbility", "frames 29");
         Image button = Get<Image>("AbilityFront");
@@ -69,6 +72,7 @@ public class GameTests : HostTest
         Assert.Equal(0.8f, button.fillAmount, 2);
         Assert.False(button.fillClockwise);
         Assert.Equal(Color.white, button.color);
+        Assert.Contains("image AbilityFront: Ability_Acceleration fill 0.8", Screen());
 
         Run("frames 150");
         Assert.Equal(5f, player.GetActualSpeed(), 2);
@@ -91,9 +95,16 @@ public class GameTests : HostTest
         Assert.Equal(5f, bot.GetHealth(), 1);
         Assert.True(Vector3.Distance(fireworkAt, firework.position) > 1f);
 
-        Put(Get<TrapMonsterHeal>("HealingSpot").transform.position + new Vector3(3.5f, 0, 0));
+        // Solid: the healing spot (radius 3) heals a player pushed back to stand against it; the crab (2) stops the player.
+        Vector3 spot = Get<TrapMonsterHeal>("HealingSpot").transform.position;
+        Put(spot + new Vector3(3.5f, 0, 0));
         Run("frames 28");
         Assert.Equal(15f, player.GetHealth(), 1);
+        Assert.Equal(4f, Vector3.Distance(spot, player.transform.position), 2);
+        Vector3 crab = Get<TrapGigantCrab>("GiantCrab").transform.position;
+        Put(crab + new Vector3(0, 0, -4));
+        Run("stick 0 1", "frames 60", "stick 0 0");
+        Assert.Equal(3f, Vector3.Distance(crab, player.transform.position), 2);
 
         // The cemetery's food lies inside it; the player stands inside at the point farthest from it.
         Vector3 cemetery = Get<TrapDebuffDamage>("Cemetery").transform.position, inside = cemetery;
@@ -123,6 +134,15 @@ public class GameTests : HostTest
         Assert.Equal("DecelerationIcon", icon.GetComponent<SpriteRenderer>().sprite.name);
         Assert.NotEqual(Quaternion.identity, icon.localRotation);
         Assert.Contains("image BuffDeceleration:", Screen());
+
+        // A bot's idle goals (random points on the field, as spawn points are) keep clear of the water.
+        var idle = Get<SporeAI.Handler>("Bot1").IdleBehaviourHandler;
+        var goal = idle.GetType().GetField("_goal", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        for (int i = 0; i < 300; i++)
+        {
+            idle.ResetGoal();
+            Assert.True(((Vector3)goal.GetValue(idle)).z < InWater.z - 2f - 1.5f);
+        }
 
         Put(InWater);
         Assert.True(player.GetHealth() <= 0);
@@ -227,8 +247,7 @@ public class GameTests : HostTest
         Assert.Equal("5", timer.text);
         Assert.Equal(new Color(0, 0, 0, 1), timer.color);
         Run("frames 30");
-        Assert.Equal("4", timer.text);
-        Assert.Equal(0.81f, timer.color.r, 2);
+        Assert.Contains("text TimerText: 4 (colour 0.81 0 0)", Screen());
 
         Run("frames 120");
         string screen = Screen();

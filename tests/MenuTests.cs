@@ -296,12 +296,8 @@ public class MenuTests : HostTest
         Assert.Equal(3000, PrefabsAbilities.Link.PoolAbilitiesData[1].CostDNA);
         Assert.Equal(10f, PrefabsSatellites.Link.PoolSatellitesData[0].Damage);
         Assert.Equal(1000, chest[0].rangeMin);
-        RemoteSettings.Set("LB3_PrizesRangeDNA", "7,8");
-        RemoteSettings.Set("abilitiesShopCosts", "0,11,22,33");
-        RemoteSettings.Set("Satellite1_PercentDamage", "42");
-        RemoteSettings.Set("Chest_PrizesRangeDNA", "5,6");
+        Run("remote LB3_PrizesRangeDNA 7,8", "remote Satellite1_PercentDamage 42", "remote Chest_PrizesRangeDNA 5,6");
         Assert.Equal((7, 8), (ranges[2, 0].rangeMin, ranges[2, 0].rangeMax));
-        Assert.Equal(11, PrefabsAbilities.Link.PoolAbilitiesData[1].CostDNA);
         Assert.Equal(42f, PrefabsSatellites.Link.PoolSatellitesData[0].Damage);
         Assert.Equal(5, chest[0].rangeMin);
 
@@ -314,11 +310,8 @@ public class MenuTests : HostTest
         Assert.Equal(10, beetle.RewardDNA);
         Assert.Equal(0.02f, Field(cemetery, "_DamageAmount"));
         Assert.Equal(0.05f, Field(heal, "_HealPercentAmount"));
-        RemoteSettings.Set("coefToHitDamage", "3");
-        RemoteSettings.Set("Beetles_CommonParams", "99,5,4,6");
-        RemoteSettings.Set("DeBuff_TakedDamagePercent", "0.5");
-        RemoteSettings.Set("Buffheal_PercentAmount", "0.25");
-        RemoteSettings.Set("Monster_BasicSpeed", "9");
+        Run("remote coefToHitDamage 3", "remote Beetles_CommonParams 99,5,4,6", "remote DeBuff_TakedDamagePercent 0.5",
+            "remote Buffheal_PercentAmount 0.25", "remote Monster_BasicSpeed 9");
         Assert.Equal(3f, Field(bites, "coefToBiteDamage"));
         Assert.Equal(99, beetle.RewardDNA);
         Assert.Equal(0.5f, Field(cemetery, "_DamageAmount"));

@@ -89,7 +89,7 @@ public class PreyFightTests : HostTest
         int food = FoodCount();
         Feed(runner);
         Assert.Equal(10 + 30, RoundDNA());
-        Assert.Equal(food + 3, FoodCount());
+        Assert.Equal(food + 3, System.Text.RegularExpressions.Regex.Matches(Screen(), "\nfood Food\\(Clone\\) at ").Count);
         Assert.True(Vector3.Distance(runner.transform.position, player.transform.position) > 10f);
         Assert.Contains("prey Runner at", Screen());
         NoErrors();
@@ -146,8 +146,9 @@ public class PreyFightTests : HostTest
     [Fact]
     public void Job13_KeyWBitesTheBotInFrontInAddBites()
     {
+        Host.Start(null, 1, BitesManager.gameMode.AddBites); // as `--fight AddBites`
         StartRound();
-        Get<BitesManager>("BitesManager").GameMode = BitesManager.gameMode.AddBites;
+        Assert.Contains("image ButBite: ButBite", Screen());
         Enemy bot = Place("Bot0", new Vector3(0, 0, 2.5f), 180);
         Run("key W");
         Assert.Equal(100f - 10f / 1.5f, bot.Health, 3);

@@ -31,7 +31,7 @@ namespace UnityEngine
             Updated?.Invoke();
         }
 
-        // One value changed on the server (for tests); raises Updated.
+        // One value changed on the server (the host's `remote` command); raises Updated.
         public static void Set(string key, string value)
         {
             values[key] = value;

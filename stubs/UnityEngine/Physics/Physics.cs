@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Physics: overlap queries and contact messages over plain spheres and boxes.
+// Stand-in for UnityEngine.Physics: overlap queries, contact messages and solid stops over plain spheres and boxes.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -40,7 +40,7 @@ namespace UnityEngine
             return hits.ToArray();
         }
 
-        // Called by Engine.Step once a frame after Update: Enter/Stay/Exit messages for touching pairs.
+        // Called by Engine.Step once a frame after Update: solid stops and Enter/Stay/Exit messages for touching pairs.
         internal static void StepFrame()
         {
             List<Shape> all = ActiveShapes();
@@ -58,6 +58,10 @@ namespace UnityEngine
                         continue;
                     }
                     bool trigger = a.isTrigger || b.isTrigger;
+                    if (!trigger)
+                    {
+                        Stop(a, b);
+                    }
                     now[(a, b)] = trigger;
                     Send(a, b, trigger, contacts.ContainsKey((a, b)) ? "Stay" : "Enter");
                 }
@@ -70,6 +74,28 @@ namespace UnityEngine
                 }
             }
             contacts = now;
+        }
+
+        // A body (the sphere of a Rigidbody) that ran into a solid collider with no Rigidbody is pushed back
+        // out along the line between them, to overlap by a hair: it stops there and the two still touch.
+        static void Stop(Collider a, Collider b)
+        {
+            Collider mover = a.attachedRigidbody != null ? a : b;
+            Collider wall = mover == a ? b : a;
+            if (mover.attachedRigidbody == null || wall.attachedRigidbody != null)
+            {
+                return;
+            }
+            Shape m = new Shape(mover);
+            Shape w = new Shape(wall);
+            Vector3 away = m.Center - w.Closest(m.Center);
+            float d = away.magnitude;
+            float reach = m.Radius + w.Radius - 0.001f;
+            if (d > 0 && d < reach)
+            {
+                Transform body = mover.attachedRigidbody.transform;
+                body.position = body.position + away * ((reach - d) / d);
+            }
         }
 
         static void Send(Collider a, Collider b, bool trigger, string phase)
@@ -151,11 +177,16 @@ namespace UnityEngine
                 }
                 Shape sphere = IsSphere ? this : o;
                 Shape box = IsSphere ? o : this;
-                Vector3 closest = new Vector3(
-                    System.Math.Clamp(sphere.Center.x, box.Center.x - box.Half.x, box.Center.x + box.Half.x),
-                    System.Math.Clamp(sphere.Center.y, box.Center.y - box.Half.y, box.Center.y + box.Half.y),
-                    System.Math.Clamp(sphere.Center.z, box.Center.z - box.Half.z, box.Center.z + box.Half.z));
-                return Vector3.Distance(closest, sphere.Center) < sphere.Radius;
+                return Vector3.Distance(box.Closest(sphere.Center), sphere.Center) < sphere.Radius;
+            }
+
+            // A sphere's centre, or the point of a box nearest to p.
+            public Vector3 Closest(Vector3 p)
+            {
+                return IsSphere ? Center : new Vector3(
+                    System.Math.Clamp(p.x, Center.x - Half.x, Center.x + Half.x),
+                    System.Math.Clamp(p.y, Center.y - Half.y, Center.y + Half.y),
+                    System.Math.Clamp(p.z, Center.z - Half.z, Center.z + Half.z));
             }
         }
     }
