@@ -125,6 +125,7 @@ public static class Host
         GameObject go = Find(objName);
         InputField field = go == null ? null : go.GetComponent<InputField>();
         if (field == null) { Out.WriteLine("no input field " + objName); return; }
+        if (!go.activeInHierarchy) { Out.WriteLine("input field " + objName + " is not showing"); return; }
         field.text = text;
         System.Action onEndEdit;
         if (EndEdit.TryGetValue(field, out onEndEdit)) onEndEdit();
