@@ -14,13 +14,7 @@ public static class StoreScreen
         store.PlayerStoreCamera = new[] { Obj("StorePlayerCamera") };
         store.parentForPlayer = Obj("StorePlayerPlace").transform;
         store.UI = StoreUI(store);
-        var dialog = Off(Obj("StoreDialog", s));
-        store.Dialog = dialog.AddComponent<MI_StoreInfoDialog>();
-        store.Dialog.txtMessage = Add<TextMeshProUGUI>("StoreDialogText", dialog.transform);
-        store.Dialog.butOK = Shared.Button("StoreDialogOK", dialog.transform, "OK");
-        store.Dialog.butCancel = Shared.Button("StoreDialogCancel", dialog.transform, "Cancel");
-        OnClick(store.Dialog.butOK, store.Dialog.ClickOnOK);
-        OnClick(store.Dialog.butCancel, store.Dialog.ClickOnCancel);
+        store.Dialog = Dialog<MI_StoreInfoDialog>("StoreDialog", s);
         store.StoreAds = Add<MI_StoreAds>("StoreAds", s);
         OnClick(Shared.Button("ButStoreBack", s, "<"), store.BackToMenu);
         OnClick(Shared.Button("ButPurchases", s, "Shop"), store.OpenInAppPurchaseMenu, 0);
@@ -36,13 +30,7 @@ public static class StoreScreen
         store.subPurchaseMenu = purchases;
         store.subInAppPurchases = purchases;
         purchases.IAPManager = iap;
-        var iapDialog = Off(Obj("IAPDialog", purchases.transform));
-        purchases.Dialog = iapDialog.AddComponent<MI_IAPDialog>();
-        purchases.Dialog.txtMessage = Add<TextMeshProUGUI>("IAPDialogText", iapDialog.transform);
-        purchases.Dialog.butOK = Shared.Button("IAPDialogOK", iapDialog.transform, "OK");
-        purchases.Dialog.butCancel = Shared.Button("IAPDialogCancel", iapDialog.transform, "Cancel");
-        OnClick(purchases.Dialog.butOK, purchases.Dialog.ClickOnOK);
-        OnClick(purchases.Dialog.butCancel, purchases.Dialog.ClickOnCancel);
+        purchases.Dialog = Dialog<MI_IAPDialog>("IAPDialog", purchases.transform);
         OnClick(Shared.Button("IAPClose", purchases.transform, "X"), purchases.Hide);
         purchases.objTabs = new[] { Obj("IAPTabLootboxes", purchases.transform), Obj("IAPTabCurrency", purchases.transform),
             Obj("IAPTabSkinSets", purchases.transform), Obj("IAPTabStarterPack", purchases.transform) };
@@ -83,6 +71,16 @@ public static class StoreScreen
         store.SubMenu.Add(exchange);
 
         return store;
+    }
+
+    // A hidden confirmation dialog: its message, and OK and Cancel buttons.
+    static T Dialog<T>(string name, Transform parent) where T : MI_StoreInfoDialog
+    {
+        var dialog = Off(Obj(name, parent)).AddComponent<T>();
+        dialog.txtMessage = Add<TextMeshProUGUI>(name + "Text", dialog.transform);
+        dialog.butOK = OnClick(Shared.Button(name + "OK", dialog.transform, "OK"), dialog.ClickOnOK).gameObject;
+        dialog.butCancel = OnClick(Shared.Button(name + "Cancel", dialog.transform, "Cancel"), dialog.ClickOnCancel).gameObject;
+        return dialog;
     }
 
     // The drum panels in eDrumTab order (all hidden until their tab is shown), the stat texts and the button.
