@@ -21,6 +21,9 @@ public class StoreTests : HostTest
     {
         PlayerPrefs.SetInt("Data_DNA", 1000);
         OpenStore(0);
+        // Only the page in view (Body) takes taps.
+        Run("tap ForeLimbsDrumSlot1");
+        Assert.Contains("button ForeLimbsDrumSlot1 is not showing", Log.ToString());
         Run("tap BodyDrumSlot1");
         string tried = Screen();
         Assert.Contains("ButBuyOrPlayText: BUY", tried);
@@ -37,6 +40,25 @@ public class StoreTests : HostTest
         Assert.Contains("ButBuyOrPlayText: PLAY", after);
         Assert.Contains("ParamHealth: 120", after);
         Assert.DoesNotContain("BodyDrumSlot2Locked", after);
+        NoErrors();
+    }
+
+    // The arrows turn the skin pages; the store opens again on the Body page, its dot and arrows in step.
+    [Fact]
+    public void SkinPagesTurnAndReopenOnTheBody()
+    {
+        OpenStore(0);
+        Run("tap SkinPagePrev", "tap ForeLimbsDrumSlot1");
+        string fore = Screen();
+        Assert.Contains("ParamDamageImpact: +0.5", fore);
+        Assert.DoesNotContain("button BodyDrumSlot1", fore);
+        Assert.DoesNotContain("button SkinPagePrev", fore);
+
+        Run("tap ButStoreBack", "tap TapMonster");
+        string again = Screen();
+        Assert.Contains("button BodyDrumSlot1", again);
+        Assert.Contains("image SkinPageDot1: DotActive", again);
+        Assert.Contains("button SkinPagePrev", again);
         NoErrors();
     }
 

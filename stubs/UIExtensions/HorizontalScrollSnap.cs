@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.Extensions.HorizontalScrollSnap (UI Extensions): pages side by side, scrolled one at a time.
+// Stand-in for UnityEngine.UI.Extensions.HorizontalScrollSnap (UI Extensions): pages side by side, scrolled one at a time; only the page in view shows.
 namespace UnityEngine.UI.Extensions
 {
     public class HorizontalScrollSnap : MonoBehaviour
@@ -7,7 +7,7 @@ namespace UnityEngine.UI.Extensions
         public GameObject PrevButton;
         // Parent of the pages (the scroll view's content).
         public Transform Content;
-        // Raised with the new page when NextScreen/PreviousScreen (the arrow buttons' clicks) turn the page.
+        // Raised with the new page when GoToScreen or NextScreen/PreviousScreen (the arrow buttons' clicks) turn the page.
         public System.Action<int> OnSelectionChangeEndEvent;
 
         public int CurrentPage { get; private set; }
@@ -27,30 +27,31 @@ namespace UnityEngine.UI.Extensions
 
         public void GoToScreen(int screenIndex)
         {
-            if (screenIndex >= 0 && screenIndex < Content.childCount)
+            if (screenIndex < 0 || screenIndex >= Content.childCount)
             {
-                CurrentPage = screenIndex;
+                return;
+            }
+            bool turned = screenIndex != CurrentPage;
+            CurrentPage = screenIndex;
+            // Only the page in view is inside the viewport; the others can be neither seen nor tapped.
+            for (int i = 0; i < Content.childCount; i++)
+            {
+                Content.GetChild(i).gameObject.SetActive(i == CurrentPage);
+            }
+            if (turned && OnSelectionChangeEndEvent != null)
+            {
+                OnSelectionChangeEndEvent(CurrentPage);
             }
         }
 
         public void NextScreen()
         {
-            TurnTo(CurrentPage + 1);
+            GoToScreen(CurrentPage + 1);
         }
 
         public void PreviousScreen()
         {
-            TurnTo(CurrentPage - 1);
-        }
-
-        void TurnTo(int page)
-        {
-            int old = CurrentPage;
-            GoToScreen(page);
-            if (CurrentPage != old && OnSelectionChangeEndEvent != null)
-            {
-                OnSelectionChangeEndEvent(CurrentPage);
-            }
+            GoToScreen(CurrentPage - 1);
         }
     }
 }
