@@ -22,12 +22,6 @@ public class Enemy : Monster, ISporeAIController
     {
         BaseAwake();
         Level = BotLevel;
-        bodyTransform = transform;
-        rigidBody = GetComponent<Rigidbody>();
-        Collider = GetComponent<Collider>();
-        animator = GetComponentInChildren<Animator>();
-        animationController = new MonsterAnimationController(animator);
-        Weapon = GetComponentInChildren<Weapons.Weapon>();
 
         // Bots wear the start kit and have no upgrades or abilities.
         Skin = new MonsterSkin(this);

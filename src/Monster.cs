@@ -94,6 +94,12 @@ public class Monster : WorldObjectSpawner, IDamageReason, IBehaviourObject, ISta
     public void BaseAwake()
     {
         MotionSystem = new StandartPhysics.Motion();
+        bodyTransform = transform;
+        rigidBody = GetComponent<Rigidbody>();
+        Collider = GetComponent<Collider>();
+        animator = GetComponentInChildren<Animator>();
+        animationController = new MonsterAnimationController(animator);
+        Weapon = GetComponentInChildren<Weapons.Weapon>();
 	}
 
     /// <summary>

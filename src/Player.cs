@@ -14,13 +14,6 @@ public class Player : Monster
     void Awake()
     {
         BaseAwake();
-        bodyTransform = transform;
-        rigidBody = GetComponent<Rigidbody>();
-        Collider = GetComponent<Collider>();
-        animator = GetComponentInChildren<Animator>();
-        animationController = new MonsterAnimationController(animator);
-        Weapon = GetComponentInChildren<Weapons.Weapon>();
-
         Skin = new MonsterSkin(this);
         ImproveParam = new ImproveParams(this);
         Abilities = new Abilities();
