@@ -58,6 +58,11 @@ public class BitesManager : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        RemoteSettings.Updated -= GetValuesFromRS;
+    }
+
     void ShowSimpleScene()
     {
         for (int i = 0; i < simpleGameMode.Length; i++)

@@ -53,8 +53,16 @@ public class GI_MenuEndGame : MonoBehaviour, IMenu
     public void OnClickBackToMenu()
     {
         Debug.Log("2020---GI_MenuEndGame--OnClickBackToMenu----------1");
-        AndroidJavaObject unityActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
-        unityActivity.Call<string>("showChap", 0);
+        if (Application.platform == RuntimePlatform.Android)
+        {
+            using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            {
+                using (AndroidJavaObject unityActivity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+                {
+                    unityActivity.Call<string>("showChap", 0);
+                }
+            }
+        }
         GI_Menu.Link.BackToMenu();
     }
 
@@ -224,8 +232,16 @@ public class GI_MenuEndGame : MonoBehaviour, IMenu
     public void ShowEndGameAds()
     {
         Debug.Log("2020---GI_MenuEndGame--ShowEndGameAds----------1");
-        AndroidJavaObject unityActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
-        unityActivity.Call<string>("fullVideofall", 0);
+        if (Application.platform == RuntimePlatform.Android)
+        {
+            using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            {
+                using (AndroidJavaObject unityActivity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+                {
+                    unityActivity.Call<string>("fullVideofall", 0);
+                }
+            }
+        }
         PlayerPrefs.SetInt("Data_AdsShowCount", PlayerPrefs.GetInt("Data_AdsShowCount") + 1);
     }
 }

@@ -131,9 +131,9 @@ public static class Helper {
             for (int i = 0; i < input.Length; i++)
             {
                 float curNumber = float.MinValue;
-                // TryParse uses the current culture's decimal separator. Values are split on ','
-                // first, so a decimal comma cannot appear inside one value.
-                if (float.TryParse(input[i], out curNumber))
+                // The data writes a decimal point ('.'), so it is read with the invariant culture,
+                // whatever the device's culture. Values are split on ',' first.
+                if (float.TryParse(input[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out curNumber))
                     output[i] = curNumber;
                 else
                     return false;
@@ -275,9 +275,9 @@ public static class Helper {
                 maxValue += chance;
             }
 
-            // The integer overload excludes the max, so the roll is 1..total-1. For chances 2 and
-            // 3, rolls 1–2 give index 0 and rolls 3–4 give index 1.
-            int chanceResult = Random.Range(1, maxValue);
+            // The integer overload excludes the max, so the roll is 1..total. For chances 2 and 3,
+            // rolls 1–2 give index 0 and rolls 3–5 give index 1.
+            int chanceResult = Random.Range(1, maxValue + 1);
             for (; chanceResult > 0 && curIndex < chances.Count; chanceResult -= chances[curIndex], curIndex++) { }
             return curIndex - 1;
         }

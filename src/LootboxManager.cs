@@ -52,6 +52,11 @@ public class LootboxManager : MonoBehaviour
 		RemoteSettings.Updated += HandleRemoteUpdate;
 	}
 
+	void OnDestroy()
+	{
+		RemoteSettings.Updated -= HandleRemoteUpdate;
+	}
+
 	private void HandleRemoteUpdate()
 	{
 		int[] prizeRange;

@@ -51,7 +51,7 @@ public class MI_MenuAchievements : MonoBehaviour, IMenu
         // assumes Achievements[i] is the entry for type i.
         for (int i = 0; i < AchievementsManager.Link.Achievements.Count; i++)
         {
-            var objAchiev = Instantiate(PrefabAchievementItem, Vector3.zero, new Quaternion(0, 0, 0, 0), trsAchievementsListContent);
+            var objAchiev = Instantiate(PrefabAchievementItem, Vector3.zero, Quaternion.identity, trsAchievementsListContent);
             objAchiev.transform.localPosition = Vector3.zero;
             UIAchievementsItem Item = objAchiev.GetComponent<UIAchievementsItem>();
             Item.txtName.text = AchievementsManager.Link.GetName((Achievement.eType)i);
@@ -282,13 +282,16 @@ public class MI_MenuAchievements : MonoBehaviour, IMenu
     private void OnAchievementDataChanged(Achievement.eType Achiev)
     {
         Debug.Log("2020----OnAchievementDataChanged");
-        // Calls the Android activity's showChap method through JNI; this only works on an Android
-        // player.
-        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        // Calls the Android activity's showChap method through JNI; the activity is there only on
+        // an Android player.
+        if (Application.platform == RuntimePlatform.Android)
         {
-            using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
-                jo.Call<string>("showChap", 0);
+                using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+                {
+                    jo.Call<string>("showChap", 0);
+                }
             }
         }
         SortingAchievements();

@@ -97,13 +97,16 @@ public class MI_MenuMain : MonoBehaviour, IMenu
 
     public void ClickOnPlay()
     {
-        // Calls the Android activity's ClickOnPlay method before the Game scene loads; this only
-        // works on an Android player.
-        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        // Calls the Android activity's ClickOnPlay method before the Game scene loads; the
+        // activity is there only on an Android player.
+        if (Application.platform == RuntimePlatform.Android)
         {
-            using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
-                jo.Call<string>("ClickOnPlay", 0);
+                using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+                {
+                    jo.Call<string>("ClickOnPlay", 0);
+                }
             }
         }
         SceneManager.LoadScene("Game");

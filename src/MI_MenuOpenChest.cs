@@ -44,6 +44,11 @@ public class MI_MenuOpenChest : MI_MenuOpenLootbox
             RemoteSettings.Updated += HandleRemoteUpdate;
 #endif
     }
+
+    private void OnDestroy()
+    {
+        RemoteSettings.Updated -= HandleRemoteUpdate;
+    }
     #endregion
 
     void HandleRemoteUpdate()
@@ -217,11 +222,15 @@ public class MI_MenuOpenChest : MI_MenuOpenLootbox
 
     public override void OnPrizeCardShowed()
     {      
-        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        // The Android activity is there only on an Android player.
+        if (Application.platform == RuntimePlatform.Android)
         {
-            using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
-                jo.Call<string>("showChap", 0);
+                using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+                {
+                    jo.Call<string>("showChap", 0);
+                }
             }
         }
 

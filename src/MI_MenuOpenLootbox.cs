@@ -117,7 +117,6 @@ public class MI_MenuOpenLootbox : MonoBehaviour, IMenu
         {
             return;
         }
-        imgButtonOpenLBOrNextCard.sprite = sprButtonNextCardInLootbox;
         OpenLootbox();
     }
 
@@ -186,6 +185,7 @@ public class MI_MenuOpenLootbox : MonoBehaviour, IMenu
                     AnimatorActionObject.gameObject.SetActive(false);
                     AnimatorActionObject.gameObject.SetActive(true);
                     AnimatorActionObject.AnimationMoveLootbox();
+                    imgButtonOpenLBOrNextCard.sprite = sprButtonNextCardInLootbox;
                 }
             }
         }
@@ -208,12 +208,11 @@ public class MI_MenuOpenLootbox : MonoBehaviour, IMenu
         if (isAutoOpen)
             return;
 
-        AnimatorActionObject.animator.speed = 3.5f;
-
-        isAutoOpen = true;
         int temp = data.GetNextLootbox(OpenLootboxType);
         if (temp != -1)
         {
+            AnimatorActionObject.animator.speed = 3.5f;
+            isAutoOpen = true;
             data.Open((LootboxManager.eType)temp);
             SetLootboxMesh((int)temp);
             AnimatorActionObject.gameObject.SetActive(false);

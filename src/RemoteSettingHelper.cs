@@ -26,6 +26,11 @@ public class RemoteSettingHelper : MonoBehaviour
         RemoteSettings.Updated += GetValuesFromRS;
     }
 
+    void OnDestroy()
+    {
+        RemoteSettings.Updated -= GetValuesFromRS;
+    }
+
     void GetValuesFromRS()
     {
         percentHPperFood = RemoteSettings.GetInt("percentHPperFood");
@@ -85,11 +90,11 @@ public class RemoteSettingHelper : MonoBehaviour
 
      /// <summary>
      /// The list returned is the live one. It is cleared and refilled on each remote update, so
-     /// callers holding it see the new values.
+     /// callers holding it see the new values. A missing or empty key gives the defaults below.
      /// </summary>
      public List<int> GetMinCoinsForLootbox()
     {
-        if(minLimitsCoinslootBox != null)
+        if(!string.IsNullOrEmpty(minLimitCoinsForLootbox))
         {
             return minLimitsCoinslootBox;
         }
@@ -105,7 +110,7 @@ public class RemoteSettingHelper : MonoBehaviour
 
      public List<int> GetMaxCoinsForLootbox()
     {
-         if(maxLimitsCoinslootBox != null)
+         if(!string.IsNullOrEmpty(maxLimitCoinsForLootbox))
         {
             return maxLimitsCoinslootBox;
         }
@@ -122,7 +127,7 @@ public class RemoteSettingHelper : MonoBehaviour
     public List<int> GetAbilitiesCosts()
     {
         Debug.Log(abilitiesShopCosts.Count);
-        if (abilitiesShopCosts != null)
+        if (!string.IsNullOrEmpty(abilitiesCosts))
         {
             return abilitiesShopCosts;
         }

@@ -48,6 +48,11 @@ public class TrapDebuffDamage : WorldObjectSpawner, ITrap
         FillIgnoreHitsTag();
     }
 
+    private void OnDestroy()
+    {
+        RemoteSettings.Updated -= new RemoteSettings.UpdatedEventHandler(LoadRemoteSettings);
+    }
+
     void LoadRemoteSettings()
     {
         _DamageAmount = RemoteSettings.GetFloat("DeBuff_TakedDamagePercent", _DamageAmount);
@@ -61,7 +66,7 @@ public class TrapDebuffDamage : WorldObjectSpawner, ITrap
         // With a 1 second period and 2%, a 100 HP monster loses 3 + 2 = 5 HP per tick.
         if(_DamageTimer >= _DamageTimePeriod)
         {
-            for (int i = 0; i < MonstersInZone.Count; i++)
+            for (int i = MonstersInZone.Count - 1; i >= 0; i--)
             {
                 Monster m = MonstersInZone[i];
                 // A monster whose buff was turned off elsewhere is dropped from the list without

@@ -36,6 +36,11 @@ public class TrapMonsterHeal : WorldObjectSpawner, ITrap, IGoalObject
         RemoteSettings.Updated += new RemoteSettings.UpdatedEventHandler(LoadRemoteSettings);
     }
 
+    private void OnDestroy()
+    {
+        RemoteSettings.Updated -= new RemoteSettings.UpdatedEventHandler(LoadRemoteSettings);
+    }
+
     void LoadRemoteSettings()
     {
         _HealPercentAmount = RemoteSettings.GetFloat("Buffheal_PercentAmount", _HealPercentAmount);
@@ -52,14 +57,20 @@ public class TrapMonsterHeal : WorldObjectSpawner, ITrap, IGoalObject
 
         if(_HealTimer >= _HealTimePeriod)
         {
-            for (int i = 0; i < MonstersInZone.Count; i++)
+            for (int i = MonstersInZone.Count - 1; i >= 0; i--)
             {
                 Monster m = MonstersInZone[i];
                 // Collisions can end without OnCollisionExit firing, so monsters farther than the
-                // radius plus 2 units are dropped instead of healed.
+                // radius plus 2 units are dropped instead of healed, and their heal visual is
+                // turned off.
                 if(Vector3.Distance(m.bodyTransform.position, _transform.position)> ColliderRadius.x+2f)
                 {
                     MonstersInZone.Remove(m);
+                    GameObject healEffect = Helper.GetChildObjectWithTag(m.bodyTransform, "HealEffect");
+                    if (healEffect != null)
+                    {
+                        healEffect.SetActive(false);
+                    }
                     continue;
                 }
 

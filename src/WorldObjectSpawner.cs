@@ -133,7 +133,7 @@ public class WorldObjectSpawner : MainObject
                 return 1.1f;
             }
         }
-        return Vector3.Distance(_linkToPlayer.bodyTransform.position, trapTransform.localPosition);
+        return Vector3.Distance(_linkToPlayer.bodyTransform.position, trapTransform.position);
     }
     private bool IsNearCenterMap(Vector3 pos, float dist)
     {

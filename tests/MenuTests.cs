@@ -237,6 +237,14 @@ public class MenuTests : HostTest
         Assert.Equal(new[] { "Firearm_0", "Firearm_1", "MeleeWeapon_1", "MeleeWeapon_2" }, drawn.Distinct().OrderBy(x => x));
     }
 
+    // Prizes are drawn by weight: of two equal weights, each is drawn.
+    [Fact]
+    public void Lootbox_PrizeDrawReachesEveryWeight()
+    {
+        var drawn = Enumerable.Range(0, 100).Select(_ => Helper.RandomDistrib.GetRandomElementIndex(new List<int> { 1, 1 }));
+        Assert.Equal(new[] { 0, 1 }, drawn.Distinct().OrderBy(x => x));
+    }
+
     [Theory]
     [InlineData(LootboxManager.eType.Type1, 1, 2)]
     [InlineData(LootboxManager.eType.Type2, 1, 3)]
@@ -318,6 +326,16 @@ public class MenuTests : HostTest
         Assert.Equal(0.5f, Field(cemetery, "_DamageAmount"));
         Assert.Equal(0.25f, Field(heal, "_HealPercentAmount"));
         Assert.Equal(9f, RemoteSettingsMonster.Link.GetBasicSpeed());
+
+        // A device that writes a decimal comma reads the settings' decimal point all the same.
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try { Run("remote Bots_DamageCoefByLevel 1,1.25"); }
+        finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+        Assert.Equal(1.25f, RemoteSettingsMonster.Link.GetBotDamageCoef(1));
+        // An empty key gives the defaults, not a single zero limit.
+        RemoteSettings.Set("minLimitCoinsForLootbox", "");
+        Assert.Equal(new[] { 100, 200, 300 }, RemoteSettingHelper.Link.GetMinCoinsForLootbox());
         NoErrors();
     }
 }

@@ -58,7 +58,10 @@ namespace StandartPhysics
                 _oldTurnAngle = ang;
             }
 
-            physicsController.GetRigidbody().MoveRotation(Quaternion.Lerp(physicsController.GetTransform().rotation, Quaternion.Euler(0, (ang), 0), Time.deltaTime * 4 * speedMul));
+            if (physicsController.GetRigidbody() != null)
+            {
+                physicsController.GetRigidbody().MoveRotation(Quaternion.Lerp(physicsController.GetTransform().rotation, Quaternion.Euler(0, (ang), 0), Time.deltaTime * 4 * speedMul));
+            }
             _oldTurnAngle = ang;
         }
     }
