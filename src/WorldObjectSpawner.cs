@@ -64,15 +64,15 @@ public class WorldObjectSpawner : MainObject
 
     /// <summary>
     /// The inner loop re-rolls the position until nothing blocking overlaps. The outer loop repeats
-    /// while the object is too close to the player or to the centre. Both loops share counter h, so
+    /// while the object is too close to the player or to the centre. Both loops share counter tries, so
     /// the total is capped at about 200 rolls, after which the object stays at its last position.
     /// </summary>
     internal void SpawnObject(GameObject obj, Vector3 objectRadius, float minDistToPlayer = 1f, float minDistToCenter = 1f)
     {
-        int h = 0;
+        int tries = 0;
         do
         {
-            if (h > 200)
+            if (tries > 200)
             {
                 break;
             }
@@ -81,8 +81,8 @@ public class WorldObjectSpawner : MainObject
                 float previusYPos = obj.transform.localPosition.y;
                 // The current local height is passed on with each random pick.
                 obj.transform.localPosition = Helper.GetRandomPointOnGameField(previusYPos);
-                h++;
-                if (h > 200)
+                tries++;
+                if (tries > 200)
                 {
                     break;
                 }
@@ -90,7 +90,7 @@ public class WorldObjectSpawner : MainObject
             while (IsObjectHitOtherObject(obj.transform, objectRadius));
         }
         while (GetDistanceObjectToPlayer(obj.transform) < minDistToPlayer || IsNearCenterMap(obj.transform.localPosition, minDistToCenter));
-        if (h > 200)
+        if (tries > 200)
         {
             Debug.LogWarning("[SPAWN OBJECT]: Object " + obj.transform.name + "tried spawn too many times (over 200)");
         }
