@@ -28,9 +28,9 @@ public class FillSpriteRenderer : MonoBehaviour
 		
 		_sprite.size = new Vector2 (_startWidth * amount, _sprite.size.y);
 		
-		float difference = (_sprite.size.x) / 2f;
+		float halfWidth = (_sprite.size.x) / 2f;
 		// Shifting left by half the lost width keeps the left edge fixed, e.g. width 4 at 0.5
 		// moves the bar by -1.
-		tr.localPosition = new Vector3 ((_startWidth / 2 - difference) * -1, tr.localPosition.y, tr.localPosition.z);
+		tr.localPosition = new Vector3 ((_startWidth / 2 - halfWidth) * -1, tr.localPosition.y, tr.localPosition.z);
 	}
 }
