@@ -146,8 +146,7 @@ public class TrapDebuffDamage : WorldObjectSpawner, ITrap
     {
         for (int i = 0; i < FoodInZone.Count; i++)
         {
-            Food f = FoodInZone[i];
-            if(f == food)
+            if(FoodInZone[i] == food)
             {
                 FoodInZone.Remove(food);
             }
