@@ -24,7 +24,7 @@ public class MI_SubMenuInAppPurchase : MonoBehaviour
     }
 
     // Экземпляр класса
-    private static MI_SubMenuInAppPurchase di;
+    private static MI_SubMenuInAppPurchase instance;
 
     // IAP менеджер
     public IAP.InAppManager IAPManager;
@@ -43,11 +43,11 @@ public class MI_SubMenuInAppPurchase : MonoBehaviour
     {
         get
         {
-            return di;
+            return instance;
         }
         private set
         {
-            di = value;
+            instance = value;
         }
     }
 
@@ -137,10 +137,10 @@ public class MI_SubMenuInAppPurchase : MonoBehaviour
                     if (skinImpacts != null)
                     {
                         // получить разницу улучшения
-                        float temp = MI_Menu.Link.Store.GetSkinElementDifferenceParams((ImproveParams.ImproveParamTypes)id, skinImpacts[id]);
+                        float difference = MI_Menu.Link.Store.GetSkinElementDifferenceParams((ImproveParams.ImproveParamTypes)id, skinImpacts[id]);
 
                         // добавить к характеристикам скина
-                        impacts[id] += temp;
+                        impacts[id] += difference;
                     }
                 }
             }
