@@ -489,7 +489,7 @@ public class MI_MenuStore : MonoBehaviour, IMenu {
 				// Assumes SubMenu is ordered like eSubMenu, so index 0 is the NoEnoughMoney panel.
 				// Reordering the list breaks this lookup and ShowSubMenu.
 				MI_StoreSub_NoEnoughMoney NoEnoughMenu = SubMenu[0].GetComponent<MI_StoreSub_NoEnoughMoney>();
-				string logoCost = string.Empty;
+				string logoCost;
 				if (currencyid == 0) {
 						logoCost = "DNAIcon";
 				} else {

@@ -45,7 +45,7 @@ public class MI_StoreAds : MonoBehaviour
         else
         {
             player.PlayerData.AddLVLPoints(reward);
-            PlayerPrefs.SetInt("Ads_LimitUnixTimeLVL", (int)TimeManager.GetUnixTime());
+            PlayerPrefs.SetInt("Ads_LimitUnixTimeLVL", TimeManager.GetUnixTime());
         }
         DelegatesManager.OnPlayerWatchedRewardedVideo();
         MI_Menu.Link.Store.HideAllSubMenu();
