@@ -488,7 +488,7 @@ public class MI_MenuStore : MonoBehaviour, IMenu {
 				ShowSubMenu(eSubMenu.NoEnoughMoney);
 				// Assumes SubMenu is ordered like eSubMenu, so index 0 is the NoEnoughMoney panel.
 				// Reordering the list breaks this lookup and ShowSubMenu.
-				MI_StoreSub_NoEnoughMoney NoEnoughMenu = SubMenu[0].GetComponent<MI_StoreSub_NoEnoughMoney>();
+				MI_StoreSub_NoEnoughMoney NoEnoughMenu = SubMenu[(int)eSubMenu.NoEnoughMoney].GetComponent<MI_StoreSub_NoEnoughMoney>();
 				string logoCost;
 				if (currencyid == 0) {
 						logoCost = "DNAIcon";
@@ -512,7 +512,7 @@ public class MI_MenuStore : MonoBehaviour, IMenu {
 				} else {
 						NoEnoughMenu.SetButtonPurchaseText("Purchase\n<size=20>(Get 5+ <sprite name=" + logoCost + ">)</size>");
 				}
-				Helper.FindComponentInChildWithTag<TextMeshProUGUI>(SubMenu[0].transform, "TextCost").text = needCost + " <sprite name=" + logoCost + ">";
+				Helper.FindComponentInChildWithTag<TextMeshProUGUI>(SubMenu[(int)eSubMenu.NoEnoughMoney].transform, "TextCost").text = needCost + " <sprite name=" + logoCost + ">";
 		}
 
 		public void ShowSubMenu(int menuID) {
