@@ -113,18 +113,18 @@ public class LootboxManager : MonoBehaviour
 		ActiveMonsterSkinElement element = skinElement.element;
 		MonsterSkin.eSkinElement skinPart = skinElement.partType;
 
-		List<int> tmpList = new List<int> ();
+		List<int> weights = new List<int> ();
 
 		switch (lootboxType) 
 		{
 			case eType.Type1:
 				// Weights are in ePrizeType order (DNA, LVLPoints, SkinElement, Weapon); they sum
 				// to 100, so Type1 gives 70% DNA and never level points.
-				tmpList.Add (70);
-				tmpList.Add (0);
-				tmpList.Add (22);
-				tmpList.Add (8);
-				ePrizeType result1 = (ePrizeType)Helper.RandomDistrib.GetRandomElementIndex (tmpList);
+				weights.Add (70);
+				weights.Add (0);
+				weights.Add (22);
+				weights.Add (8);
+				ePrizeType result1 = (ePrizeType)Helper.RandomDistrib.GetRandomElementIndex (weights);
 				// A weapon or skin roll with no candidate left falls back to DNA, so a player who
 				// owns everything still gets a prize.
 				if (result1 == 0 || (result1 == ePrizeType.Weapon && _weapon == null) || (result1 == ePrizeType.SkinElement && element == null))
@@ -148,11 +148,11 @@ public class LootboxManager : MonoBehaviour
 
 			case eType.Type2:
 				// 60/5/25/10 out of 100.
-				tmpList.Add (60);
-				tmpList.Add (5);
-				tmpList.Add (25);
-				tmpList.Add (10);
-				ePrizeType result2 = (ePrizeType)Helper.RandomDistrib.GetRandomElementIndex (tmpList);
+				weights.Add (60);
+				weights.Add (5);
+				weights.Add (25);
+				weights.Add (10);
+				ePrizeType result2 = (ePrizeType)Helper.RandomDistrib.GetRandomElementIndex (weights);
 				if (result2 == 0 || (result2 == ePrizeType.Weapon && _weapon == null) || (result2 == ePrizeType.SkinElement && element == null))
 				{
 					PlayerPrefs.SetInt ("LootboxPrize_Type", (int)ePrizeType.DNA);
@@ -180,11 +180,11 @@ public class LootboxManager : MonoBehaviour
 			case eType.Type3:
 				// 50/10/28/12 out of 100; higher tiers shift weight from DNA to items and level
 				// points.
-				tmpList.Add (50);
-				tmpList.Add (10);
-				tmpList.Add (28);
-				tmpList.Add (12);
-				ePrizeType result3 = (ePrizeType)Helper.RandomDistrib.GetRandomElementIndex (tmpList);
+				weights.Add (50);
+				weights.Add (10);
+				weights.Add (28);
+				weights.Add (12);
+				ePrizeType result3 = (ePrizeType)Helper.RandomDistrib.GetRandomElementIndex (weights);
 				if (result3 == 0 || (result3 == ePrizeType.Weapon && _weapon == null) || (result3 == ePrizeType.SkinElement && element == null))
 				{
 					PlayerPrefs.SetInt ("LootboxPrize_Type", (int)ePrizeType.DNA);

@@ -139,13 +139,13 @@ public class MI_MenuAchievements : MonoBehaviour, IMenu
     {
         Debug.Log("2020----UpdateAchievementDescription");
         AchievementStatus status = _player.AchievementData.GetAchievementStatus(Achiev);
-        string str = AchievementsManager.Link.GetDescription(Achiev, _player.AchievementData.GetNextAchievementLevel(Achiev));
+        string description = AchievementsManager.Link.GetDescription(Achiev, _player.AchievementData.GetNextAchievementLevel(Achiev));
         // Once the last level is reached, this fixed text replaces the next-level description.
         if (status.IsAlreadyReceived(Achiev, AchievementsManager.Link.Achievements[(int)Achiev].LevelValue.Count - 1))
         {
-            str = "You have reached all the goals here!";
+            description = "You have reached all the goals here!";
         }
-        AchievementItems[(int)Achiev].txtDescription.text = str;
+        AchievementItems[(int)Achiev].txtDescription.text = description;
     }
 
     public void UpdateAchievementProgress(Achievement.eType Achiev)
@@ -153,17 +153,17 @@ public class MI_MenuAchievements : MonoBehaviour, IMenu
         Debug.Log("2020----UpdateAchievementProgress");
         // The row's progress image list must hold at least LevelValue.Count entries, or the
         // indexing below throws.
-        List<Image> img = AchievementItems[(int)Achiev].imgProgressItems;
+        List<Image> progressImages = AchievementItems[(int)Achiev].imgProgressItems;
         for (int i = 0; i < AchievementsManager.Link.Achievements[(int)Achiev].LevelValue.Count; i++)
         {
-            img[i].gameObject.SetActive(true);
+            progressImages[i].gameObject.SetActive(true);
             if (_player.AchievementData.GetAchievementStatus(Achiev).IsAlreadyReceived(Achiev, i))
             {
-                img[i].sprite = sprProgressBar[1];
+                progressImages[i].sprite = sprProgressBar[1];
             }
             else
             {
-                img[i].sprite = sprProgressBar[0];
+                progressImages[i].sprite = sprProgressBar[0];
             }
         }
     }
@@ -173,17 +173,17 @@ public class MI_MenuAchievements : MonoBehaviour, IMenu
         Debug.Log("2020----UpdateAchievementAwardIcon");
         UIAchievementsItem tmpItem = AchievementItems[(int)Achiev];
         AchievementStatus tmpStatus = _player.AchievementData.GetAchievementStatus(Achiev);
-        int status = tmpStatus.GetActualLevel();
+        int level = tmpStatus.GetActualLevel();
         // Level 5 with its bonus taken means nothing is left to claim, so the award slot is
         // cleared and the pick-up hint hidden.
-        if (status == 5 && tmpStatus.GetReceivedStatus(status - 1) == AchievementStatus.ReceivedStatus.ReceivedAndGrabbedBonus)
+        if (level == 5 && tmpStatus.GetReceivedStatus(level - 1) == AchievementStatus.ReceivedStatus.ReceivedAndGrabbedBonus)
         {
             tmpItem.imgAward.sprite = LootboxManager.Link.sprEmpty;
             tmpItem.txtPickUp.gameObject.SetActive(false);
         }
         else
         {
-            if (status == 0)
+            if (level == 0)
             {
                 // Level 0 previews the first loot box, dimmed to half alpha.
                 tmpItem.imgAward.sprite = LootboxManager.Link.sprLootbox[0];
@@ -194,9 +194,9 @@ public class MI_MenuAchievements : MonoBehaviour, IMenu
             {
                 // The reward for the last reached level is waiting to be picked up, so that box is
                 // shown fully opaque with the hint.
-                if (tmpStatus.GetReceivedStatus(status - 1) == AchievementStatus.ReceivedStatus.Received)
+                if (tmpStatus.GetReceivedStatus(level - 1) == AchievementStatus.ReceivedStatus.Received)
                 {
-                    LootboxManager.eType lType = LootboxManager.Link.GetLootboxLevelForAchievement(status - 1);
+                    LootboxManager.eType lType = LootboxManager.Link.GetLootboxLevelForAchievement(level - 1);
                     tmpItem.imgAward.sprite = LootboxManager.Link.sprLootbox[(int)lType];
                     tmpItem.imgAward.color = new Color(1, 1, 1, 1);
                     tmpItem.txtPickUp.gameObject.SetActive(true);
@@ -204,7 +204,7 @@ public class MI_MenuAchievements : MonoBehaviour, IMenu
                 else
                 {
                     // Otherwise the box for the next level is shown dimmed as a preview.
-                    LootboxManager.eType lType = LootboxManager.Link.GetLootboxLevelForAchievement(status);
+                    LootboxManager.eType lType = LootboxManager.Link.GetLootboxLevelForAchievement(level);
                     tmpItem.imgAward.sprite = LootboxManager.Link.sprLootbox[(int)lType];
                     tmpItem.imgAward.color = new Color(1, 1, 1, 0.5f);
                     tmpItem.txtPickUp.gameObject.SetActive(false);
@@ -219,9 +219,9 @@ public class MI_MenuAchievements : MonoBehaviour, IMenu
         // Counts finished rows sent to the bottom so the later rows can move up by that many
         // places.
         int offset = 0;
-        foreach (var v in _player.AchievementData.Achievement)
+        foreach (var achievement in _player.AchievementData.Achievement)
         {
-            AchievementStatus tmpStatus = _player.AchievementData.GetAchievementStatus(v.Name);
+            AchievementStatus tmpStatus = _player.AchievementData.GetAchievementStatus(achievement.Name);
             for (int i = 0; i < AchievementsManager.Link.Achievements[(int)tmpStatus.Name].LevelValue.Count; i++)
             {
                 // Levels are checked from lowest to highest, and the first match decides the row.

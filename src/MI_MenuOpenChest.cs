@@ -53,22 +53,22 @@ public class MI_MenuOpenChest : MI_MenuOpenLootbox
 
     void HandleRemoteUpdate()
     {
-        int[] val = Helper.ReadDataFromStringToInt(RemoteSettings.GetString("Chest_PrizesRangeDNA"));
-        if (val.Length >= 2)
+        int[] prizeRange = Helper.ReadDataFromStringToInt(RemoteSettings.GetString("Chest_PrizesRangeDNA"));
+        if (prizeRange.Length >= 2)
         {
-            ChestPrizes[(int)LootboxManager.ePrizeType.DNA].SetRange(val[0], val[1]);
+            ChestPrizes[(int)LootboxManager.ePrizeType.DNA].SetRange(prizeRange[0], prizeRange[1]);
         }
 
-        val = Helper.ReadDataFromStringToInt(RemoteSettings.GetString("Chest_PrizesRangeLVLPoints"));
-        if (val.Length >= 2)
+        prizeRange = Helper.ReadDataFromStringToInt(RemoteSettings.GetString("Chest_PrizesRangeLVLPoints"));
+        if (prizeRange.Length >= 2)
         {
-            ChestPrizes[(int)LootboxManager.ePrizeType.LVLPoints].SetRange(val[0], val[1]);
+            ChestPrizes[(int)LootboxManager.ePrizeType.LVLPoints].SetRange(prizeRange[0], prizeRange[1]);
         }
 
-        val = Helper.ReadDataFromStringToInt(RemoteSettings.GetString("Chest_PrizesRangeSkinElem"));
-        if (val.Length >= 2)
+        prizeRange = Helper.ReadDataFromStringToInt(RemoteSettings.GetString("Chest_PrizesRangeSkinElem"));
+        if (prizeRange.Length >= 2)
         {
-            ChestPrizes[(int)LootboxManager.ePrizeType.SkinElement].SetRange(val[0], val[1]);
+            ChestPrizes[(int)LootboxManager.ePrizeType.SkinElement].SetRange(prizeRange[0], prizeRange[1]);
         }
     }
 
@@ -104,28 +104,28 @@ public class MI_MenuOpenChest : MI_MenuOpenLootbox
             return;
         }
         LootboxManager.ePrizeType type = (LootboxManager.ePrizeType)PlayerPrefs.GetInt("LootboxPrize_Type");
-        int val = PlayerPrefs.GetInt("LootboxPrize_Value");
-        if (val == -1)
+        int prizeValue = PlayerPrefs.GetInt("LootboxPrize_Value");
+        if (prizeValue == -1)
         {
             return;
         }
         switch (type)
         {
             case LootboxManager.ePrizeType.DNA:
-                _player.PlayerData.AddPlayerDNA(val);
+                _player.PlayerData.AddPlayerDNA(prizeValue);
                 break;
             case LootboxManager.ePrizeType.LVLPoints:
-                _player.PlayerData.AddLVLPoints(val);
+                _player.PlayerData.AddLVLPoints(prizeValue);
                 break;
             case LootboxManager.ePrizeType.SkinElement:
                 MonsterSkin.eSkinElement elem = LootboxManager.Link.GetActualSkinPart();
                 ActiveMonsterSkinElement element = LootboxManager.Link.GetActualPrizeSkinElement();
-                _player.LootboxData.AddSkinElementDiscount(elem, element, val);
+                _player.LootboxData.AddSkinElementDiscount(elem, element, prizeValue);
                 LootboxManager.Link.ResetActualPrizeSkinElement();
                 break;
             case LootboxManager.ePrizeType.Weapon:
                 Weapons.WeaponType weapon = LootboxManager.Link.GetActualPrizeWeapon();
-                _player.LootboxData.AddWeaponDiscount(weapon, val);
+                _player.LootboxData.AddWeaponDiscount(weapon, prizeValue);
                 LootboxManager.Link.ResetActualPrizeWeapon();
                 break;
         }
@@ -188,17 +188,17 @@ public class MI_MenuOpenChest : MI_MenuOpenLootbox
 
     private void GeneratePrize()
     {
-        int isRolledSkinElementPlus = Random.Range(0, 101); //rolle to give skin element
+        int prizeRoll = Random.Range(0, 101); //rolle to give skin element
         GeneratedSkinElement genElement = MonsterSkin.GenerateRandomSkinElement();
         ActiveMonsterSkinElement generatedSkinElement = genElement.element;
         MonsterSkin.eSkinElement partType = genElement.partType;
 
-        if (isRolledSkinElementPlus < 70 || (isRolledSkinElementPlus < 90 && generatedSkinElement == null))
+        if (prizeRoll < 70 || (prizeRoll < 90 && generatedSkinElement == null))
         {
             PlayerPrefs.SetInt("LootboxPrize_Type", (int)LootboxManager.ePrizeType.DNA);
             PlayerPrefs.SetInt("LootboxPrize_Value", ChestPrizes[(int)LootboxManager.ePrizeType.DNA].GetRandomValue());
         }
-        else if (isRolledSkinElementPlus < 90)
+        else if (prizeRoll < 90)
         {
             PlayerPrefs.SetInt("LootboxPrize_Type", (int)LootboxManager.ePrizeType.SkinElement);
             PlayerPrefs.SetInt("LootboxPrize_Value", ChestPrizes[(int)LootboxManager.ePrizeType.SkinElement].GetRandomValue());

@@ -174,11 +174,11 @@ public class MI_MenuOpenLootbox : MonoBehaviour, IMenu
             }
             else
             {
-                int temp = data.GetNextLootbox(OpenLootboxType);
-                if (temp != -1)
+                int lootboxType = data.GetNextLootbox(OpenLootboxType);
+                if (lootboxType != -1)
                 {
-                    data.Open((LootboxManager.eType)temp);
-                    SetLootboxMesh(temp);
+                    data.Open((LootboxManager.eType)lootboxType);
+                    SetLootboxMesh(lootboxType);
                     isLootBoxEmpty = false;
                     // Toggling the object off and on resets the animator so the move animation
                     // starts from its first frame.
@@ -208,13 +208,13 @@ public class MI_MenuOpenLootbox : MonoBehaviour, IMenu
         if (isAutoOpen)
             return;
 
-        int temp = data.GetNextLootbox(OpenLootboxType);
-        if (temp != -1)
+        int lootboxType = data.GetNextLootbox(OpenLootboxType);
+        if (lootboxType != -1)
         {
             AnimatorActionObject.animator.speed = 3.5f;
             isAutoOpen = true;
-            data.Open((LootboxManager.eType)temp);
-            SetLootboxMesh((int)temp);
+            data.Open((LootboxManager.eType)lootboxType);
+            SetLootboxMesh((int)lootboxType);
             AnimatorActionObject.gameObject.SetActive(false);
             AnimatorActionObject.gameObject.SetActive(true);
             AnimatorActionObject.AnimationMoveLootbox();
@@ -273,31 +273,31 @@ public class MI_MenuOpenLootbox : MonoBehaviour, IMenu
             // Выбираем нужная часть скина
             ActiveMonsterSkinElement element = LootboxManager.Link.GetActualPrizeSkinElement();
             MonsterSkin.eSkinElement sElement = LootboxManager.Link.GetActualSkinPart();
-            Sprite temp;
+            Sprite icon;
             switch (sElement)
             {
                 case MonsterSkin.eSkinElement.Body:
-                    temp = PrefabsMonsterSkin.Link.Skin[(int)element.SkinCategory].TypeElement[(int)element.SkinType].Body[element.SkinIndex].Icon;
+                    icon = PrefabsMonsterSkin.Link.Skin[(int)element.SkinCategory].TypeElement[(int)element.SkinType].Body[element.SkinIndex].Icon;
                     break;
                 case MonsterSkin.eSkinElement.ForeLimbs:
-                    temp = PrefabsMonsterSkin.Link.Skin[(int)element.SkinCategory].TypeElement[(int)element.SkinType].ForeLimbs[element.SkinIndex].Icon;
+                    icon = PrefabsMonsterSkin.Link.Skin[(int)element.SkinCategory].TypeElement[(int)element.SkinType].ForeLimbs[element.SkinIndex].Icon;
                     break;
                 case MonsterSkin.eSkinElement.HindLimbs:
-                    temp = PrefabsMonsterSkin.Link.Skin[(int)element.SkinCategory].TypeElement[(int)element.SkinType].HindLimbs[element.SkinIndex].Icon;
+                    icon = PrefabsMonsterSkin.Link.Skin[(int)element.SkinCategory].TypeElement[(int)element.SkinType].HindLimbs[element.SkinIndex].Icon;
                     break;
                 default:
-                    temp = PrefabsMonsterSkin.Link.Skin[(int)element.SkinCategory].TypeElement[(int)element.SkinType].Misc[element.SkinIndex].Icon;
+                    icon = PrefabsMonsterSkin.Link.Skin[(int)element.SkinCategory].TypeElement[(int)element.SkinType].Misc[element.SkinIndex].Icon;
                     break;
             }
             // Устанавливаем иконку и значение карточки
-            int v = LootboxManager.Link.GetActualPrizeValue();
+            int cardCount = LootboxManager.Link.GetActualPrizeValue();
             // Card counts are shown out of 10, so 14 collected cards display as "10/10".
-            if (v > 10)
+            if (cardCount > 10)
             {
-                v = 10;
+                cardCount = 10;
             }
-            _PrizeCard.Icon.sprite = temp;
-            _PrizeCard.Text.text = v + "/10";
+            _PrizeCard.Icon.sprite = icon;
+            _PrizeCard.Text.text = cardCount + "/10";
             // Оживаем карточку как карточку скинов
             _PrizeCard.Background.sprite = LootboxManager.Link.sprPrizeBackground[(int)pType];
             _PrizeCard.Text.fontSize = 60;
@@ -306,16 +306,16 @@ public class MI_MenuOpenLootbox : MonoBehaviour, IMenu
         else if (pType == LootboxManager.ePrizeType.Weapon)
         {
             Weapons.WeaponType type = LootboxManager.Link.GetActualPrizeWeapon();
-            Sprite temp = Weapons.WeaponsManager.Link.Guns[(int)type.Type].Sprite[type.ViewID];
+            Sprite icon = Weapons.WeaponsManager.Link.Guns[(int)type.Type].Sprite[type.ViewID];
 
             // Устанавливаем иконку и значение карточки
-            int v = LootboxManager.Link.GetActualPrizeValue();
-            if (v > 10)
+            int cardCount = LootboxManager.Link.GetActualPrizeValue();
+            if (cardCount > 10)
             {
-                v = 10;
+                cardCount = 10;
             }
-            _PrizeCard.Icon.sprite = temp;
-            _PrizeCard.Text.text = v + "/10";
+            _PrizeCard.Icon.sprite = icon;
+            _PrizeCard.Text.text = cardCount + "/10";
             // Оживаем карточку как карточку скинов
             _PrizeCard.Background.sprite = LootboxManager.Link.sprPrizeBackground[(int)pType];
             _PrizeCard.Text.fontSize = 60;
@@ -388,8 +388,8 @@ public class MI_MenuOpenLootbox : MonoBehaviour, IMenu
         {
             if (isLootBoxEmpty)
             {
-                int temp = data.GetNextLootbox(OpenLootboxType);
-                if (temp == -1)
+                int lootboxType = data.GetNextLootbox(OpenLootboxType);
+                if (lootboxType == -1)
                 {
                     HideLootbox();
                     isAutoOpen = false;
@@ -399,7 +399,7 @@ public class MI_MenuOpenLootbox : MonoBehaviour, IMenu
                 {
                     // The mesh is updated before Open so it shows the box about to be consumed.
                     UpdateLootboxMesh();
-                    data.Open((LootboxManager.eType)temp);
+                    data.Open((LootboxManager.eType)lootboxType);
                     isLootBoxEmpty = false;
                 }
             }
