@@ -227,9 +227,9 @@ public class LootboxManager : MonoBehaviour
 	public ActiveMonsterSkinElement GetActualPrizeSkinElement()
 	{
 		ActiveMonsterSkinElement el = new ActiveMonsterSkinElement ();
-		el.SkinCategory = (MonsterSkin.eSkinCategory)(int)PlayerPrefs.GetInt ("LootboxPrize_ElementCat");
-		el.SkinType = (MonsterSkin.eSkinType)(int)PlayerPrefs.GetInt ("LootboxPrize_ElementType");
-		el.SkinIndex = (int)PlayerPrefs.GetInt ("LootboxPrize_ElementIndex");
+		el.SkinCategory = (MonsterSkin.eSkinCategory)PlayerPrefs.GetInt ("LootboxPrize_ElementCat");
+		el.SkinType = (MonsterSkin.eSkinType)PlayerPrefs.GetInt ("LootboxPrize_ElementType");
+		el.SkinIndex = PlayerPrefs.GetInt ("LootboxPrize_ElementIndex");
 
 		return el;
 	}
@@ -240,8 +240,7 @@ public class LootboxManager : MonoBehaviour
 
 	public WeaponType GetActualPrizeWeapon()
 	{
-		WeaponType wType = new WeaponType ((WeaponsManager.eType)PlayerPrefs.GetInt ("LootboxPrize_WeaponType"), PlayerPrefs.GetInt ("LootboxPrize_WeaponViewID"));
-		return wType;
+		return new WeaponType ((WeaponsManager.eType)PlayerPrefs.GetInt ("LootboxPrize_WeaponType"), PlayerPrefs.GetInt ("LootboxPrize_WeaponViewID"));
 	}
 
 

@@ -214,7 +214,7 @@ public class MI_MenuOpenLootbox : MonoBehaviour, IMenu
             AnimatorActionObject.animator.speed = 3.5f;
             isAutoOpen = true;
             data.Open((LootboxManager.eType)lootboxType);
-            SetLootboxMesh((int)lootboxType);
+            SetLootboxMesh(lootboxType);
             AnimatorActionObject.gameObject.SetActive(false);
             AnimatorActionObject.gameObject.SetActive(true);
             AnimatorActionObject.AnimationMoveLootbox();
