@@ -244,16 +244,16 @@ public class LootboxData
         // Adds the value, then clamps the stored level to at most 10.
         PlayerPrefs.SetInt(FormatWeaponDiscountPrefsName(weapon.Type, weapon.ViewID), (PlayerPrefs.GetInt(FormatWeaponDiscountPrefsName(weapon.Type, weapon.ViewID)) + value));
 
-        if (PlayerPrefs.GetInt(FormatWeaponDiscountPrefsName(weapon.Type, weapon.ViewID)) > 10)
-            PlayerPrefs.SetInt(FormatWeaponDiscountPrefsName(weapon.Type, weapon.ViewID), 10);
+        if (PlayerPrefs.GetInt(FormatWeaponDiscountPrefsName(weapon.Type, weapon.ViewID)) > MaxDiscountCard)
+            PlayerPrefs.SetInt(FormatWeaponDiscountPrefsName(weapon.Type, weapon.ViewID), MaxDiscountCard);
     }
 
     public void AddSkinElementDiscount(MonsterSkin.eSkinElement partType, ActiveMonsterSkinElement skinElement, int value)
     {
         PlayerPrefs.SetInt(FormatSkinElementDiscountPrefsName(partType, skinElement), (PlayerPrefs.GetInt(FormatSkinElementDiscountPrefsName(partType, skinElement)) + value));
 
-        if (PlayerPrefs.GetInt(FormatSkinElementDiscountPrefsName(partType, skinElement)) > 10)
-            PlayerPrefs.SetInt(FormatSkinElementDiscountPrefsName(partType, skinElement), 10);
+        if (PlayerPrefs.GetInt(FormatSkinElementDiscountPrefsName(partType, skinElement)) > MaxDiscountCard)
+            PlayerPrefs.SetInt(FormatSkinElementDiscountPrefsName(partType, skinElement), MaxDiscountCard);
     }
 
     private string FormatSkinElementDiscountPrefsName(MonsterSkin.eSkinElement partType, ActiveMonsterSkinElement skinElement)

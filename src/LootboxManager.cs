@@ -127,7 +127,7 @@ public class LootboxManager : MonoBehaviour
 				ePrizeType result1 = (ePrizeType)Helper.RandomDistrib.GetRandomElementIndex (weights);
 				// A weapon or skin roll with no candidate left falls back to DNA, so a player who
 				// owns everything still gets a prize.
-				if (result1 == 0 || (result1 == ePrizeType.Weapon && _weapon == null) || (result1 == ePrizeType.SkinElement && element == null))
+				if (result1 == ePrizeType.DNA || (result1 == ePrizeType.Weapon && _weapon == null) || (result1 == ePrizeType.SkinElement && element == null))
 				{
 					PlayerPrefs.SetInt ("LootboxPrize_Type", (int)ePrizeType.DNA);
 					PlayerPrefs.SetInt ("LootboxPrize_Value", LootboxPrizesValues [(int)lootboxType, (int)ePrizeType.DNA].GetRandomValue());
@@ -153,7 +153,7 @@ public class LootboxManager : MonoBehaviour
 				weights.Add (25);
 				weights.Add (10);
 				ePrizeType result2 = (ePrizeType)Helper.RandomDistrib.GetRandomElementIndex (weights);
-				if (result2 == 0 || (result2 == ePrizeType.Weapon && _weapon == null) || (result2 == ePrizeType.SkinElement && element == null))
+				if (result2 == ePrizeType.DNA || (result2 == ePrizeType.Weapon && _weapon == null) || (result2 == ePrizeType.SkinElement && element == null))
 				{
 					PlayerPrefs.SetInt ("LootboxPrize_Type", (int)ePrizeType.DNA);
 					PlayerPrefs.SetInt ("LootboxPrize_Value", LootboxPrizesValues [(int)lootboxType, (int)ePrizeType.DNA].GetRandomValue());
@@ -185,7 +185,7 @@ public class LootboxManager : MonoBehaviour
 				weights.Add (28);
 				weights.Add (12);
 				ePrizeType result3 = (ePrizeType)Helper.RandomDistrib.GetRandomElementIndex (weights);
-				if (result3 == 0 || (result3 == ePrizeType.Weapon && _weapon == null) || (result3 == ePrizeType.SkinElement && element == null))
+				if (result3 == ePrizeType.DNA || (result3 == ePrizeType.Weapon && _weapon == null) || (result3 == ePrizeType.SkinElement && element == null))
 				{
 					PlayerPrefs.SetInt ("LootboxPrize_Type", (int)ePrizeType.DNA);
 					PlayerPrefs.SetInt ("LootboxPrize_Value", LootboxPrizesValues [(int)lootboxType, (int)ePrizeType.DNA].GetRandomValue());
