@@ -80,7 +80,7 @@ public class Monster : WorldObjectSpawner, IDamageReason, IBehaviourObject, ISta
         
 		//create canvas from prefab
 		GameObject nextStatusBar = Instantiate(PrefabsManager.Link.StatusBar,PrefabsManager.Link.StatusBar.transform.localPosition
-            ,PrefabsManager.Link.StatusBar.transform.localRotation,this.gameObject.transform) as GameObject;
+            ,PrefabsManager.Link.StatusBar.transform.localRotation,this.gameObject.transform);
 
 		nextStatusBar.transform.localPosition = PrefabsManager.Link.StatusBar.transform.localPosition;
         nextStatusBar.transform.SetAsFirstSibling();
@@ -573,7 +573,7 @@ public class Monster : WorldObjectSpawner, IDamageReason, IBehaviourObject, ISta
 
         // Spawned away at x = -100 until SpawnUnderMonster places it under this owner.
         GameObject newSatellite = Instantiate(PrefabsSatellites.Link.prefabSatellite,
-            new Vector3(-100, 0, 0), new Quaternion(0, 0, 0, 0)) as GameObject;
+            new Vector3(-100, 0, 0), new Quaternion(0, 0, 0, 0));
 
         newSatellite.transform.SetParent(parentContSatellites);
 
