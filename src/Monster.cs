@@ -134,13 +134,9 @@ public class Monster : WorldObjectSpawner, IDamageReason, IBehaviourObject, ISta
     /// <returns></returns>
     public virtual float GetActualSpeed()
     {
-        float endVal = 1f;
-
         // Buff speed factor on top of the upgraded speed, which already includes the acceleration
         // coefficients.
-        endVal = Buffs.GetSpeedScaleFactor() * GetSpeedFromImprove();
-
-        return endVal;
+        return Buffs.GetSpeedScaleFactor() * GetSpeedFromImprove();
     }
 
 	#region damage
@@ -361,9 +357,7 @@ public class Monster : WorldObjectSpawner, IDamageReason, IBehaviourObject, ISta
     public float GetMaxHealthFromImprove()
     {
         // Rounded to a whole number, e.g. base 100 + upgrade 12.6 gives 113.
-        int maxHealth = Mathf.RoundToInt(RemoteSettingsMonster.Link.GetBasicMaxHealth() + ImproveParam.GetImproveValue(ImproveParams.ImproveParamTypes.MaxHealth));
-
-        return maxHealth;
+        return Mathf.RoundToInt(RemoteSettingsMonster.Link.GetBasicMaxHealth() + ImproveParam.GetImproveValue(ImproveParams.ImproveParamTypes.MaxHealth));
     }
 
     /// <summary>

@@ -20,8 +20,7 @@ public class PrefabsMonsterSkin : MonoBehaviour
 
 	public MonsterSkinElement GetStartKitElement(MonsterSkin.eSkinElement skinElementType)
 	{
-		MonsterSkinElement mse = GetElement(MonsterSkin.eSkinCategory.Organic, MonsterSkin.eSkinType.Type1, skinElementType, 0);		
-		return mse;
+		return GetElement(MonsterSkin.eSkinCategory.Organic, MonsterSkin.eSkinType.Type1, skinElementType, 0);
 	}
 
 	/// <summary>
