@@ -118,14 +118,14 @@ public class BitesManager : MonoBehaviour
             float angleBetweenEnemyPlayer = Mathf.Abs(angleEnemy - anglePlayer);
             // This is the player's z in the enemy's local space. A value <= 0 means the player is
             // level with or behind the enemy.
-            float angleToTarget = enemy.bodyTransform.InverseTransformPoint(player.bodyTransform.position).z;
+            float playerLocalZ = enemy.bodyTransform.InverseTransformPoint(player.bodyTransform.position).z;
             
             if(Mathf.Abs(angleBetweenEnemyPlayer - 180) <= 70)
             {
                 // With a damage of 30 and a coefficient of 1.5, the bite deals 20.
                 enemy.TakeDamage((player.GetDamageFromImprove() / coefToBiteDamage), player);
             }
-            else if(angleToTarget <= 0)
+            else if(playerLocalZ <= 0)
             {
                 enemy.TakeDamage((player.GetDamageFromImprove() / coefToBiteDamage), player);
             }

@@ -89,7 +89,7 @@ public class ImproveParams
         // The player's worn weapon is the saved one (the store may show a tried-on one).
         Player player = _owner as Player;
         Weapons.WeaponType selected = player == null ? null : player.WeaponData.GetSelectedWeapon();
-        int weapon = selected == null ? _owner.Weapon.GetImpactParam(param) : _owner.Weapon.GetImpactParam(param, (int)selected.Type, selected.ViewID);
-        return skin.GetImpactParam(param, skin.GetForeLimbsIndex(), skin.GetBodyIndex(), skin.GetHindLimbsIndex()) + weapon;
+        int weaponImpact = selected == null ? _owner.Weapon.GetImpactParam(param) : _owner.Weapon.GetImpactParam(param, (int)selected.Type, selected.ViewID);
+        return skin.GetImpactParam(param, skin.GetForeLimbsIndex(), skin.GetBodyIndex(), skin.GetHindLimbsIndex()) + weaponImpact;
     }
 }
