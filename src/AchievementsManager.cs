@@ -42,10 +42,10 @@ public class AchievementsManager : MonoBehaviour
     {
         if (_player == null)
         {
-            GameObject obj = GameObject.FindGameObjectWithTag("Player");
-            if (obj != null)
+            GameObject playerObject = GameObject.FindGameObjectWithTag("Player");
+            if (playerObject != null)
             {
-                _player = obj.GetComponent<Player>();
+                _player = playerObject.GetComponent<Player>();
             }
         }
         return _player;

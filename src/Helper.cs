@@ -226,39 +226,39 @@ public static class Helper {
         /// Rewrites the weights in place as cumulative fractions and returns the same list. For
         /// weights 1 and 3 it gives 0.25 and 1. Needs at least one entry and a positive total.
         /// </summary>
-        public static List<TableValue> NormalizeChanceValue(List<TableValue> vers)
+        public static List<TableValue> NormalizeChanceValue(List<TableValue> chances)
         {
-            double norm = Sum(vers);
-            vers[0].value /= norm;
-            for (int i = 1; i < vers.Count; i++)
-                vers[i].value = (vers[i].value / norm) + vers[i - 1].value;
+            double norm = Sum(chances);
+            chances[0].value /= norm;
+            for (int i = 1; i < chances.Count; i++)
+                chances[i].value = (chances[i].value / norm) + chances[i - 1].value;
 
             // Forcing the last bound to exactly 1 removes rounding shortfall in the running sum.
-            vers[vers.Count - 1].value = 1;
+            chances[chances.Count - 1].value = 1;
 
-            return vers;
+            return chances;
         }
 
         /// <summary>
         /// Expects the cumulative list from NormalizeChanceValue. If no bound exceeds the roll,
         /// index 0 is returned.
         /// </summary>
-        public static int GetRNDIndex(List<TableValue> vers)
+        public static int GetRNDIndex(List<TableValue> chances)
         {
             double rand = Random.Range(0f, 1f); //системный Random давал одинаковые значения
-            for (int i = 0; i < vers.Count; i++)
+            for (int i = 0; i < chances.Count; i++)
             {
-                if (vers[i].value > rand)
+                if (chances[i].value > rand)
                     return i;
             }
 
             return 0;
         }
 
-        private static double Sum(List<TableValue> vers)
+        private static double Sum(List<TableValue> chances)
         {
             double norm = 0;
-            foreach (TableValue tableValue in vers)
+            foreach (TableValue tableValue in chances)
             {
                 norm += tableValue.value;
             }

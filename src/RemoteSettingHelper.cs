@@ -100,11 +100,11 @@ public class RemoteSettingHelper : MonoBehaviour
         }
         else
         {
-            List<int> sh = new List<int>();
-            sh.Add(100);
-            sh.Add(200);
-            sh.Add(300);
-            return sh;
+            List<int> defaults = new List<int>();
+            defaults.Add(100);
+            defaults.Add(200);
+            defaults.Add(300);
+            return defaults;
         }
     }
 
@@ -116,11 +116,11 @@ public class RemoteSettingHelper : MonoBehaviour
         }
         else
         {
-            List<int> sh = new List<int>();
-            sh.Add(100);
-            sh.Add(200);
-            sh.Add(300);
-            return sh;
+            List<int> defaults = new List<int>();
+            defaults.Add(100);
+            defaults.Add(200);
+            defaults.Add(300);
+            return defaults;
         }
     }
 
@@ -133,12 +133,12 @@ public class RemoteSettingHelper : MonoBehaviour
         }
         else
         {
-            List<int> sh = new List<int>();
-            sh.Add(0);
-            sh.Add(3000);
-            sh.Add(5000);
-            sh.Add(7000);
-            return sh;
+            List<int> defaults = new List<int>();
+            defaults.Add(0);
+            defaults.Add(3000);
+            defaults.Add(5000);
+            defaults.Add(7000);
+            return defaults;
         }
     }
 }

@@ -192,9 +192,9 @@ namespace WalkingFood
         private void HandleRemoteUpdate()
         {
             // Common base parameters arrive as one string that is turned into integers.
-            int[] val =
+            int[] commonParams =
             Helper.ReadDataFromStringToInt(RemoteSettings.GetString(RS_PrefixType + "CommonParams"));
-            SetBaseParams(val);
+            SetBaseParams(commonParams);
 
             AmountSpeedForDeathOtherBeetle =
                RemoteSettings.GetFloat(RS_PrefixType + "AmountSpeedForDeathOtherBeetle", AmountSpeedForDeathOtherBeetle);

@@ -135,17 +135,17 @@ namespace WalkingFood
                     player.AddHealth(RewardHP);
                     // Multiplier: 1 by default, 2 with either the buff or the ability, and 4 with
                     // both (2 + 2). For example, RewardDNA 10 with both active gives 40.
-                    int multAble = 1;
+                    int multiplier = 1;
                     if (player.Buffs.IsBuffActive(Buffs.BuffsType.Double_dna)) {
-                        multAble = 2;
+                        multiplier = 2;
                     }
                     if (player.Abilities.IsNowUsedAbility(Abilities.eType.Double_DNA)) {
-                        if (multAble > 1)
+                        if (multiplier > 1)
                         {
-                            multAble += 2;
+                            multiplier += 2;
                         } else
                         {
-                            multAble = 2;
+                            multiplier = 2;
                         }
 
                     }
@@ -153,19 +153,19 @@ namespace WalkingFood
                     {
                         // In Classic mode DNA is also added to the player's saved total. Other
                         // modes only add to the per-round and per-level counters.
-                        player.PlayerData.AddPlayerDNA(RewardDNA * multAble);
-                        PlayerPrefs.SetInt("Data_GotDNAperRound", PlayerPrefs.GetInt("Data_GotDNAperRound") + RewardDNA * multAble);
-                        PlayerPrefs.SetInt("Data_AccumDNAforLevel", PlayerPrefs.GetInt("Data_AccumDNAforLevel") + RewardDNA * multAble);
+                        player.PlayerData.AddPlayerDNA(RewardDNA * multiplier);
+                        PlayerPrefs.SetInt("Data_GotDNAperRound", PlayerPrefs.GetInt("Data_GotDNAperRound") + RewardDNA * multiplier);
+                        PlayerPrefs.SetInt("Data_AccumDNAforLevel", PlayerPrefs.GetInt("Data_AccumDNAforLevel") + RewardDNA * multiplier);
                     } else if (GameMode.Link.GetGameMode() == GameMode.eGameMode.Scavenger)
                     {
-                        PlayerPrefs.SetInt("Data_GotDNAperRound", PlayerPrefs.GetInt("Data_GotDNAperRound") + RewardDNA * multAble);
-                        PlayerPrefs.SetInt("Data_AccumDNAforLevel", PlayerPrefs.GetInt("Data_AccumDNAforLevel") + RewardDNA * multAble);
+                        PlayerPrefs.SetInt("Data_GotDNAperRound", PlayerPrefs.GetInt("Data_GotDNAperRound") + RewardDNA * multiplier);
+                        PlayerPrefs.SetInt("Data_AccumDNAforLevel", PlayerPrefs.GetInt("Data_AccumDNAforLevel") + RewardDNA * multiplier);
                         GameInterfaceDelegates.OnDNAUpdated.Invoke();
                     } else
                     {
                         
-                        PlayerPrefs.SetInt("Data_GotDNAperRound", PlayerPrefs.GetInt("Data_GotDNAperRound") + RewardDNA * multAble);
-                        PlayerPrefs.SetInt("Data_AccumDNAforLevel", PlayerPrefs.GetInt("Data_AccumDNAforLevel") + RewardDNA * multAble);
+                        PlayerPrefs.SetInt("Data_GotDNAperRound", PlayerPrefs.GetInt("Data_GotDNAperRound") + RewardDNA * multiplier);
+                        PlayerPrefs.SetInt("Data_AccumDNAforLevel", PlayerPrefs.GetInt("Data_AccumDNAforLevel") + RewardDNA * multiplier);
                         GameInterfaceDelegates.OnDNAUpdated.Invoke();
                     }
                     // Scavenger mode is won once the round's DNA reaches the goal. The message

@@ -77,9 +77,9 @@ namespace Weapons
 
         public void Buy(WeaponsManager.eType Weapon, int viewID)
         {
-            int grid = (int)Weapon;
+            int typeIndex = (int)Weapon;
 
-            int price = WeaponsManager.Link.Guns[grid].Params[viewID].Cost;
+            int price = WeaponsManager.Link.Guns[typeIndex].Params[viewID].Cost;
             // The discount is read in tenths, so 3 gives 0.3; price 100 then costs 70.
             float discount = ((float)player.LootboxData.GetWeaponDiscount(Weapon, viewID)/10f);
             int adjustedPrice = Mathf.RoundToInt(price - (price * discount));
