@@ -51,9 +51,7 @@ public static class Helper {
     /// </summary>
     public static Vector3 GetRandomPointOnGameField(float y = 0f)
     {
-        Vector3 val = new Vector3(Random.Range(-(float)(GameConstants.fieldWidth[MapManager.Link.MapID] / 2), (float)(GameConstants.fieldWidth[MapManager.Link.MapID] / 2)), y, Random.Range(-(float)(GameConstants.fieldHeight[MapManager.Link.MapID] / 2), (float)(GameConstants.fieldHeight[MapManager.Link.MapID] / 2)));
-
-        return val;
+        return new Vector3(Random.Range(-(float)(GameConstants.fieldWidth[MapManager.Link.MapID] / 2), (float)(GameConstants.fieldWidth[MapManager.Link.MapID] / 2)), y, Random.Range(-(float)(GameConstants.fieldHeight[MapManager.Link.MapID] / 2), (float)(GameConstants.fieldHeight[MapManager.Link.MapID] / 2)));
     }
 
     /// <summary>
@@ -289,8 +287,7 @@ public static class Helper {
         {
             foreach (T item in list)
             {
-                T current = item;
-                Debug.Log(current);
+                Debug.Log(item);
             }
         }
 

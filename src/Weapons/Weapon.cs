@@ -105,12 +105,8 @@ namespace Weapons
         }
         public Vector3 GetActualDirection()
         {
-            Vector3 returnValue = Vector3.zero;
-
             // The reverse of RotateToDirection: a yaw of 90 gives (1,0,0).
-            returnValue = new Vector3(Mathf.Sin(Mathf.Deg2Rad * _transform.eulerAngles.y), 0f, Mathf.Cos(Mathf.Deg2Rad * _transform.eulerAngles.y)); ;
-
-            return returnValue;
+            return new Vector3(Mathf.Sin(Mathf.Deg2Rad * _transform.eulerAngles.y), 0f, Mathf.Cos(Mathf.Deg2Rad * _transform.eulerAngles.y));
         }
         private void Update()
         {
@@ -170,7 +166,6 @@ namespace Weapons
         /// </summary>
         public float GetActualTotalValue(int type)
         {
-            float returnValue;
             Player player;
             if (Owner is Player)
             {
@@ -182,8 +177,7 @@ namespace Weapons
             }
             float improveParam = player.ImproveParam.GetImproveValue((ImproveParams.ImproveParamTypes)type, -999, 0);
             float improveBasic = player.ImproveParam.GetBasicValueForImprove((ImproveParams.ImproveParamTypes)type);
-            returnValue = improveParam + improveBasic;
-            return returnValue;
+            return improveParam + improveBasic;
         }
         public WeaponsManager.eType GetWeaponType() {
             return _Type;

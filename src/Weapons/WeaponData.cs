@@ -106,8 +106,7 @@ namespace Weapons
             int.TryParse(entities[1], out tmpInt);
             int viewID = tmpInt;
 
-            WeaponType ret = new WeaponType(weaponType, viewID);
-            return ret;
+            return new WeaponType(weaponType, viewID);
         }
 
         public void SaveSelectedWeapon(WeaponType wType)
