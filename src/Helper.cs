@@ -90,7 +90,7 @@ public static class Helper {
     {
         // Converts degrees to radians (pi / 180). A positive angle rotates counter-clockwise: (1,
         // 0) by 90 gives (0, 1).
-        angleDegrees *= 0.017453292f;
+        angleDegrees *= Mathf.Deg2Rad;
         Vector2 direction;
         direction.x = point.x * Mathf.Cos(angleDegrees) - point.y * Mathf.Sin(angleDegrees);
         direction.y = point.x * Mathf.Sin(angleDegrees) + point.y * Mathf.Cos(angleDegrees);
