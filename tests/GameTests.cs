@@ -51,7 +51,7 @@ public class GameTests : HostTest
     }
 
     [Fact]
-    public void Job11_HudShowsTheRoundAndThePlayerMovesAndUsesTheAbility()
+    public void HudShowsTheRoundAndThePlayerMovesAndUsesTheAbility()
     {
         Round("Survive");
         string screen = Screen();
@@ -83,7 +83,7 @@ public class GameTests : HostTest
     }
 
     [Fact]
-    public void Job14_TrapsBlastHealHurtSlowAndDrown()
+    public void TrapsBlastHealHurtSlowAndDrown()
     {
         Round("Survive");
         Transform firework = Get<TrapFirework>("Firework0").transform;
@@ -152,7 +152,7 @@ public class GameTests : HostTest
     }
 
     [Fact]
-    public void Job15_EndScreenOffersDoubleDnaThenNewGameThenMenu()
+    public void EndScreenOffersDoubleDnaThenNewGameThenMenu()
     {
         Round("Classic");
         int dna = Prefs("Data_DNA");

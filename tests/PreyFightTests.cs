@@ -69,7 +69,7 @@ public class PreyFightTests : HostTest
     }
 
     [Fact]
-    public void Job12_PreyWalkAreEatenPayAndComeBack()
+    public void PreyWalkAreEatenPayAndComeBack()
     {
         StartRound();
         Beetle leader = Get<Beetle>("Beetle0"), eaten = Get<Beetle>("Beetle1"), last = Get<Beetle>("Beetle2");
@@ -96,7 +96,7 @@ public class PreyFightTests : HostTest
     }
 
     [Fact]
-    public void Job12_ScavengerIsWonAtItsTarget()
+    public void ScavengerIsWonAtItsTarget()
     {
         StartRound("Scavenger");
         for (int i = 0; i < 4 && RoundDNA() < 100; i++)
@@ -111,7 +111,7 @@ public class PreyFightTests : HostTest
     }
 
     [Fact]
-    public void Job13_ContactFightKillsTheBotWhichComesBack()
+    public void ContactFightKillsTheBotWhichComesBack()
     {
         StartRound();
         Enemy bot = Place("Bot0", new Vector3(0, 0, 1.5f), 180);
@@ -133,7 +133,7 @@ public class PreyFightTests : HostTest
     }
 
     [Fact]
-    public void Job13_BotKillsThePlayerAndTheEndScreenSaysWhy()
+    public void BotKillsThePlayerAndTheEndScreenSaysWhy()
     {
         StartRound();
         Place("Bot2", new Vector3(0, 0, 1.5f), 180); // level 2 bites 1.5 times harder
@@ -144,7 +144,7 @@ public class PreyFightTests : HostTest
     }
 
     [Fact]
-    public void Job13_KeyWBitesTheBotInFrontInAddBites()
+    public void KeyWBitesTheBotInFrontInAddBites()
     {
         Host.Start(null, 1, BitesManager.gameMode.AddBites); // as `--fight AddBites`
         StartRound();

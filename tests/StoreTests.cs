@@ -17,7 +17,7 @@ public class StoreTests : HostTest
     }
 
     [Fact]
-    public void Job3_SkinPartTriedOnBoughtAndWorn()
+    public void SkinPartTriedOnBoughtAndWorn()
     {
         PlayerPrefs.SetInt("Data_DNA", 1000);
         OpenStore(0);
@@ -63,7 +63,7 @@ public class StoreTests : HostTest
     }
 
     [Fact]
-    public void Job4_WeaponAndAbilityBoughtAndSelected()
+    public void WeaponAndAbilityBoughtAndSelected()
     {
         PlayerPrefs.SetInt("Data_DNA", 4500);
         PlayerPrefs.SetInt("WeaponDiscount_0_2", 2);
@@ -91,7 +91,7 @@ public class StoreTests : HostTest
     }
 
     [Fact]
-    public void Job5_StatLevelBoughtWithLevelPoints()
+    public void StatLevelBoughtWithLevelPoints()
     {
         PlayerPrefs.SetInt("Data_LVLPoints", 1);
         OpenStore(0);
@@ -105,7 +105,7 @@ public class StoreTests : HostTest
     }
 
     [Fact]
-    public void Job6_NotEnoughMoneyOffersVideoAndPurchases()
+    public void NotEnoughMoneyOffersVideoAndPurchases()
     {
         OpenStore(0);
         Run("tap ButImproveHealth");
@@ -125,7 +125,7 @@ public class StoreTests : HostTest
     }
 
     [Fact]
-    public void Job7_InAppPurchaseMenuAnswersUnpaid()
+    public void InAppPurchaseMenuAnswersUnpaid()
     {
         OpenStore(0);
         Run("tap ButPurchases", "tap ButIAPTab2");
