@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Game scene: the round's HUD (job 11), the traps (job 14) and the round's end (job 15).
+// Game scene: the round's HUD, the traps and the round's end.
 public class GameTests : HostTest
 {
     static readonly Vector3 InWater = new Vector3(0, 0, 36);

@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1, 2, 8, 9, 10 and 16: main menu, game modes, achievements, loot boxes, daily chest, remote settings.
+// Main menu, game modes, achievements, loot boxes, daily chest, remote settings.
 public class MenuTests : HostTest
 {
     static Player Me => MI_Menu.Link.player;
@@ -63,7 +63,7 @@ public class MenuTests : HostTest
         Run("tap TapLootboxStone", "tap ButLootbox" + (int)type);
     }
 
-    // Job 1
+    // The main menu
     [Fact]
     public void MainMenu_SoundNicknamePanelsAndTips()
     {
@@ -108,7 +108,7 @@ public class MenuTests : HostTest
         Assert.Equal(new[] { 5, 10 }, opened);
     }
 
-    // Job 2
+    // Game modes
     [Fact]
     public void GameMode_ChosenModeStartsTheGameScene()
     {
@@ -134,7 +134,7 @@ public class MenuTests : HostTest
         NoErrors();
     }
 
-    // Job 8
+    // Achievements
     [Fact]
     public void Achievements_VideoProgressMovesRowUp_AwardGivesALootbox()
     {
@@ -181,7 +181,7 @@ public class MenuTests : HostTest
         Assert.False(Active("AchievementsInfoDialog"));
     }
 
-    // Job 9
+    // Loot boxes
     [Fact]
     public void Lootbox_CardsShownOneByOneAndCredited_ThenCloseToStore()
     {
@@ -261,7 +261,7 @@ public class MenuTests : HostTest
         Assert.Equal(Enumerable.Range(min, max - min + 1), seen.OrderBy(x => x));
     }
 
-    // Job 10
+    // The daily chest
     [Fact]
     public void DailyChest_OpenedWhenDue_PrizeCredited_VideoGivesAnother_BackToStore()
     {
@@ -293,7 +293,7 @@ public class MenuTests : HostTest
         Assert.Contains("text ChestTimer: 23:59:", Screen());
     }
 
-    // Job 16
+    // Remote settings
     [Fact]
     public void RemoteSettings_ReadAtStartAndOnUpdate()
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 using WalkingFood;
 using Xunit;
 
-// Jobs 12 (prey) and 13 (fights) in the Game scene, and the rules they rest on.
+// Prey and fights in the Game scene, and the rules they rest on.
 public class PreyFightTests : HostTest
 {
     Player player;

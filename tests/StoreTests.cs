@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 3-7: the store (skins, weapons and abilities, stat upgrades, not enough money, in-app purchases).
+// The store (skins, weapons and abilities, stat upgrades, not enough money, in-app purchases).
 public class StoreTests : HostTest
 {
     void OpenStore(int tab)
