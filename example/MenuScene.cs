@@ -84,7 +84,7 @@ public static class MenuScene
         Text("LoadingText", mode.LoadingInterface.transform, "Loading...");
 
         menu.Store = StoreScreen.Build(ui, iap);
-        menu.StoreExchangeCurrency = menu.Store.SubMenu[2].GetComponent<MI_StoreCurrencyExchange>();
+        menu.StoreExchangeCurrency = menu.Store.SubMenu[(int)MI_MenuStore.eSubMenu.CurrencyExchange].GetComponent<MI_StoreCurrencyExchange>();
         menu.Achievements = Achievements(ui, main);
         menu.OpenLootbox = OpenLootbox(ui);
         menu.OpenChest = OpenChest(ui);
