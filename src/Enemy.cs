@@ -97,7 +97,7 @@ public class Enemy : Monster, ISporeAIController
     /// </summary>
     public void Respawn()
     {
-        SpawnObject(gameObject, GetObjectRadius(gameObject), GameConstants.DistanceEnemySpawnКRegardingPlayer, 5f);
+        SpawnObject(gameObject, GetObjectRadius(gameObject), GameConstants.DistanceEnemySpawnRegardingPlayer, 5f);
         rigidBody.velocity = Vector3.zero;
 
         if (MonsterStatus == eMonsterStatus.Death)

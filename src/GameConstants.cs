@@ -7,7 +7,7 @@ public static class GameConstants
     public const int AdsRewardLimitTime = 30;
 
     // Prey and bots are placed at least this far from the player.
-    public const float DistanceEnemySpawnКRegardingPlayer = 20f;
+    public const float DistanceEnemySpawnRegardingPlayer = 20f;
 
     // Round lengths in seconds.
     public const float DurationSurviveMode = 60f;

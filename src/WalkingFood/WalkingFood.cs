@@ -72,7 +72,7 @@ namespace WalkingFood
             Delegates.ChangeBotBehaviour.Invoke(controller, SporeAI.Handler.BehaviourType.Idle, null);
             Handler.IdleBehaviourHandler.ResetGoal();
 
-            SpawnObject(gameObject, ColliderRadius, GameConstants.DistanceEnemySpawnКRegardingPlayer, 5f);
+            SpawnObject(gameObject, ColliderRadius, GameConstants.DistanceEnemySpawnRegardingPlayer, 5f);
 
             // Clearing velocity stops momentum from before the respawn carrying into the new
             // position.
