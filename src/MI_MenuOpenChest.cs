@@ -151,7 +151,7 @@ public class MI_MenuOpenChest : MI_MenuOpenLootbox
     public void ClickOnButtonBackToStore()
     {
         MI_Menu.Link.Store.Show();
-        MI_Menu.Link.Store.ShowSkinPanelTab(5);
+        MI_Menu.Link.Store.ShowSkinPanelTab((int)MI_MenuStore.eDrumTab.Hats);
         MI_Menu.Link.OpenChest.Hide();
         AudioManager.Link.playButtonClick();
     }

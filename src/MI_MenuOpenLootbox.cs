@@ -483,13 +483,13 @@ public class MI_MenuOpenLootbox : MonoBehaviour, IMenu
     public void OnStartMainIdleAnimation()
     {
 
-        // 0 opens the store on skin tab 5; any other id opens achievements.
+        // 0 opens the store on the Hats tab; any other id opens achievements.
         if (nextMenuId != -1)
         {
             if (nextMenuId == 0)
             {
                 MI_Menu.Link.Store.Show();
-                MI_Menu.Link.Store.ShowSkinPanelTab(5);
+                MI_Menu.Link.Store.ShowSkinPanelTab((int)MI_MenuStore.eDrumTab.Hats);
             }
             else
             {
