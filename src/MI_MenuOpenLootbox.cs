@@ -292,12 +292,12 @@ public class MI_MenuOpenLootbox : MonoBehaviour, IMenu
             // Устанавливаем иконку и значение карточки
             int cardCount = LootboxManager.Link.GetActualPrizeValue();
             // Card counts are shown out of 10, so 14 collected cards display as "10/10".
-            if (cardCount > 10)
+            if (cardCount > LootboxData.MaxDiscountCard)
             {
-                cardCount = 10;
+                cardCount = LootboxData.MaxDiscountCard;
             }
             _PrizeCard.Icon.sprite = icon;
-            _PrizeCard.Text.text = cardCount + "/10";
+            _PrizeCard.Text.text = cardCount + "/" + LootboxData.MaxDiscountCard;
             // Оживаем карточку как карточку скинов
             _PrizeCard.Background.sprite = LootboxManager.Link.sprPrizeBackground[(int)pType];
             _PrizeCard.Text.fontSize = 60;
@@ -310,12 +310,12 @@ public class MI_MenuOpenLootbox : MonoBehaviour, IMenu
 
             // Устанавливаем иконку и значение карточки
             int cardCount = LootboxManager.Link.GetActualPrizeValue();
-            if (cardCount > 10)
+            if (cardCount > LootboxData.MaxDiscountCard)
             {
-                cardCount = 10;
+                cardCount = LootboxData.MaxDiscountCard;
             }
             _PrizeCard.Icon.sprite = icon;
-            _PrizeCard.Text.text = cardCount + "/10";
+            _PrizeCard.Text.text = cardCount + "/" + LootboxData.MaxDiscountCard;
             // Оживаем карточку как карточку скинов
             _PrizeCard.Background.sprite = LootboxManager.Link.sprPrizeBackground[(int)pType];
             _PrizeCard.Text.fontSize = 60;
